@@ -1,0 +1,17 @@
+/// <summary>
+/// Subclasses supply the game, text loading and sound names per language.
+/// </summary>
+internal abstract class LocManagerBase
+{
+	internal abstract mr.a GetGameName();
+	internal abstract void Init();
+	internal abstract string GetText(int a, t b);
+	internal abstract string GetSoundName(int a);
+	protected virtual void ReleaseResources()
+	{
+	}
+
+	~LocManagerBase()
+	{
+	}
+}

@@ -1,0 +1,118 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
+
+/// <summary>
+/// Login screen: configures background music, then chooses the test or default server from the
+/// first ip_data entry.
+/// </summary>
+public class UILogin : MonoBehaviour
+{
+    #region Public & Private Fields
+    [SerializeField]
+    private Text showTestWord;
+
+    [SerializeField]
+    private AudioClip mLobbyBGMClip;
+
+    [SerializeField]
+    private AudioClip mGameBGMClip;
+    #endregion
+
+    #region Unity Event Functions
+    // Use this for initialization
+
+    void Start()
+    {
+        LoginManager.GetInstance().SetBGM(mLobbyBGMClip, mGameBGMClip);
+        // A missing key reads as 0, so music starts off until the player has saved a non-zero
+        // setting.
+        int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
+        if (@int == 0)
+        {
+            SoundManager.GetInstance().SetAudioCategory(EAudioType.kBGM, false);
+        }
+        // Runs after the BGM setup so the chosen clips are set before any server connection
+        // starts.
+        ConfigIP();
+    }
+    #endregion
+
+    #region Private & Protected Methods
+    private void ConfigIP()
+    {
+        JosnConfigData jsonData = GameManager.GetInstance().GetJsonData();
+        if (jsonData != null)
+        {
+            List<IPData> ip_data = jsonData.ip_data;
+            if (ip_data != null && ip_data.Count > 0)
+            {
+                // Only the first entry is used; later entries in ip_data are ignored.
+                IPData iPData = ip_data[0];
+                // A non-empty ip marks a test server, shown to the player as "Test Mode".
+                if (iPData.ip != null && iPData.ip != string.Empty)
+                {
+                    showTestWord.text = "Test Mode";
+                }
+                else
+                {
+                    showTestWord.text = string.Empty;
+                }
+                UIManager.Show(UIManager.UI_LOGIN_BTN, false);
+                // Empty or null ip falls back to the default server path; otherwise the configured
+                // ip and port are passed to Boot.
+                if (iPData.ip == null || iPData.ip == string.Empty)
+                {
+                    NetworkManager.OnCallBackEventClick();
+                }
+                else
+                {
+                    Boot.GetInstance().SetPlatform(iPData.ip, iPData.port);
+                }
+            }
+        }
+    }
+
+    private void ConfigIP1()
+    {
+        JosnConfigData jsonData = GameManager.GetInstance().GetJsonData();
+        if (jsonData != null)
+        {
+            List<IPData> ip_data = jsonData.ip_data;
+            if (ip_data != null && ip_data.Count > 0)
+            {
+                IPData iPData = ip_data[0];
+                if (iPData.ip != null && iPData.ip != string.Empty)
+                {
+                    showTestWord.text = "Test Mode";
+                }
+                else
+                {
+                    showTestWord.text = string.Empty;
+                }
+                UIManager.Show(UIManager.UI_LOGIN_BTN, false);
+                if (iPData.ip == null || iPData.ip == string.Empty)
+                {
+                    NetworkManager.OnCallBackEventClick();
+                }
+                else
+                {
+                    Boot.GetInstance().SetPlatform(iPData.ip, iPData.port);
+                }
+            }
+        }
+    }
+
+    void Start1()
+    {
+        LoginManager.GetInstance().SetBGM(mLobbyBGMClip, mGameBGMClip);
+        int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
+        if (@int == 0)
+        {
+            SoundManager.GetInstance().SetAudioCategory(EAudioType.kBGM, false);
+        }
+        ConfigIP();
+    }
+    #endregion
+}
