@@ -3,7 +3,7 @@
 /// </summary>
 internal abstract class LocManagerBase
 {
-	internal abstract mr.a GetGameName();
+	internal abstract KeyWord.a GetGameName();
 	internal abstract void Init();
 	internal abstract string GetText(int a, t b);
 	internal abstract string GetSoundName(int a);

@@ -118,13 +118,13 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     //指令初始化注册
     private void RegisterNetHandlers()
     {
-        mz.byv(il.CMD_REGISTER, new mz.c(this.OnRegisterAck));
-        mz.byv(il.CMD_LOGIN, new mz.c(this.OnLoginAck));
-        mz.byv(il.CMD_GAMELIST, new mz.c(this.OnGameListAck));
-        mz.byv(il.CMD_SERVERLIST, new mz.c(this.OnServerListAck));
-        mz.byv(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoomAck));
-        mz.byv(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChangeAck));
-        mz.byv(il.CMD_GET_URL_AD, new mz.c(this.OnGetUrlAdAck));
+        NetworkManager.AddEvent(MsgDef.CMD_REGISTER, new NetworkManager.NotifyAction(this.OnRegisterAck));
+        NetworkManager.AddEvent(MsgDef.CMD_LOGIN, new NetworkManager.NotifyAction(this.OnLoginAck));
+        NetworkManager.AddEvent(MsgDef.CMD_GAMELIST, new NetworkManager.NotifyAction(this.OnGameListAck));
+        NetworkManager.AddEvent(MsgDef.CMD_SERVERLIST, new NetworkManager.NotifyAction(this.OnServerListAck));
+        NetworkManager.AddEvent(MsgDef.CMD_QUERY_CURRENTFIXROOM, new NetworkManager.NotifyAction(this.OnQueryCurrentFixRoomAck));
+        NetworkManager.AddEvent(MsgDef.CMD_ASSET_CHG, new NetworkManager.NotifyAction(this.OnAssetChangeAck));
+        NetworkManager.AddEvent(MsgDef.CMD_GET_URL_AD, new NetworkManager.NotifyAction(this.OnGetUrlAdAck));
     }
 
     private void OnDestroy()
@@ -135,13 +135,13 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     private void UnregisterNetHandlers()
     {
         //注销网络应答
-        mz.byw(il.CMD_REGISTER, new mz.c(this.OnRegisterAck));
-        mz.byw(il.CMD_LOGIN, new mz.c(this.OnLoginAck));
-        mz.byw(il.CMD_GAMELIST, new mz.c(this.OnGameListAck));
-        mz.byw(il.CMD_SERVERLIST, new mz.c(this.OnServerListAck));
-        mz.byw(il.CMD_QUERY_CURRENTFIXROOM, new mz.c(this.OnQueryCurrentFixRoomAck));
-        mz.byw(il.CMD_ASSET_CHG, new mz.c(this.OnAssetChangeAck));
-        mz.byw(il.CMD_GET_URL_AD, new mz.c(this.OnGetUrlAdAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_REGISTER, new NetworkManager.NotifyAction(this.OnRegisterAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_LOGIN, new NetworkManager.NotifyAction(this.OnLoginAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_GAMELIST, new NetworkManager.NotifyAction(this.OnGameListAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_SERVERLIST, new NetworkManager.NotifyAction(this.OnServerListAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_QUERY_CURRENTFIXROOM, new NetworkManager.NotifyAction(this.OnQueryCurrentFixRoomAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_ASSET_CHG, new NetworkManager.NotifyAction(this.OnAssetChangeAck));
+        NetworkManager.RemoveEvent(MsgDef.CMD_GET_URL_AD, new NetworkManager.NotifyAction(this.OnGetUrlAdAck));
     }
 
     #region huanpi
@@ -366,31 +366,31 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #region 指令接收
 
     #region 注册应答 CMD -> 2
-    private void OnRegisterAck(mx msg)
+    private void OnRegisterAck(NetMsg msg)
     {
         //解锁屏
-        mn.bas(mn.sn);
+        UIManager.Close(UIManager.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_REGISTER sC_CMD_REGISTER = msg.Parse<ClientProto.SC_CMD_REGISTER>();
             if (sC_CMD_REGISTER.body.result)
             {
                 //大厅和loading的提示消息
-                GameObject gameObject = mn.bax(mn.zx(), false);
+                GameObject gameObject = UIManager.Show(UIManager.zx(), false);
                 if (gameObject != null)
                 {
                     UITipsPage component = gameObject.GetComponent<UITipsPage>();
                     if (component != null)
                     {
-                        component.ceo(LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_REGISTER_SUCCESS), 1f);
+                        component.ceo(LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_REGISTER_SUCCESS), 1f);
                     }
                 }
                 //回到大厅
-                mn.bas(mn.si);
+                UIManager.Close(UIManager.si);
 
                 //保存账号到本地
-                PlayerPrefs.SetString(mr.wv, this.registerAccount);
-                PlayerPrefs.SetString(mr.ww, this.registerPassword);
+                PlayerPrefs.SetString(KeyWord.wv, this.registerAccount);
+                PlayerPrefs.SetString(KeyWord.ww, this.registerPassword);
 
                 //设置账号只读 & 隐藏小登录 & 禁用登录
                 UILoginPage.mfc().mfe(this.registerAccount, this.registerPassword);
@@ -400,7 +400,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             else    //注册失败
             {
                 //提示服务器返回的错误信息
-                GameManager.bga(sC_CMD_REGISTER.body.errmsg, GameManager.a.enType_Box, string.Empty);
+                GameManager.ShowMessageTips(sC_CMD_REGISTER.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
     }
@@ -408,7 +408,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #endregion
 
     #region 登录应答 CMD -> 1
-    private void OnLoginAck(mx msg)
+    private void OnLoginAck(NetMsg msg)
     {
         if (msg != null)
         {
@@ -430,18 +430,18 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 this.IsChips = sC_CMD_LOGIN.body.isChips;
                 this.NewIconGameIds = sC_CMD_LOGIN.body.newIconGameId;
                 this.CenterGameId = sC_CMD_LOGIN.body.centerGameId;
-                PlayerPrefs.SetString(mr.wy, sC_CMD_LOGIN.body.logoUrl);
-                PlayerPrefs.SetInt(mr.wz, this.IsChips ? mr.xa : mr.xb);
+                PlayerPrefs.SetString(KeyWord.wy, sC_CMD_LOGIN.body.logoUrl);
+                PlayerPrefs.SetInt(KeyWord.wz, this.IsChips ? KeyWord.xa : KeyWord.xb);
             }
             else
             {
                 #region 处理登录失败
 
                 //回到loading界面
-                mn.bas(mn.sn);
+                UIManager.Close(UIManager.sn);
 
                 //打开消息确认框
-                GameObject gameObject = mn.bax(mn.zt(), false);
+                GameObject gameObject = UIManager.Show(UIManager.zt(), false);
                 if (gameObject != null)
                 {
                     UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -451,14 +451,14 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         {
                             UnityEngine.Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
                             this.updateUrl = sC_CMD_LOGIN.body.updateUrl;
-                            component.ccp(nf.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_VERSION_IS_OLD), new nh(this.OnUpdateConfirm));
+                            component.ccp(nf.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_VERSION_IS_OLD), new nh(this.OnUpdateConfirm));
                         }
                         else
                         {
                             //失败界面
-                            mn.bas(mn.zt());
+                            UIManager.Close(UIManager.zt());
                             //提示服务器返回的错误信息
-                            GameManager.bga(sC_CMD_LOGIN.body.errmsg, GameManager.a.enType_Box, string.Empty);
+                            GameManager.ShowMessageTips(sC_CMD_LOGIN.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
                 }
@@ -472,29 +472,29 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private void OnUpdateConfirm(ng box)
     {
-        mn.bas(mn.zt());
+        UIManager.Close(UIManager.zt());
         Application.OpenURL(this.updateUrl);
     }
 
     #endregion
 
     #region 获取游戏列表 CMD -> 8
-    private void OnGameListAck(mx msg)
+    private void OnGameListAck(NetMsg msg)
     {
-        mn.bas(mn.sm);
+        UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.bfc);
             if (sC_CMD_GAMELIST != null)
             {
-                mn.bas(mn.sn);
+                UIManager.Close(UIManager.sn);
                 this.mGameListBody = sC_CMD_GAMELIST.body;
 
                 if (!this.IsShowCashier())
                 {
-                    if (LMMonoSingleton<LobbyManager>.GetInstance().bjy() != null)
+                    if (LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame() != null)
                     {
-                        mm.yn("CStateGame", false);
+                        GameStateManager.ChangeState("CStateGame", false);
                     }
                     else
                     {
@@ -509,9 +509,9 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         UnityEngine.Application.platform != RuntimePlatform.WindowsPlayer
                         )
                     {
-                        if (LMMonoSingleton<LobbyManager>.GetInstance().bjy() != null)
+                        if (LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame() != null)
                         {
-                            mm.yn("CStateGame", false);
+                            GameStateManager.ChangeState("CStateGame", false);
                         }
                         else
                         {
@@ -550,7 +550,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #endregion
 
     #region 获取服务器列表
-    private void OnServerListAck(mx msg)
+    private void OnServerListAck(NetMsg msg)
     {
         if (msg != null)
         {
@@ -569,9 +569,9 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #endregion
 
     #region 查询当前所在固定房间 CMD -> 46
-    private void OnQueryCurrentFixRoomAck(mx msg)
+    private void OnQueryCurrentFixRoomAck(NetMsg msg)
     {
-        mn.bas(mn.sm);
+        UIManager.Close(UIManager.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.bfc);
@@ -587,22 +587,22 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #endregion
 
     #region 余额变化
-    private void OnAssetChangeAck(mx msg)
+    private void OnAssetChangeAck(NetMsg msg)
     {
     }
     #endregion
 
     #region 获取Game Ads完成
-    private void OnGetUrlAdAck(mx msg)
+    private void OnGetUrlAdAck(NetMsg msg)
     {
-        mn.bas(mn.sm);
+        UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
             ClientProto.SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(msg.bfc);
             LoginManager.isGetAdUrl = true;
             if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
             {
-                GameObject gameObject = mn.bax(mn.sy, false);
+                GameObject gameObject = UIManager.Show(UIManager.sy, false);
                 if (gameObject != null)
                 {
                     gameObject.GetComponent<UIUrlAds>().mgb(sC_GET_URL_AD.url);
@@ -620,7 +620,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void RegisterAccount(string account, string password, string email, string phone)
     {
         //锁屏
-        mn.bax(mn.sn, false);
+        UIManager.Show(UIManager.sn, false);
 
         this.registerAccount = account;
         this.registerPassword = password;
@@ -638,7 +638,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_CMD_REGISTER.body.media = "android";
         cS_CMD_REGISTER.body.language = UIDropDown.cce();
         string data = JsonUtility.ToJson(cS_CMD_REGISTER);
-        mz.byu(data, false);
+        NetworkManager.Send(data, false);
     }
 
     #endregion
@@ -652,7 +652,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         LMMonoSingleton<LobbyManager>.GetInstance().bjz(null);
 
         //锁屏
-        mn.bax(mn.sn, false);
+        UIManager.Show(UIManager.sn, false);
         ClientProto.CS_CMD_LOGIN cS_CMD_LOGIN = new ClientProto.CS_CMD_LOGIN();
         cS_CMD_LOGIN.cmd = 1;
         cS_CMD_LOGIN.body = new ClientProto.CS_CMD_LOGIN_body();
@@ -660,14 +660,14 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_CMD_LOGIN.body.password = password;
         cS_CMD_LOGIN.body.version = LoginManager.version;
         cS_CMD_LOGIN.body.isLoginTwice = isLoginTwice;
-        cS_CMD_LOGIN.body.deviceToken = Boot.sb().rz();
+        cS_CMD_LOGIN.body.deviceToken = Boot.GetInstance().rz();
         cS_CMD_LOGIN.body.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
         cS_CMD_LOGIN.body.website = LoginManager.isDownLoadFromWebSite;
         cS_CMD_LOGIN.body.media = "android";
         cS_CMD_LOGIN.body.language = UIDropDown.cce();
         UnityEngine.Debug.LogError("loginReq.body.deviceToken:" + cS_CMD_LOGIN.body.deviceToken);
         string data = JsonUtility.ToJson(cS_CMD_LOGIN);
-        mz.byu(data, false);
+        NetworkManager.Send(data, false);
     }
 
     #endregion
@@ -677,14 +677,14 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void QueryCurrentFixRoom(string gameId)
     {
         //触发锁屏
-        mn.bax(mn.sn, false);
+        UIManager.Show(UIManager.sn, false);
 
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM cS_CMD_QUERY_CURRENTFIXROOM = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
         cS_CMD_QUERY_CURRENTFIXROOM.cmd = 46;
         cS_CMD_QUERY_CURRENTFIXROOM.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
         cS_CMD_QUERY_CURRENTFIXROOM.body.gameid = gameId;
         string data = JsonUtility.ToJson(cS_CMD_QUERY_CURRENTFIXROOM);
-        mz.byu(data, false);
+        NetworkManager.Send(data, false);
     }
 
     #endregion
@@ -697,7 +697,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_LANGUAGE_CHOOSE.cmd = 102;
         cS_LANGUAGE_CHOOSE.language = UIDropDown.cce();
         string data = JsonUtility.ToJson(cS_LANGUAGE_CHOOSE);
-        mz.byu(data, false);
+        NetworkManager.Send(data, false);
     }
     #endregion
 
@@ -706,12 +706,12 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void RequestUrlAd()
     {
         LMMonoSingleton<LobbyManager>.GetInstance().bjz(null);
-        mn.bax(mn.sm, false);
+        UIManager.Show(UIManager.UI_WAIT_MASK, false);
         ClientProto.CS_GET_URL_AD cS_GET_URL_AD = new ClientProto.CS_GET_URL_AD();
         cS_GET_URL_AD.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
         cS_GET_URL_AD.cmd = 83;
         string data = JsonUtility.ToJson(cS_GET_URL_AD);
-        mz.byu(data, false);
+        NetworkManager.Send(data, false);
     }
     #endregion
 
@@ -814,9 +814,9 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         Debug.LogError("applicationFocus:" + hasFocus + ":" + this.focusTime + ":" + Time.realtimeSinceStartup);
         if (hasFocus)
         {
-            if (this.focusTime > 0 && (Time.realtimeSinceStartup - this.focusTime > 200) && mm.yw() != "CStateLogin")
+            if (this.focusTime > 0 && (Time.realtimeSinceStartup - this.focusTime > 200) && GameStateManager.yw() != "CStateLogin")
             {
-                mn.bax(mn.sm, false);
+                UIManager.Show(UIManager.UI_WAIT_MASK, false);
             }
         }
     }
@@ -825,19 +825,19 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         LMMonoSingleton<GameManager>.GetInstance().bfk(true);
         LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_Default);
-        mm.yn("CStateHome", false);
+        GameStateManager.ChangeState("CStateHome", false);
         LMMonoSingleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
 
     private void ShowAnnouncement(string content)
     {
-        GameObject gameObject = mn.bax(mn.sq, false);
+        GameObject gameObject = UIManager.Show(UIManager.UI_ANNOUNCEMENT, false);
         if (gameObject != null)
         {
             UIAnnouncementPage component = gameObject.GetComponent<UIAnnouncementPage>();
             if (component != null)
             {
-                component.meu(content);
+                component.GetLuaMsg(content);
             }
         }
     }

@@ -14,11 +14,11 @@ public class UGUIGame10LocText : MonoBehaviour
         {
             // A positive locID takes precedence over the locType field; it is cast straight to
             // LocType, so it must match a LocType value.
-            loc = LMMonoSingleton<LocManager>.GetInstance().Loc((LocType)locID);
+            loc = LMMonoSingleton<LocManager>.GetInstance().GetString((LocType)locID);
         }
         else
         {
-            loc = LMMonoSingleton<LocManager>.GetInstance().Loc(locType);
+            loc = LMMonoSingleton<LocManager>.GetInstance().GetString(locType);
         }
 
         if (loc != null && loc.Length > 0)

@@ -21,11 +21,11 @@ public class UGUILocText : MonoBehaviour
 		// key.
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().btu((a)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((a)this.locID);
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().btu(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -44,11 +44,11 @@ public class UGUILocText : MonoBehaviour
 		string text = "";
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().btu((a)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((a)this.locID);
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().btu(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{

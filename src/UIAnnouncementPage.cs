@@ -68,7 +68,7 @@ public class UIAnnouncementPage : MonoBehaviour
         }
         else
         {
-            LoginManager.GetInstance().ReStart();
+            LoginManager.GetInstance().EnterHome();
         }
     }
 
@@ -127,7 +127,7 @@ public class UIAnnouncementPage : MonoBehaviour
         }
         else
         {
-            LoginManager.GetInstance().ReStart();
+            LoginManager.GetInstance().EnterHome();
         }
     }
 

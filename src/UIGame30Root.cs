@@ -106,7 +106,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     public void wtl(string content)
     {
-        var lvUIRoot = mn.bax(mn.zx(), false);
+        var lvUIRoot = UIManager.Show(UIManager.zx(), false);
         if (lvUIRoot != null)
         {
             var lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
@@ -157,8 +157,8 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void clk()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
-        mn.bax(mn.sm, false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        UIManager.Show(UIManager.UI_WAIT_MASK, false);
         //获取赔率
         var req = new JokerPokerProto.CS_SUBS_GAME_START();
         // The bet is sent as an int, so a myWinCoin above int range is truncated in the cast.
@@ -167,7 +167,7 @@ public partial class UIGame30Root : MonoBehaviour
         var reqstr = JsonUtility.ToJson(req);
         // Command 18 asks the server to refresh coins; the save request below sends the same body
         // with command 17.
-        mn.bbb(il.CMD_GAME_MESSAGE, "30", 18, reqstr);
+        UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, "30", 18, reqstr);
     }
 
     /// <summary>
@@ -186,8 +186,8 @@ public partial class UIGame30Root : MonoBehaviour
             mLogicSeq = -1;
             // The back-out is scheduled two seconds ahead while the disconnect below happens at
             // once, so the back-out runs after the connection is already down.
-            mz.byr(Time.realtimeSinceStartup + 2.0f); //两秒后申请后退
-            mz.bzi(); //立即断开网络连接
+            NetworkManager.byr(Time.realtimeSinceStartup + 2.0f); //两秒后申请后退
+            NetworkManager.bzi(); //立即断开网络连接
             return true;
         }
         // Only an accepted sequence is stored, so the window always moves forward from the last
@@ -221,13 +221,13 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckz()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
         //获取赔率
         var req = new JokerPokerProto.CS_SUBS_GAME_START();
         req.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:"+myWinCoin);
         var reqstr = JsonUtility.ToJson(req);
-        mn.bbb(il.CMD_GAME_MESSAGE, "30", 17, reqstr);
+        UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, "30", 17, reqstr);
     }
 
     /// <summary>
@@ -248,7 +248,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <param name="index"></param>
     private void ckq(int index)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_coinend));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coinend));
         // Stores the chosen multiplier and mirrors it into both the portrait and landscape labels
         // so both layouts agree.
         myOdds = betArry[index];
@@ -446,7 +446,7 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator clu(bool isBig, int[] values)
     {
         yield return new WaitForSeconds(0.02f);
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_SlotsHit_LOOP), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP), true);
 
         bool isEnd = false;
         
@@ -455,7 +455,7 @@ public partial class UIGame30Root : MonoBehaviour
             // When no local jackpot value has arrived yet, it is taken from the digits of a
             // localized text with every non-digit stripped; Convert.ToInt32 throws if that text
             // holds no digits or too many.
-            localStart = Convert.ToInt32(Regex.Replace(LMMonoSingleton<LocManager>.GetInstance().btu(global::a.FIVE_JIANGONGSHI), "[^0-9]*", ""));
+            localStart = Convert.ToInt32(Regex.Replace(LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.FIVE_JIANGONGSHI), "[^0-9]*", ""));
         }
 
         cln(isBig, localStart, onlineStart);
@@ -474,10 +474,10 @@ public partial class UIGame30Root : MonoBehaviour
         }
         BigBounsS.SetActive(true);
         BigBounsS.GetComponent<Image>().raycastTarget = true;
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_coin));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coin));
         // The jackpot banner stays up for sixteen seconds before the fade sequence is built.
         yield return new WaitForSeconds(16f);
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_coinend));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coinend));
         var sequence = DOTween.Sequence(transform);
         // Auto-kill is off, so this sequence stays alive after it completes until something kills
         // it.
@@ -514,22 +514,22 @@ public partial class UIGame30Root : MonoBehaviour
         // instead.
         if (mGameState == b.Gaming && state == a.Normal)
         {
-            GameObject lvUIRoot = mn.bax(mn.zx(), false);
+            GameObject lvUIRoot = UIManager.Show(UIManager.zx(), false);
             if (lvUIRoot != null)
             {
                 UITipsPage lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
                 if (lvTipsPage != null)
                 {
                     // 游戏尚未结束无法退出
-                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
                     lvTipsPage.ceo(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_OUT));
-        mn.bas(mn.sn);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
+        UIManager.Close(UIManager.sn);
         ckl();
     }
 
@@ -538,12 +538,12 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckl()
     {
-        var lvUI = mn.bax(mn.zt(), false);
+        var lvUI = UIManager.Show(UIManager.zt(), false);
         // lvUI is used without a null check, so a missing message box page throws here.
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -555,13 +555,13 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // The box is closed for both answers; only OK leaves the room, tells the game manager, and
         // sends the back-to-lobby command 32.
-        mn.bas(mn.zt());
-        if (command == ng.enCommand_OK)
+        UIManager.Close(UIManager.zt());
+        if (command == ng.enUIEventType_OK)
         {
-            mn.bax(mn.sm, false);
+            UIManager.Show(UIManager.UI_WAIT_MASK, false);
             LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_5Joker);
             LMMonoSingleton<GameManager>.GetInstance().bfm("30");
-            mz.byu(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
+            NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
         }
     }
 
@@ -573,7 +573,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void cmd()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);
@@ -604,32 +604,32 @@ public partial class UIGame30Root : MonoBehaviour
     {
         if (mGameState == b.Gaming && state == a.Normal)
         {
-            var lvUIRoot = mn.bax(mn.zx(), false);
+            var lvUIRoot = UIManager.Show(UIManager.zx(), false);
             if (lvUIRoot != null)
             {
                 var lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
                 if (lvTipsPage != null)
                 {
                     // 游戏尚未结束无法退出
-                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().bul(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
                     lvTipsPage.ceo(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvb(bg.FivePoker_GAME_OUT));
-        mn.bas(mn.sn);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
+        UIManager.Close(UIManager.sn);
         ckl();
     }
 
     private void wsj()
     {
-        var lvUI = mn.bax(mn.zt(), false);
+        var lvUI = UIManager.Show(UIManager.zt(), false);
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -638,13 +638,13 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckn()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().cbb(mt.xs);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mt.xs);
         Debug.Log("现金兑换");
         // The live app outside Windows opens its own bank page; every other build chooses between
         // the vertical and standard bank page by the bank rule flag.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
         {
-            var vt = mn.bax(mn.bae(), false);
+            var vt = UIManager.Show(UIManager.bae(), false);
             if (vt != null)
             {
                 var vu = vt.GetComponent<UIBankGartaroPage>();
@@ -656,7 +656,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            var lvUIRoot = mn.bax(mn.baf(), false);
+            var lvUIRoot = UIManager.Show(UIManager.baf(), false);
             if (lvUIRoot != null)
             {
                 if (LoginManager.IsBankRequireRule)

@@ -320,7 +320,7 @@ public class UIGame4Player : MonoBehaviour
             mSitdownRootObj.gameObject.SetActive(true);
             // Same threshold as RefreshSitdownButton. Both branches enable the button; only the
             // arrow child depends on the coins.
-            if (LoginManager.GetInstance().GetLocalUser().coin < (UIGame4Root.GetInstance().GetMinCoin() * 2))
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < (UIGame4Root.GetInstance().GetMinCoin() * 2))
             {
                 mSitdownButton.enabled = true;
                 mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -709,7 +709,7 @@ public class UIGame4Player : MonoBehaviour
         if (mSitdownRootObj != null)
         {
             mSitdownRootObj.gameObject.SetActive(true);
-            if (LoginManager.GetInstance().GetLocalUser().coin < (UIGame4Root.GetInstance().GetMinCoin() * 2))
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < (UIGame4Root.GetInstance().GetMinCoin() * 2))
             {
                 mSitdownButton.enabled = true;
                 // Find returns null if the child is missing, and the next call would then throw.
@@ -1124,17 +1124,17 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     private void OnSitDown()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LobbyManager.GetInstance().GetCoinRoomEnterRes();
+        ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LobbyManager.GetInstance().GetSelectGame();
         ClientProto.FixRoomTexasInfo fixRoomInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(coinRoomEnter.roomInfo.fixRoomPrivate);
         // Same minimum check as OnSitDownClick.
-        if (LoginManager.GetInstance().GetLocalUser().coin < fixRoomInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowToast(LocManager.GetInstance().GetValue(LocManager.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowToast(LocManager.GetInstance().GetString(LocManager.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         UnityEngine.Debug.Log("坐下:" + mChairID);
         SoundManager.GetInstance().PlaySound(SoundManager.enSoundID.Button);
-        long coin = LoginManager.GetInstance().GetLocalUser().coin;
+        long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
         GameObject go = UIManagerControl.OpenUI(UIManagerControl.GetTakeCoinPanelName(), false);
         if (go != null)
         {
@@ -1408,20 +1408,20 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     private void OnSitDownClick()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LobbyManager.GetInstance().GetCoinRoomEnterRes();
+        ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LobbyManager.GetInstance().GetSelectGame();
         ClientProto.FixRoomTexasInfo fixRoomInfo = UnityEngine.JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(coinRoomEnter.roomInfo.fixRoomPrivate);
         // Coins below minGold show a toast and return before the sound and the panel. Coins
         // exactly equal to minGold pass.
-        if (LoginManager.GetInstance().GetLocalUser().coin < fixRoomInfo.minGold)
+        if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowToast(LocManager.GetInstance().GetValue(LocManager.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowToast(LocManager.GetInstance().GetString(LocManager.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         UnityEngine.Debug.Log("坐下:" + mChairID);
         SoundManager.GetInstance().PlaySound(SoundManager.enSoundID.Button);
         // Reads the coins again after the check. The panel gets the current balance together with
         // the room's min and max buy-in.
-        long coin = LoginManager.GetInstance().GetLocalUser().coin;
+        long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
         GameObject go = UIManagerControl.OpenUI(UIManagerControl.GetTakeCoinPanelName(), false);
         if (go != null)
         {

@@ -256,8 +256,8 @@ public class UIGame6Root : MonoBehaviour
 		Screen.autorotateToLandscapeRight = true;
 		Screen.autorotateToPortraitUpsideDown = false;
 
-		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_BG), true);
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_IN));
+		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_BG), true);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_IN));
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, HandleUpdateRoomDataEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, HandleGameMessage);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, HandleRoomEnter);
@@ -276,7 +276,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		LoadRoomData();
 		LMMonoSingleton<LobbyManager>.GetInstance().bkh().Clear();
-		ShowTips(LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
+		ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
 		CurGameType = enGameType.SPROT;
 		OnSportClick();
 	}
@@ -373,7 +373,7 @@ public class UIGame6Root : MonoBehaviour
 	}
 	private void ShowEditFulPage()
 	{
-		GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
+		GameObject page = UIManager.Show(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
 		if (page != null)
 		{
 			UIGame6EditFULPage editPage = page.GetComponent<UIGame6EditFULPage>();
@@ -471,11 +471,11 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnCashierClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CLICK));
 		UnityEngine.MonoBehaviour.print("cashier button click");
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject page = mn.bax(mn.baf(), false);
+			GameObject page = UIManager.Show(UIManager.baf(), false);
 			if (page != null)
 			{
 				if (LoginManager.IsBankRequireRule)
@@ -498,7 +498,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		else
 		{
-			GameObject page = mn.bax(mn.bae(), false);
+			GameObject page = UIManager.Show(UIManager.bae(), false);
 			if (page != null)
 			{
 				UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
@@ -512,26 +512,26 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnExitClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CLICK));
 		LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
 		LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
-		string title = LMMonoSingleton<LocManager>.GetInstance().btu(a.KEY_NOTICE_TITLE);
-		string content = LMMonoSingleton<LocManager>.GetInstance().btu(a.KEY_ESCAPE_TABLE);
+		string title = LMMonoSingleton<LocManager>.GetInstance().GetString(a.KEY_NOTICE_TITLE);
+		string content = LMMonoSingleton<LocManager>.GetInstance().GetString(a.KEY_ESCAPE_TABLE);
 		ShowMessageBox(nf.enMessageBoxType_OK_CACNEL, title, content, OnExitConfirm);
 	}
 	private void OnExitConfirm(ng eventType)
 	{
-		mn.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
 		if (eventType == ng.enUIEventType_OK)
 		{
 			LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
 			LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
-			mn.bax(mn.sm, false);
+			UIManager.Show(UIManager.UI_WAIT_MASK, false);
 			string text = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
 				cmd = 32
 			});
-			mz.byu(text, false);
+			NetworkManager.Send(text, false);
 		}
 	}
 
@@ -562,7 +562,7 @@ public class UIGame6Root : MonoBehaviour
 	}
 	private void OnRulerClick()
 	{
-		mn.bax(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
+		UIManager.Show(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
 	}
 	private void OnSportClick()
 	{
@@ -589,7 +589,7 @@ public class UIGame6Root : MonoBehaviour
 		{
 			Poker7Proto.CS_SUBS_SET_FULL request = new Poker7Proto.CS_SUBS_SET_FULL();
 			string text = UnityEngine.JsonUtility.ToJson(request);
-			mn.bbb(il.CMD_GAME_MESSAGE, GameId, 14, text);
+			UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 14, text);
 		}
 	}
 	#endregion
@@ -700,7 +700,7 @@ public class UIGame6Root : MonoBehaviour
 			card = card
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 3, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 3, text);
 	}
 	#endregion
 
@@ -739,7 +739,7 @@ public class UIGame6Root : MonoBehaviour
 			betType = betType
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 4, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
 		OnBetSent();
 		return true;
 	}
@@ -751,7 +751,7 @@ public class UIGame6Root : MonoBehaviour
 			betType = betType
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 4, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
 		OnBetSent();
 		return true;
 	}
@@ -761,15 +761,15 @@ public class UIGame6Root : MonoBehaviour
 		UnityEngine.MonoBehaviour.print("----------------------------send save-----------------------------");
 		Poker7Proto.CS_SUBS_SEND_BET request = new Poker7Proto.CS_SUBS_SEND_BET();
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 8, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 8, text);
 	}
 
 	public void RequestRefreshBalance()
 	{
-		mn.bax(mn.sn, false);
+		UIManager.Show(UIManager.sn, false);
 		Poker7Proto.SC_SUBS_REFRESH_BALANCE request = new Poker7Proto.SC_SUBS_REFRESH_BALANCE();
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 15, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 15, text);
 	}
 
 	public void SendCallOut(int count)
@@ -780,7 +780,7 @@ public class UIGame6Root : MonoBehaviour
 			callCoinCount = count
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 2, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 2, text);
 		UnityEngine.MonoBehaviour.print("call out + " + text);
 	}
 	public void SendCallIn(int count)
@@ -791,7 +791,7 @@ public class UIGame6Root : MonoBehaviour
 			callCoinCount = count
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		mn.bbb(il.CMD_GAME_MESSAGE, GameId, 1, text);
+		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 1, text);
 		UnityEngine.MonoBehaviour.print("call in + " + text);
 	}
 
@@ -801,7 +801,7 @@ public class UIGame6Root : MonoBehaviour
 		// Each bet sent moves the local sequence one step ahead, which is why NeedRevert accepts a
 		// server sequence up to two ahead of LogicSeq.
 		LogicSeq = LogicSeq + 1;
-		mz.byr(Time.realtimeSinceStartup);
+		NetworkManager.byr(Time.realtimeSinceStartup);
 	}
 
 	internal void PlaySoundByName(string soundName)
@@ -898,11 +898,11 @@ public class UIGame6Root : MonoBehaviour
 		bool isBigWin = winGold > 100000L;
 		if (isBigWin)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_WIN_BIG));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_WIN_BIG));
 		}
 		else
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_WIN));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_WIN));
 		}
 	}
 	#endregion
@@ -956,16 +956,16 @@ public class UIGame6Root : MonoBehaviour
 
 	private void CloseSubPages()
 	{
-		mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-		mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
-		mn.bas(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
-		mn.bas(mn.sm);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
+		UIManager.Close(UIManager.UI_WAIT_MASK);
 	}
 
 	public void ShowTips(string text)
 	{
-		mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-		GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+		GameObject page = UIManager.Show(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
 		if (page != null)
 		{
 			Game6.UIGame6TipsPage tipsPage = page.GetComponent<Game6.UIGame6TipsPage>();
@@ -983,7 +983,7 @@ public class UIGame6Root : MonoBehaviour
 	/// </summary>
 	private void ShowMessageBox(nf boxType, string title, string content, nh callback)
 	{
-		GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
+		GameObject page = UIManager.Show(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
 		Game6.UIGame6TishiPage tishiPage = page.GetComponent<Game6.UIGame6TishiPage>();
 		if (tishiPage != null)
 		{
@@ -1093,8 +1093,8 @@ public class UIGame6Root : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
 			LogicSeq = -1;
-			mz.byr(Time.realtimeSinceStartup + 2f);
-			mz.bzi();
+			NetworkManager.byr(Time.realtimeSinceStartup + 2f);
+			NetworkManager.bzi();
 			return true;
 		}
 		LogicSeq = seq;
@@ -1103,7 +1103,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void HandleRoomEnter(int eventId, object data)
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
 		if (roomEnter == null)
 		{
 			return;
@@ -1135,7 +1135,7 @@ public class UIGame6Root : MonoBehaviour
 	/// </summary>
 	private void LoadRoomData()
 	{
-		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
 		if (roomEnter == null)
 		{
 			return;
@@ -1189,7 +1189,7 @@ public class UIGame6Root : MonoBehaviour
 		mStopWinButoon.gameObject.SetActive(false);
 		mTishiText.gameObject.SetActive(false);
 		mViewModeText.gameObject.SetActive(false);
-		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 		mPlayerNameText.text = CurPlayerInfo.playerNickName;
 		mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
 		// The seated player id decides the mode. Our own account id means Player, a null id means
@@ -1210,7 +1210,7 @@ public class UIGame6Root : MonoBehaviour
 			mGameChips.HideCash();
 			mCurGameState = eGameState.Watcher;
 			mViewModeText.gameObject.SetActive(true);
-			ShowTips(LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_INFO_PALYING));
+			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_PALYING));
 		}
 		mCardPoker.Init(CurPlayerInfo.holeCards, false);
 		mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -1266,7 +1266,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		if (roomEnter.isReconnect)
 		{
-			ShowTips(LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_REVERT_OVER));
+			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_REVERT_OVER));
 			roomEnter.isReconnect = false;
 		}
 		// With no seated player the room-wide fullSet applies; otherwise the player's own fullSet
@@ -1289,7 +1289,7 @@ public class UIGame6Root : MonoBehaviour
 		IsCountWin = false;
 		mTishiText.gameObject.SetActive(false);
 		CurCard = CurPlayerInfo.holeCards;
-		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 		mPlayerNameText.text = CurPlayerInfo.playerNickName;
 
 		mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
@@ -1346,13 +1346,13 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (message.nowCoin == 0L)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CHIPS_TAKEOUT));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CHIPS_TAKEOUT));
 		}
 		else if (IsStart)
 		{
 			mUserBar.ShowBFButton();
 		}
-		mn.bas(mn.sm);
+		UIManager.Close(UIManager.UI_WAIT_MASK);
 		Credit = message.nowCoin;
 		Cash = message.allPacketJetton;
 		mGameChips.SetTFCrditValue(message.nowCoin, true, true, false, 0f, -1f, false);
@@ -1361,8 +1361,8 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnSetFull(Poker7Proto.SC_SUBS_SET_FULL message)
 	{
-		mn.bas(mn.sm);
-		mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+		UIManager.Close(UIManager.UI_WAIT_MASK);
+		UIManager.Close(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
 		SetFulValue(message.card);
 	}
 
@@ -1378,7 +1378,7 @@ public class UIGame6Root : MonoBehaviour
 		mSprotPoker.StopCardAnimator();
 		mGameChips.Init(false);
 		IsStart = false;
-		mn.bas(mn.sm);
+		UIManager.Close(UIManager.UI_WAIT_MASK);
 		// Only betType 5 carries updated credit, cash and chip counts. Other types just reset the
 		// table.
 		if (message.betType == 5)
@@ -1467,8 +1467,8 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (!message.result)
 		{
-			mn.bas(mn.sm);
-			GameManager.bga(message.reason, GameManager.a.enType_Tip, string.Empty);
+			UIManager.Close(UIManager.UI_WAIT_MASK);
+			GameManager.ShowMessageTips(message.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			return;
 		}
 		if (LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(message.levelPlayerId) == 0)
@@ -1477,11 +1477,11 @@ public class UIGame6Root : MonoBehaviour
 			// it.
 			if (message.jetton > -999999999L)
 			{
-				LMMonoSingleton<LoginManager>.GetInstance().bxk(message.jetton);
+				LMMonoSingleton<LoginManager>.GetInstance().SetAllCoin(message.jetton);
 			}
-			if (mm.yw() == "CStateGame")
+			if (GameStateManager.yw() == "CStateGame")
 			{
-				mm.yn("CStateHome", false);
+				GameStateManager.ChangeState("CStateHome", false);
 				LMMonoSingleton<LobbyManager>.GetInstance().bkb(string.Empty);
 				LMMonoSingleton<LobbyManager>.GetInstance().bkb(GameManager.bfz(message.reason));
 				UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().bka() + ":");
@@ -1502,13 +1502,13 @@ public class UIGame6Root : MonoBehaviour
 					}
 				}
 			}
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_GAME_OUT));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_OUT));
 		}
 	}
 
 	private void OnRefreshBalance(Poker7Proto.SC_SUBS_REFRESH_BALANCE message)
 	{
-		mn.bas(mn.sn);
+		UIManager.Close(UIManager.sn);
 		Cash = message.allPacketJetton;
 		mGameChips.SetCash(message.allPacketJetton, false);
 	}
@@ -1591,19 +1591,19 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (10 - cardType == 0)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CARDTYPE_ROYALFLUSH));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_ROYALFLUSH));
 		}
 		else if (10 - cardType == 1)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CARDTYPE_5OFKIND));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_5OFKIND));
 		}
 		else if (10 - cardType == 2)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
 		}
 		else if (10 - cardType == 3)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CARDTYPE_4OFKIND));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_4OFKIND));
 		}
 
 		PlayJappySound((Game6.UIGame6Chips.enJoppyType)(10 - cardType));
@@ -1611,7 +1611,7 @@ public class UIGame6Root : MonoBehaviour
 	}
 	private void OnFullWin(long amount)
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_FUL_GOLD));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_FUL_GOLD));
 		mCardPoker.ShowFulWin();
 		mSprotPoker.ShowFulWin();
 		mGameChips.SetFullWin(amount);

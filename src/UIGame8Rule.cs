@@ -51,14 +51,14 @@ public class UIGame8Rule : MonoBehaviour
 
 	private void OnClose()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundKey.BANDERDADU_UICLOSE));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundKey.BANDERDADU_UICLOSE));
     // The close sound is started before navigating away.
     UISystem.GotoUI(UISystem.LAST);
 	}
 
 	private void OnClickClose()
 	{
-    LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundKey.BANDERDADU_UICLOSE));
+    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundKey.BANDERDADU_UICLOSE));
     UISystem.GotoUI(UISystem.LAST);
 	}
 

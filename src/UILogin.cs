@@ -25,7 +25,7 @@ public class UILogin : MonoBehaviour
 
     void Start()
     {
-        LoginManager.GetInstance().SetBGM(mLobbyBGMClip, mGameBGMClip);
+        LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
         // A missing key reads as 0, so music starts off until the player has saved a non-zero
         // setting.
         int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
@@ -106,7 +106,7 @@ public class UILogin : MonoBehaviour
 
     void Start1()
     {
-        LoginManager.GetInstance().SetBGM(mLobbyBGMClip, mGameBGMClip);
+        LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
         int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
         if (@int == 0)
         {

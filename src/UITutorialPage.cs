@@ -107,7 +107,7 @@ public class UITutorialPage : MonoBehaviour
     /// </summary>
     public void RequestGameList()
     {
-        ClientProto.SC_CMD_GAMELIST_body mGameListData = LoginManager.GetInstance().GetGameListData();
+        ClientProto.SC_CMD_GAMELIST_body mGameListData = LoginManager.GetInstance().GetGameListBody();
         if (mGameListData != null && mGameListData.gamelist != null)
         {
             for (int i = 0; i < mGameListData.gamelist.Length; i++)
@@ -122,7 +122,7 @@ public class UITutorialPage : MonoBehaviour
     #region Private & Protected Methods
     public void GetGamelistData()
     {
-        ClientProto.SC_CMD_GAMELIST_body mGameListData = LoginManager.GetInstance().GetGameListData();
+        ClientProto.SC_CMD_GAMELIST_body mGameListData = LoginManager.GetInstance().GetGameListBody();
         if (mGameListData != null && mGameListData.gamelist != null)
         {
             for (int i = 0; i < mGameListData.gamelist.Length; i++)

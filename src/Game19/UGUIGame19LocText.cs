@@ -12,9 +12,9 @@ public class UGUIGame19LocText : MonoBehaviour {
 		string text = string.Empty;
 		// Zero or negative locID means no numeric id, so the named key locType is used instead.
 		if (this.locID > 0) {
-			text = LMMonoSingleton<LocManager>.GetInstance().bui((s) this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((s) this.locID);
 		} else {
-			text = LMMonoSingleton<LocManager>.GetInstance().bui(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
 		// A null or empty lookup clears the label rather than leaving stale text.
 		if (text != null && text.Length > 0) {
@@ -58,9 +58,9 @@ public class UGUIGame19LocText : MonoBehaviour {
 
 		string text = string.Empty;
 		if (this.locID > 0) {
-			text = LMMonoSingleton<LocManager>.GetInstance().bui((s) this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((s) this.locID);
 		} else {
-			text = LMMonoSingleton<LocManager>.GetInstance().bui(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
 		if (text != null && text.Length > 0) {
 			text = text.Replace("<br>", "\n");

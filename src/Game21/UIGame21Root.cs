@@ -103,7 +103,7 @@ namespace Game21
         /// <param name="tips">字符串</param>
         internal void ShowTips(string tips)
         {
-            var Tps = mn.bax(mn.zx(), false);
+            var Tps = UIManager.Show(UIManager.zx(), false);
             if (Tps != null)
             {
                 var SimpleTipPopUp = Tps.GetComponent<UITipsPage>();
@@ -191,7 +191,7 @@ namespace Game21
         /// </summary>
         private void InitFromRoomInfo()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             if (enterBody == null)
             {
                 return;
@@ -230,7 +230,7 @@ namespace Game21
             {
                 m_PlayerInfoScp.jnk(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
                 // You control the table only if the first member is the logged-in user.
-                _bIsPlayByMyself = enterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().bxj().id);
+                _bIsPlayByMyself = enterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             }
             SetPlayByMyself(_bIsPlayByMyself);
             m_UIScp.jkx(tableInfo.gameUniqueId);
@@ -247,13 +247,13 @@ namespace Game21
             // resumes from the restored state.
             ReplayLastMessage(tableInfo.lastSubMessage);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            UnityEngine.GameObject tipsObject = mn.bax(mn.zx(), false);
+            UnityEngine.GameObject tipsObject = UIManager.Show(UIManager.zx(), false);
             if (tipsObject != null)
             {
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().buf(m.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
+                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
                     tipsPage.ceo(tips, 2f);
                 }
             }
@@ -299,7 +299,7 @@ namespace Game21
             {
                 if (SendGameStart())
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_BUTTON_SPIN));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BUTTON_SPIN));
                     m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
                 }
@@ -325,8 +325,8 @@ namespace Game21
             {
                 UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
                 LogicSeq = -1;
-                mz.byr(UnityEngine.Time.realtimeSinceStartup + 2f);
-                mz.bzi();
+                NetworkManager.byr(UnityEngine.Time.realtimeSinceStartup + 2f);
+                NetworkManager.bzi();
                 return true;
             }
             LogicSeq = seq;
@@ -334,7 +334,7 @@ namespace Game21
         }
         private void OnChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET reply)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_BET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET));
             _curBetCount = reply.bet;
             m_UIScp.jkp(_curBetCount);
             m_UIScp.jkr();
@@ -356,9 +356,9 @@ namespace Game21
         }
         void BackToHome()
         {
-            if (mm.yw() == "CStateGame")
+            if (GameStateManager.yw() == "CStateGame")
             {
-                mm.yn("CStateHome", false);
+                GameStateManager.ChangeState("CStateHome", false);
                 LMMonoSingleton<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
             }
         }
@@ -544,22 +544,22 @@ namespace Game21
             // Your own player cannot leave during the free game.
             if (_bIsPlayByMyself && _curGameStatus == ie.enGameState_In_SmallGame)
             {
-                ShowTips(LMMonoSingleton<LocManager>.GetInstance().buf(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second call closes an open confirm box instead of opening another one.
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                UIManager.Close(UIManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = UIManager.Show(UIManager.zt(), false);
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btu(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
+                    messageBox.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
                 }
             }
         }
@@ -673,7 +673,7 @@ namespace Game21
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_WIN_FREE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_WIN_FREE));
             Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.jmk();
             yield return m_UIScp.jlb(_freeGameOverride, wingPath.Item1, wingPath.Item2);
             m_MidSpriteScp.jmf();
@@ -697,7 +697,7 @@ namespace Game21
                 m_PlayerInfoScp.jnm(true);
                 if (_curTotalWin > 0L)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_BET_ADD));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
                 }
                 // A deferred kick is handled here, after the drop, and it takes priority over
                 // free-game or level transitions.
@@ -838,22 +838,22 @@ namespace Game21
         internal void BackToLobby()
         {
             LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_BirdParty);
-            mn.bax(mn.sm, false);
+            UIManager.Show(UIManager.UI_WAIT_MASK, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             cs_CMD_ROOM_BACKLOBBY.cmd = 32;
             string js = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
-            mz.byu(js, false);
+            NetworkManager.Send(js, false);
         }
         private void OnLeaveConfirm(ng result)
         {
-            if (result == ng.MessageBoxEventType_Ok)
+            if (result == ng.enUIEventType_OK)
             {
                 BackToLobby();
             }
             else
             {
-                mn.bas(mn.zt());
+                UIManager.Close(UIManager.zt());
                 _gTuichuBox = null;
             }
         }
@@ -1024,14 +1024,14 @@ namespace Game21
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_BG_FREE), true);
+                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
                 m_SpinButtonScp.gameObject.SetActive(_bIsPlayByMyself);
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
                 // The level number is cast directly to a sound id for the background music.
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().bvd((bn)_curGameLevel), true);
+                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound((bn)_curGameLevel), true);
             }
         }
         private void SetPlayByMyself(bool isMyself)
@@ -1047,7 +1047,7 @@ namespace Game21
         private void OnLeave(BirdsPartyProto.SC_SUBS_LEAVE reply)
         {
             // When another player leaves, the seat resets and this client takes control.
-            if (reply.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().bxj().id) != 0)//判断是自己还是别人退出
+            if (reply.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)//判断是自己还是别人退出
             {
                 SetPlayerState(@if.enPlayerState_Init, string.Empty);
                 m_UIScp.jkz(0L);
@@ -1055,15 +1055,15 @@ namespace Game21
                 SetPlayByMyself(true);
                 return;
             }
-            mn.bas(mn.zt());
+            UIManager.Close(UIManager.zt());
             _gTuichuBox = null;//删除掉自身的操作框
-            mn.bas(mn.sm);
+            UIManager.Close(UIManager.UI_WAIT_MASK);
             if (reply.result)
             {
                 // -999999999 marks a missing balance, so the stored jetton is left untouched.
                 if (reply.jetton > -999999999)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().bxk(reply.jetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetAllCoin(reply.jetton);
                 }
                 _sKnickReason = reply.reason;
                 if (!_bIsPlayByMyself)
@@ -1095,7 +1095,7 @@ namespace Game21
             }
             else
             {
-                GameManager.bga(reply.reason, GameManager.a.enType_Tip, string.Empty);
+                GameManager.ShowMessageTips(reply.reason, GameManager.MessageType.enType_Tip, string.Empty);
             }
         }
         internal void SendChangeBet(int index)
@@ -1104,7 +1104,7 @@ namespace Game21
             args.bet = _iBetArray[index];
             string json = UnityEngine.JsonUtility.ToJson(args);
             int subId = 10;
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             // Each request advances LogicSeq, and NeedRevertGame checks the following replies
             // against it.
             IncreaseLogicSeq();
@@ -1118,7 +1118,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_GAME_START args = new BirdsPartyProto.CS_SUBS_GAME_START();
             int subId = 2;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             IncreaseLogicSeq();
         }
         private void OnSmallGameStart(BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START reply)
@@ -1155,7 +1155,7 @@ namespace Game21
             m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
             m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
             yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_LEVEL_CHANGE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_LEVEL_CHANGE));
             float offsetY;
             offsetY = m_MidSpriteScp.jmv();
             offsetY = oi.jjo(_curGameLevel) * offsetY;
@@ -1197,7 +1197,7 @@ namespace Game21
             args.bIsAuto = false;
             int subId = 1;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            mn.bbb(il.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             IncreaseLogicSeq();
             // A manual spin cancels any pending auto spin.
             _fAutoNextTime = -1;
@@ -1205,7 +1205,7 @@ namespace Game21
         }
         private void OnEnterGame(int eventId, object data)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             if (enterBody == null)
             {
                 return;
@@ -1229,7 +1229,7 @@ namespace Game21
         private IEnumerator FreeGameExitRoutine()
         {
             yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_COIN_RAINING));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_COIN_RAINING));
             // Coin animation for the free-game total before returning to the common layer.
             yield return m_UIScp.jlc(_curTotalWin);//抛金币
             // Normalises the target before the layer animation and again below, so the level
@@ -1241,7 +1241,7 @@ namespace Game21
             m_PlayerInfoScp.jnm(true);
             if (_curTotalWin > 0L)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bvd(bn.BIRDSPARTY_BET_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
             }
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
             if (_curGameLevel != _willGameLevel)

@@ -132,7 +132,7 @@ namespace Game6
                 value += long.Parse((mTFCrditText.GetComponentsInChildren<Text>()[1]).text.Replace(",", string.Empty));
             }
 
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
 
             if (isAllJump)
             {
@@ -156,7 +156,7 @@ namespace Game6
 
         public void SetTFBetValue(string betCount)
         {
-            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KET_GAME6_TEXT_BET);
 
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(betCount) ? "error" : betCount + "X";
         }
@@ -165,7 +165,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(fulText))
             {
-                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_FUL) + " " + fulText;
+                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_FUL) + " " + fulText;
             }
             else
             {
@@ -468,7 +468,7 @@ namespace Game6
             // The count runs down from the shown chip value by value, floored at 0, and returns
             // the tween length so the credit count-up can start after it.
             long currentValue = long.Parse((mChipsCountTexts[index].text).Replace(",", string.Empty)) - value < 0 ? 0 : long.Parse((mChipsCountTexts[index].text).Replace(",", string.Empty)) - value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump(currentValue, mChipsCountTexts[index], true, false, null, 0f, -1f);
         }
 
@@ -599,7 +599,7 @@ namespace Game6
         public float SetJappyWin(long value, int index)
         {
             long currentValue = long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value < 0 ? 0 : long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().btw(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;
             return OnlyWinTextJump(currentValue, mJappyValueTexts[index], true, false, null, 0f, -1f);
         }
@@ -663,7 +663,7 @@ namespace Game6
             mJappyTween[2] = ControlTextFlashing(curText.transform.GetChild(0).GetComponent<Text>(), true);
             mJappyTween[3] = null;
             mJappyTween[4] = null;
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_JIPPY_LOOP));
             bool isEnd = false;
             enJoppyType curJappyType;
 
@@ -744,7 +744,7 @@ namespace Game6
                 Color curTextColor = winText.color;
                 winText.color = Color.red;
                 LetNumberJump(jappyCount, winText, true, false, null, 0f);
-                LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -1105,7 +1105,7 @@ namespace Game6
         {
             // The chip sound starts here even when the count ends up not running; the OnComplete
             // handler calls cbh when the count finishes.
-            LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().buo(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CHIPS_MOVETO_TABLE));
             float totalTime = 0;
             long curCount = -1;
 

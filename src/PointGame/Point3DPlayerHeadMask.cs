@@ -75,7 +75,7 @@ namespace PointGame
 						// The flag keeps the warning to a single play per countdown.
 						if (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3)
 						{
-							SoundManager.GetInstance().PlayOneShot(LocManager.GetInstance().GetAudioClip(global::SoundDefine.DOMINO_TIME_OUT));
+							SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSound(global::SoundDefine.DOMINO_TIME_OUT));
 							mIsPlayrLastThreeSound = true;
 						}
 					}

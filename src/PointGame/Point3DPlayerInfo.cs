@@ -195,7 +195,7 @@ namespace PointGame
                 if (information.feeJetton > 0)
                 {
                     _strBuilder.Append("\n");
-                    _strBuilder.Append(LocManager.GetInstance().GetText(Language.KEY_GAME5_FEE).Replace("{MONEY}",information.feeJetton.ToString()));
+                    _strBuilder.Append(LocManager.GetInstance().GetString(Language.KEY_GAME5_FEE).Replace("{MONEY}",information.feeJetton.ToString()));
                 }
                 m_ChipText.text = _strBuilder.ToString();
             }
@@ -329,7 +329,7 @@ namespace PointGame
 
         void OnInviteClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundDefine.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -401,7 +401,7 @@ namespace PointGame
                 _strBuilder.Append(UtilityMethod.ProcessMoney(chgMoney));
                 _strBuilder.Append("\n");
                 string str = UtilityMethod.ProcessMoney(feeJetton);
-                _strBuilder.Append(LocManager.GetInstance().GetText(Language.KEY_GAME5_FEE).Replace("{MONEY}",str));
+                _strBuilder.Append(LocManager.GetInstance().GetString(Language.KEY_GAME5_FEE).Replace("{MONEY}",str));
                 m_ChipText.text = _strBuilder.ToString();
             }
         }
@@ -436,19 +436,19 @@ namespace PointGame
         /// </summary>
         void OnSitDownClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             FixRoomTexasInfo roomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(roomEnterBody.roomInfo.fixRoomPrivate);
-            if (LoginManager.GetInstance().GetLocalPlayer().coin < roomInfo.minGold)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
             {
-                RootForPointGame.GetInstance().ShowTips(LocManager.GetInstance().GetText(Language.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LocManager.GetInstance().GetString(Language.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + _chairId);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundDefine.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
 
             // The buy-in page starts from the player's full coin balance, bounded by the room
             // minimum and maximum.
-            long mCurSetChipMoney = LoginManager.GetInstance().GetLocalPlayer().coin;
+            long mCurSetChipMoney = LoginManager.GetInstance().GetAccountBaseInfo().coin;
             var obj = UIPageHelper.OpenUI(UIPageHelper.GetBuyInUIName(), false);
             if (obj != null)
             {
@@ -469,7 +469,7 @@ namespace PointGame
 
         void ShowHeadForInfoDetail()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundDefine.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             // If the detail page is already the front UI, a click closes it. Otherwise every
             // detail controller under that root is filled with this seat's member.
             if (UIPageHelper.GetInfoDetailUIName().Equals(LMMonoSingleton<UGUIHelper>.GetInstance().GetBehindRootForUI().name))

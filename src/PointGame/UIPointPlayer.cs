@@ -427,7 +427,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < RootForPointGame.omj().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.omj().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -445,7 +445,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < RootForPointGame.omj().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.omj().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -771,29 +771,29 @@ namespace PointGame
 
         private void OnInviteButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
         private void OnSitdownButtonClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
-            if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < fixRoomTexasInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().GetString(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
-            long num = LMMonoSingleton<LoginManager>.GetInstance().bxj().coin;
-            GameObject takeCoinObj = mn.bax(mn.bac(), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();
@@ -1127,29 +1127,29 @@ namespace PointGame
 
         private void OnInviteClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
         private void OnSitdownClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
             DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
-            if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < fixRoomTexasInfo.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().btv(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().GetString(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(LMMonoSingleton<LocManager>.GetInstance().bun(bp.DOMINO_CLICK));
-            long num = LMMonoSingleton<LoginManager>.GetInstance().bxj().coin;
-            GameObject takeCoinObj = mn.bax(mn.bac(), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();

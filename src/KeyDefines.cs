@@ -1,0 +1,30 @@
+/// <summary>
+/// The text keys of the lobby and the shared pages; their names are the keys of the phrase table.
+/// </summary>
+public enum a
+{
+	KEY_REGISTER_SUCCESS = 1,
+	KEY_NOTICE_TITLE,
+	KEY_VERSION_IS_OLD
+}
+
+/// <summary>
+/// Game 10's text keys.
+/// </summary>
+public enum LocType
+{
+}
+
+/// <summary>
+/// Game 19's text keys.
+/// </summary>
+public enum s
+{
+}
+
+/// <summary>
+/// The text kinds a game's LocManagerBase reads.
+/// </summary>
+public enum t
+{
+}

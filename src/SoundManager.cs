@@ -1,0 +1,80 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's sounds: the effects on one source, the background music on another.
+/// </summary>
+public class SoundManager : LMMonoSingleton<SoundManager>
+{
+	private AudioSource mMusicSource;
+
+	private AudioSource mEffectSource;
+
+	private void Awake()
+	{
+		this.mMusicSource = base.gameObject.AddComponent<AudioSource>();
+		this.mEffectSource = base.gameObject.AddComponent<AudioSource>();
+	}
+
+	/// <summary>
+	/// Turns a category of sounds on or off; kBGM is the background music.
+	/// </summary>
+	public void SetAudioCategory(EAudioType type, bool isOn)
+	{
+		if (type == EAudioType.kBGM)
+		{
+			this.mMusicSource.mute = !isOn;
+		}
+	}
+
+	/// <summary>
+	/// Plays an effect sound once.
+	/// </summary>
+	public void PlaySound(AudioClip clip)
+	{
+		if (clip != null)
+		{
+			Debug.Log("sound " + clip.name);
+			this.mEffectSource.PlayOneShot(clip);
+		}
+	}
+
+	/// <summary>
+	/// Plays the sound of a sound key once.
+	/// </summary>
+	public void PlaySound(Enum key)
+	{
+		this.PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(key));
+	}
+
+	/// <summary>
+	/// Plays the background music.
+	/// </summary>
+	public void cau(AudioClip clip, bool loop)
+	{
+		this.mMusicSource.clip = clip;
+		this.mMusicSource.loop = loop;
+		this.mMusicSource.Play();
+	}
+}
+
+/// <summary>
+/// The lobby's sounds, and the background music as a category.
+/// </summary>
+public enum EAudioType
+{
+	kBGM,
+	kOK,
+	kMenu
+}
+
+/// <summary>
+/// The common sounds.
+/// </summary>
+public enum mt
+{
+	/// <summary>
+	/// The button click.
+	/// </summary>
+	xs
+}

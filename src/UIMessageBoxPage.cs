@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The message box: a title, a text, OK and, for an OK/cancel box, cancel. Either button closes
+/// the box and tells the callback which one was pressed.
+/// </summary>
+public class UIMessageBoxPage : MonoBehaviour
+{
+	[SerializeField]
+	private Text mTitleText;
+
+	[SerializeField]
+	private Text mContentText;
+
+	[SerializeField]
+	private Button mOkButton;
+
+	[SerializeField]
+	private Button mCancelButton;
+
+	private nh mCallback;
+
+	private void Awake()
+	{
+		this.mOkButton.onClick.AddListener(() => this.OnButtonClick(ng.enUIEventType_OK));
+		this.mCancelButton.onClick.AddListener(() => this.OnButtonClick(ng.enUIEventType_CANCEL));
+	}
+
+	public void ccp(nf type, string title, string text, nh callback)
+	{
+		this.mTitleText.text = title;
+		this.mContentText.text = text;
+		this.mCancelButton.gameObject.SetActive(type == nf.enMessageBoxType_OK_CACNEL);
+		this.mCallback = callback;
+	}
+
+	private void OnButtonClick(ng eventType)
+	{
+		UIManager.Close(UIManager.zt());
+		nh callback = this.mCallback;
+		this.mCallback = null;
+		if (callback != null)
+		{
+			callback(eventType);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// The page of an ad from the server.
+/// </summary>
+public class UIUrlAds : MonoBehaviour
+{
+	public string mUrl;
+
+	/// <summary>
+	/// Shows the ad at the address.
+	/// </summary>
+	public void mgb(string url)
+	{
+		this.mUrl = url;
+	}
+}

@@ -1,0 +1,204 @@
+// Part of the plain stand-in for the Unity engine, not the engine itself: Component, Behaviour and
+// MonoBehaviour (coroutines, Invoke, print); the frames that drive them are in Engine.cs.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        [NonSerialized] internal GameObject m_GameObject;
+        // Awake has run (or, for a component without scripts, the object has been active once).
+        [NonSerialized] internal bool m_Awoken;
+
+        public GameObject gameObject
+        {
+            get { return m_GameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return (object)m_GameObject == null ? null : m_GameObject.m_Transform; }
+        }
+
+        public string tag
+        {
+            get { return m_GameObject.tag; }
+            set { m_GameObject.tag = value; }
+        }
+
+        internal override string GetName()
+        {
+            return (object)m_GameObject == null ? string.Empty : m_GameObject.name;
+        }
+
+        internal override void SetName(string value)
+        {
+            if ((object)m_GameObject != null)
+            {
+                m_GameObject.name = value;
+            }
+        }
+
+        public T GetComponent<T>()
+        {
+            return m_GameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public T GetComponentInParent<T>(bool includeInactive = false)
+        {
+            return m_GameObject.GetComponentInParent<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            return m_GameObject.GetComponentsInParent<T>(includeInactive);
+        }
+    }
+
+    /// <summary>A component that can be switched on and off.</summary>
+    public class Behaviour : Component
+    {
+        private bool m_Enabled = true;
+        // OnEnable has run and OnDisable has not run since.
+        [NonSerialized] internal bool m_EnableCalled;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                {
+                    return;
+                }
+                m_Enabled = value;
+                if (m_Destroyed || (object)m_GameObject == null || !m_GameObject.activeInHierarchy || !m_Awoken)
+                {
+                    return;
+                }
+                if (value)
+                {
+                    Engine.EnableBehaviour(this);
+                }
+                else
+                {
+                    Engine.DisableBehaviour(this);
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return m_Enabled && !m_Destroyed && (object)m_GameObject != null && m_GameObject.activeInHierarchy; }
+        }
+    }
+
+    /// <summary>The base of the game's scripts: the engine sends it its messages by name.</summary>
+    public class MonoBehaviour : Behaviour
+    {
+        [NonSerialized] internal bool m_Started;
+        [NonSerialized] internal Messages m_Messages;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null)
+            {
+                Debug.LogError("StartCoroutine: the routine is null.");
+                return null;
+            }
+            return Engine.StartCoroutine(this, routine, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo m = Messages.FindMethod(GetType(), methodName);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType) || m.GetParameters().Length != 0)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            IEnumerator routine = (IEnumerator)m.Invoke(this, null);
+            return Engine.StartCoroutine(this, routine, methodName);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && ReferenceEquals(routine.m_Owner, this))
+            {
+                routine.Stop();
+            }
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            if (routine != null)
+            {
+                Engine.StopCoroutines(this, c => ReferenceEquals(c.m_Root, routine));
+            }
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutines(this, c => c.m_MethodName != null && c.m_MethodName == methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this, c => true);
+        }
+
+        /// <summary>Calls the method by name after time seconds of game time.</summary>
+        public void Invoke(string methodName, float time)
+        {
+            Engine.AddInvoke(this, methodName, time, -1f);
+        }
+
+        /// <summary>Calls the method after time seconds, then every repeatRate seconds.</summary>
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Engine.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            Engine.CancelInvokes(this, null);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvokes(this, methodName);
+        }
+
+        public bool IsInvoking()
+        {
+            return Engine.IsInvoking(this, null);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.IsInvoking(this, methodName);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+}
