@@ -137,15 +137,15 @@ namespace Game7
                 {
                     GameObject item = Instantiate(prefab, content.transform);
                     item.SetActive(true);
-                    item.GetComponentsInChildren<Text>()[0].text = data.game;
-                    item.GetComponentsInChildren<Text>()[1].text = data.periode;
-                    item.GetComponentsInChildren<Text>()[2].text = data.type;
-                    item.GetComponentsInChildren<Text>()[3].text = myG.NumberLongShort(data.amount);
-                    item.GetComponentsInChildren<Text>()[4].text = myG.NumberLongShort(data.balance);
+                    item.GetComponentsInChildren<Text>(true)[0].text = data.game;
+                    item.GetComponentsInChildren<Text>(true)[1].text = data.periode;
+                    item.GetComponentsInChildren<Text>(true)[2].text = data.type;
+                    item.GetComponentsInChildren<Text>(true)[3].text = myG.NumberLongShort(data.amount);
+                    item.GetComponentsInChildren<Text>(true)[4].text = myG.NumberLongShort(data.balance);
                     // Only amount and balance are passed to AutoFixTextSize, with 18 as the
                     // argument.
-                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 18);
-                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 18);
+                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>(true)[3], 18);
+                    UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>(true)[4], 18);
                     // The row name carries the room id, because the click handler parses it back
                     // from the name.
                     item.name = data.roomId.ToString();
@@ -155,7 +155,7 @@ namespace Game7
                     content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1.0f;
                     // The lambda captures this row, so each button reports its own entry.
                     item.GetComponent<Button>().onClick.AddListener(() => HandleWinLoseClick(item.gameObject));
-                    UIGame7Root.Instance.AddXiahuaxian(item.GetComponentsInChildren<Text>()[2]);
+                    UIGame7Root.Instance.AddXiahuaxian(item.GetComponentsInChildren<Text>(true)[2]);
                 }
                 catch(System.Exception exc)
                 {

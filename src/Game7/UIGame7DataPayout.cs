@@ -88,7 +88,7 @@ namespace Game7
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(a_prefab, a_content.transform) as GameObject;
 			gameObject.SetActive(value: true);
-			gameObject.GetComponentsInChildren<Text>()[0].text = a_type;
+			gameObject.GetComponentsInChildren<Text>(true)[0].text = a_type;
 			string text = string.Empty;
 			switch (CurType)
 			{
@@ -101,10 +101,10 @@ namespace Game7
 				break;
 			case PayoutOrLimit.Limit:
 				// The cast truncates toward zero, so a stake of 2.9 is passed as 2.
-				text = UIGame7Config.GetKg((int)a_value[0]) + " - " + UIGame7Config.GetKg((int)a_value[1]);
+				text = myG.NumberLongShort((int)a_value[0]) + " - " + myG.NumberLongShort((int)a_value[1]);
 				break;
 			}
-			gameObject.GetComponentsInChildren<Text>()[1].text = text;
+			gameObject.GetComponentsInChildren<Text>(true)[1].text = text;
 		}
 
 		private void OnEnable()
