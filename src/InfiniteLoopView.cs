@@ -282,11 +282,11 @@ class InfiniteLoopView : MonoBehaviour
     {
         // Clears every highlight first, so favourites removed since the last call lose their mark.
         m_ItemLst.ForEach(p => p.SetGameIconPriority(false));
-        if (LMMonoSingleton<LoginManager>.GetInstance().GetQuickIconFavoriteLst() != null)
+        if (LMMonoSingleton<LoginManager>.GetInstance().NewIconGameIds != null)
         {
-            for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().GetQuickIconFavoriteLst().Length; i++)
+            for (int i = 0; i < LMMonoSingleton<LoginManager>.GetInstance().NewIconGameIds.Length; i++)
             {
-                string gameid = LMMonoSingleton<LoginManager>.GetInstance().GetQuickIconFavoriteLst()[i].ToString();
+                string gameid = LMMonoSingleton<LoginManager>.GetInstance().NewIconGameIds[i].ToString();
                 // Matches by object name, so an icon must be named with its game id to be marked
                 // as a favourite.
                 InfiniteLoopViewItem gameIconItem = m_ItemLst.Find(p => p.gameObject.name.CompareTo(gameid) == 0);
@@ -297,7 +297,7 @@ class InfiniteLoopView : MonoBehaviour
             }
         }
 
-        string newEventGameId = LMMonoSingleton<LoginManager>.GetInstance().GetEventEntryGameId().ToString();
+        string newEventGameId = LMMonoSingleton<LoginManager>.GetInstance().CenterGameId.ToString();
         m_iStartIndex = m_ItemLst.FindIndex(p => p.name.CompareTo(newEventGameId) == 0);
     }
 
@@ -329,7 +329,7 @@ class InfiniteLoopView : MonoBehaviour
     private void DestroyForbiddenGameIcon() 
     {
         // A null or empty list returns before any icon is destroyed, so all icons stay.
-        if (LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids() == null || LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids().Length == 0)
+        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds == null || LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length == 0)
         {
             return;
         }
@@ -340,18 +340,18 @@ class InfiniteLoopView : MonoBehaviour
             bool destroy = false;
             for (int i = 0; i < loopViewItems.Length; ++i)
             {
-                // Item "17" stays only if one of ids 17 to 21 is in the forbidden list. Otherwise
+                // Item "17" stays only if one of ids 17 to 21 is in the game list. Otherwise
                 // it is destroyed.
                 if (loopViewItems[i].gameObject.name == "17")
                 {
                     destroy = false;
-                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids().Length; ++iForbiddenId)
+                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iForbiddenId)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId] == 17 
-                            || LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId] == 18
-                            || LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId] == 19
-                            || LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId] == 20
-                            || LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId] == 21)
+                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 17 
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 18
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 19
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 20
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 21)
                         {
                             destroy = true;
                             break;
@@ -365,9 +365,9 @@ class InfiniteLoopView : MonoBehaviour
                     && !loopViewItems[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
                     destroy = false;
-                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids().Length; ++iForbiddenId)
+                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iForbiddenId)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().GetForbidGameids()[iForbiddenId].ToString().Equals(loopViewItems[i].gameObject.name))
+                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId].ToString().Equals(loopViewItems[i].gameObject.name))
                         {
                             destroy = true;
                             break;
@@ -382,7 +382,7 @@ class InfiniteLoopView : MonoBehaviour
                 }
 
                 // The flag means keep. An item is destroyed only when its id was not found in the
-                // forbidden list.
+                // game list.
                 if (!destroy)
                 {
                     GameObject.Destroy(loopViewItems[i].gameObject);

@@ -44,6 +44,14 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 	/// <summary>
+	/// The game the player still sits in (that of the room entered), or empty when there is none.
+	/// </summary>
+	public string GetLockedGameKind()
+	{
+		return this.mSelectGame != null ? this.mSelectGame.gameid : string.Empty;
+	}
+
+	/// <summary>
 	/// The game messages that came while no table listened.
 	/// </summary>
 	public List<ClientProto.SC_CMD_GAME_MESSAGE> bkh()
@@ -79,6 +87,29 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 		request.body.roomid = roomid;
 		request.body.coin = coin;
 		NetworkManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Asks for the lobby's bank records of a day (the date as the record row shows it) from the
+	/// page given.
+	/// </summary>
+	public void bpc(int cmd, string date, int page)
+	{
+		ClientProto.CS_CMD_QUERY_BANK_RECORD request = new ClientProto.CS_CMD_QUERY_BANK_RECORD();
+		request.cmd = cmd;
+		request.body = new ClientProto.CS_CMD_QUERY_BANK_RECORD_body();
+		request.body.date = date;
+		request.body.page = page;
+		NetworkManager.Send(JsonUtility.ToJson(request), false);
+	}
+
+	/// <summary>
+	/// Asks for the number game's bank records of a day; the same request as bpc under the number
+	/// game's command.
+	/// </summary>
+	public void bpd(int cmd, string date, int page)
+	{
+		this.bpc(cmd, date, page);
 	}
 
 	private void OnRoomEnterAck(NetMsg msg)

@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 /// <summary>
-/// Rules panel; listeners are added in OnEnable, so each enable adds another pair unless one of the
-/// remove methods runs first, and a second pair would play the close sound twice.
+/// Rules panel; the close listeners are added in OnEnable and removed in OnDisable.
 /// </summary>
 public class UIGame8Rule : MonoBehaviour
 {
@@ -70,6 +69,11 @@ public class UIGame8Rule : MonoBehaviour
   {
     this.close.onClick.AddListener(new UnityAction(this.OnClickClose));
     this.close_v.onClick.AddListener(new UnityAction(this.OnClickClose));
+  }
+
+  private void OnDisable()
+  {
+    this.RemoveCloseListeners();
   }
 
 	private void RemoveCloseListeners()

@@ -133,6 +133,8 @@ namespace ClientProto
 	[Serializable]
 	public class GameDefineInfo
 	{
+		public string gameid;
+
 		public string name;
 	}
 

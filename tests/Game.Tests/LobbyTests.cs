@@ -1,0 +1,257 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class LobbyTests : EngineTest
+	{
+		/// <summary>
+		/// Connects the program to a server made here and gives what the program sends it.
+		/// </summary>
+		private static StreamReader Server()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			NetworkManager.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+			TcpClient client = listener.AcceptTcpClient();
+			listener.Stop();
+			client.ReceiveTimeout = 5000;
+			return new StreamReader(client.GetStream());
+		}
+
+		/// <summary>
+		/// What the program printed while it ran the action.
+		/// </summary>
+		private static string Printed(Action action)
+		{
+			TextWriter console = Console.Out;
+			StringWriter printed = new StringWriter();
+			Console.SetOut(printed);
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return printed.ToString();
+		}
+
+		private static void Reply(string json)
+		{
+			NetworkManager.GetInstance().Dispatch(json);
+		}
+
+		/// <summary>
+		/// Logs in with the login reply's game list, favourites and event game, then starts a
+		/// carousel of the icons named.
+		/// </summary>
+		private static InfiniteLoopView Carousel(string loginBody, params string[] icons)
+		{
+			LoginManager.GetInstance().Init();
+			Reply("{\"cmd\":1,\"body\":{\"result\":true" + loginBody + "}}");
+			InfiniteLoopView view = Make<InfiniteLoopView>("carousel");
+			foreach (string name in icons)
+			{
+				GameObject icon = new GameObject(name);
+				icon.transform.SetParent(view.transform, false);
+				Engine.FillSerializedFields(icon.AddComponent<InfiniteLoopViewItem>());
+			}
+			view.gameObject.SetActive(true);
+			Engine.Run(0.05f);
+			return view;
+		}
+
+		private static Transform Icon(InfiniteLoopView view, string name)
+		{
+			return view.transform.Find(name);
+		}
+
+		private static float X(InfiniteLoopView view, string name)
+		{
+			return Icon(view, name).localPosition.x;
+		}
+
+		private static void Press(InfiniteLoopView view, string button)
+		{
+			view.transform.Find(button).GetComponent<Button>().OnPointerClick(null);
+		}
+
+		private static string Centred(InfiniteLoopView view)
+		{
+			foreach (InfiniteLoopViewItem item in view.GetComponentsInChildren<InfiniteLoopViewItem>())
+			{
+				if (Math.Abs(item.transform.localPosition.x) < 0.01f)
+				{
+					return item.name;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void CarouselKeepsTheLoginsGamesAndCentresTheEventGameWithFavouritesMarked()
+		{
+			InfiniteLoopView view = Carousel(",\"gameId\":[9,12,19],\"newIconGameId\":[12,4],\"centerGameId\":12",
+				"4", "9", "12", "13", "17", "30", "x_dontdestroy");
+
+			Assert.Null(Icon(view, "13"));
+			Assert.Null(Icon(view, "30"));
+			Assert.Equal("12", Centred(view));
+			Assert.Equal(1f, Icon(view, "12").localScale.x, 3);
+			Assert.True(X(view, "4") < X(view, "9") && X(view, "9") < 0f);
+			Assert.True(0f < X(view, "17") && X(view, "17") < X(view, "x_dontdestroy"));
+			foreach (string name in new[] { "4", "9", "12", "17", "x_dontdestroy" })
+			{
+				bool favourite = name == "4" || name == "12";
+				Assert.Equal(favourite, Icon(view, name).Find("m_PriorityMark").gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void CarouselWithoutGameListKeepsEveryIconAndStartsAtTheFirst()
+		{
+			InfiniteLoopView view = Carousel("", "13", "30", "17");
+
+			Assert.Equal(3, view.GetComponentsInChildren<InfiniteLoopViewItem>().Length);
+			Assert.Equal("13", Centred(view));
+		}
+
+		[Fact]
+		public void ButtonsTurnOneItemOverTheLerpTimeAndWrapAround()
+		{
+			InfiniteLoopView view = Carousel(",\"gameId\":[9,12,17],\"centerGameId\":12", "4", "9", "12", "17", "x_dontdestroy");
+			float start = X(view, "17");
+
+			Press(view, "m_RightButton");
+			Engine.Step(0.1f);
+			Assert.InRange(X(view, "17"), 1f, start - 1f);
+			Press(view, "m_RightButton");
+			Engine.Step(0.1f);
+			Assert.Equal("17", Centred(view));
+
+			Press(view, "m_RightButton");
+			Engine.Run(0.2f);
+			Assert.Equal("x_dontdestroy", Centred(view));
+			Press(view, "m_RightButton");
+			Engine.Run(0.2f);
+			Assert.Equal("4", Centred(view));
+			Press(view, "m_LeftButton");
+			Engine.Run(0.2f);
+			Assert.Equal("x_dontdestroy", Centred(view));
+		}
+
+		[Fact]
+		public void ClickOnTheCentredIconEntersItsGameUnlessAnotherGameIsLocked()
+		{
+			InfiniteLoopView view = Carousel(",\"gameId\":[9,12],\"centerGameId\":12", "4", "9", "12");
+			Reply("{\"cmd\":8,\"body\":{\"gamelist\":[{\"gameid\":\"9\",\"name\":\"Fruit Slots\"}]}}");
+			UIMessageBoxPage box = Make<UIMessageBoxPage>("box");
+			Engine.AddResource(UIManager.zt(), box.gameObject);
+			new GameObject("vertical lobby").AddComponent<UILobbyForVerticalReal>();
+			StreamReader server = Server();
+
+			// A click on an icon off centre turns the carousel to it; on the centred one it enters.
+			Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
+			Engine.Run(0.2f);
+			Assert.Equal("9", Centred(view));
+			string printed = Printed(() => Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null));
+			Assert.Contains("sound CommonButton", printed);
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", server.ReadLine());
+
+			// Sitting in game 9, another game shows the box naming game 9 and sends nothing.
+			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"r1\"}}");
+			Press(view, "m_RightButton");
+			Engine.Run(0.2f);
+			Icon(view, "12").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
+			Text content = GameObject.Find(UIManager.zt()).transform.Find("mContentText").GetComponent<Text>();
+			Assert.Equal("You are still in Fruit Slots. Finish that game first.", content.text);
+
+			// With the horizontal lobby up as well, the locked game itself goes through.
+			new GameObject("lobby").AddComponent<UILobby>();
+			Press(view, "m_LeftButton");
+			Engine.Run(0.2f);
+			Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", server.ReadLine());
+		}
+
+		[Fact]
+		public void DragMovesAtOnceAndTheReleaseSnapsToTheNearestIcon()
+		{
+			InfiniteLoopView view = Carousel(",\"gameId\":[9,12,17],\"centerGameId\":12", "4", "9", "12", "17", "x_dontdestroy");
+			InfiniteLoopViewItem item = Icon(view, "12").GetComponent<InfiniteLoopViewItem>();
+			PointerEventData drag = new PointerEventData(null);
+
+			drag.delta = new Vector2(-150f, 0f);
+			item.OnDrag(drag);
+			Assert.True(X(view, "12") < -1f);
+			Assert.Null(Centred(view));
+			item.OnEndDrag(drag);
+			Engine.Step(0.1f);
+			Assert.Null(Centred(view));
+			Engine.Step(0.1f);
+			Assert.Equal("17", Centred(view));
+
+			drag.delta = new Vector2(50f, 0f);
+			item.OnDrag(drag);
+			item.OnEndDrag(drag);
+			Engine.Run(0.2f);
+			Assert.Equal("17", Centred(view));
+		}
+
+		[Fact]
+		public void BankRecordRowAsksForTheRecordsOfTheDateInItsTimeCell()
+		{
+			StreamReader server = Server();
+			GameObject row = new GameObject("row");
+			GameObject time = new GameObject("time");
+			time.transform.SetParent(row.transform);
+			time.AddComponent<Text>().text = "2024-05-01 12:30:00";
+			GameObject cell = new GameObject("cell");
+			cell.transform.SetParent(row.transform);
+			UIBankRecordPageWlClick click = cell.AddComponent<UIBankRecordPageWlClick>();
+			PointerEventData pointer = new PointerEventData(null);
+			pointer.pointerEnter = cell;
+
+			click.OnPointerClick(pointer);
+			Assert.Equal("{\"cmd\":67,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", server.ReadLine());
+
+			click.SetRecordType(UIBankRecordPageWlClick.RecordType.NumberGame);
+			click.OnPointerClick(new PointerEventData(null));
+			click.OnPointerClick(pointer);
+			Assert.Equal("{\"cmd\":88,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", server.ReadLine());
+		}
+
+		[Fact]
+		public void Game8RulesShowCommasAndEitherCloseGoesBackOncePerClick()
+		{
+			UIGame8Rule rule = Make<UIGame8Rule>("rule");
+			Engine.AddResource("UIGame8Rule", rule.gameObject);
+			GameObject table = new GameObject("table");
+			Engine.AddResource("Game8", table);
+			UISystem.GotoUI("Game8");
+			UISystem.GotoUI("UIGame8Rule");
+			Engine.Step();
+			GameObject page = GameObject.Find("UIGame8Rule");
+			Assert.Equal("Bet on a number, roll the dice, and win when your number comes up.", page.transform.Find("text1").GetComponent<Text>().text);
+
+			foreach (string close in new[] { "close", "close_v", "close" })
+			{
+				Assert.Null(GameObject.Find("Game8"));
+				string printed = Printed(() => page.transform.Find(close).GetComponent<Button>().OnPointerClick(null));
+				Assert.Single(Regex.Matches(printed, "sound BANDERDADU_UICLOSE"));
+				Assert.False(page.activeSelf);
+				Assert.NotNull(GameObject.Find("Game8"));
+				UISystem.GotoUI("UIGame8Rule");
+			}
+		}
+	}
+}
