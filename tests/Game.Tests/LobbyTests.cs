@@ -85,6 +85,16 @@ namespace Game.Tests
 			view.transform.Find(button).GetComponent<Button>().OnPointerClick(null);
 		}
 
+		/// <summary>
+		/// Presses the button, lets the move run, and gives the icon then centred.
+		/// </summary>
+		private static string Turn(InfiniteLoopView view, string button)
+		{
+			Press(view, button);
+			Engine.Run(0.2f);
+			return Centred(view);
+		}
+
 		private static string Centred(InfiniteLoopView view)
 		{
 			foreach (InfiniteLoopViewItem item in view.GetComponentsInChildren<InfiniteLoopViewItem>())
@@ -134,19 +144,14 @@ namespace Game.Tests
 			Press(view, "m_RightButton");
 			Engine.Step(0.1f);
 			Assert.InRange(X(view, "17"), 1f, start - 1f);
+			// A press while the carousel moves is ignored.
 			Press(view, "m_RightButton");
 			Engine.Step(0.1f);
 			Assert.Equal("17", Centred(view));
 
-			Press(view, "m_RightButton");
-			Engine.Run(0.2f);
-			Assert.Equal("x_dontdestroy", Centred(view));
-			Press(view, "m_RightButton");
-			Engine.Run(0.2f);
-			Assert.Equal("4", Centred(view));
-			Press(view, "m_LeftButton");
-			Engine.Run(0.2f);
-			Assert.Equal("x_dontdestroy", Centred(view));
+			Assert.Equal("x_dontdestroy", Turn(view, "m_RightButton"));
+			Assert.Equal("4", Turn(view, "m_RightButton"));
+			Assert.Equal("x_dontdestroy", Turn(view, "m_LeftButton"));
 		}
 
 		[Fact]
@@ -169,16 +174,14 @@ namespace Game.Tests
 
 			// Sitting in game 9, another game shows the box naming game 9 and sends nothing.
 			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"r1\"}}");
-			Press(view, "m_RightButton");
-			Engine.Run(0.2f);
+			Assert.Equal("12", Turn(view, "m_RightButton"));
 			Icon(view, "12").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
 			Text content = GameObject.Find(UIManager.zt()).transform.Find("mContentText").GetComponent<Text>();
 			Assert.Equal("You are still in Fruit Slots. Finish that game first.", content.text);
 
 			// With the horizontal lobby up as well, the locked game itself goes through.
 			new GameObject("lobby").AddComponent<UILobby>();
-			Press(view, "m_LeftButton");
-			Engine.Run(0.2f);
+			Assert.Equal("9", Turn(view, "m_LeftButton"));
 			Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
 			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", server.ReadLine());
 		}
