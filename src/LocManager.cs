@@ -9,6 +9,11 @@ using UnityEngine;
 /// </summary>
 public class LocManager : LMMonoSingleton<LocManager>
 {
+	/// <summary>
+	/// Game 4's text when the coins are short of the room's minimum to sit down.
+	/// </summary>
+	public const a KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH = a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH;
+
 	private Dictionary<string, string> mPhrases;
 
 	public string GetString(Enum key)

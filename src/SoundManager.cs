@@ -6,6 +6,14 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : LMMonoSingleton<SoundManager>
 {
+	/// <summary>
+	/// Game 4's sounds.
+	/// </summary>
+	public enum enSoundID
+	{
+		Button
+	}
+
 	private AudioSource mMusicSource;
 
 	private AudioSource mEffectSource;
