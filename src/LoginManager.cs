@@ -571,6 +571,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     #region 查询当前所在固定房间 CMD -> 46
     private void OnQueryCurrentFixRoomAck(NetMsg msg)
     {
+        UIManager.Close(UIManager.UI_WAIT_MASK);
         UIManager.Close(UIManager.sn);
         if (msg != null)
         {

@@ -116,11 +116,11 @@ public class UIAnnouncementPage : MonoBehaviour
         Debug.Log("关闭公告");
         SoundManager.GetInstance().PlaySound(EAudioType.kOK);
         UIManager.Close(UIManager.UI_ANNOUNCEMENT);
-        // Shows the wait mask again while the app moves on to the selected game or restarts the
-        // login flow.
+        // Shows the wait mask again while the app moves on to the selected game or the home screen,
+        // whose room query reply closes it.
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
-        // With a selected game the player goes straight into the game state; otherwise login
-        // starts over.
+        // With a selected game the player goes straight into the game state; otherwise the player
+        // enters the home screen.
         if (LobbyManager.GetInstance().GetSelectGame() != null)
         {
             GameStateManager.ChangeState("CStateGame", false);
