@@ -83,7 +83,10 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
 	private long mCoin;
 
-	private int[] mHandCards = new int[0];
+	/// <summary>
+	/// The hand cards shown.
+	/// </summary>
+	protected int[] mHandCards = new int[0];
 
 	/// <summary>
 	/// When the clock started (Time.time), while it runs.
@@ -262,10 +265,18 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	/// </summary>
 	public void ShowBetState(texaspb.BetState betState, long turnChip)
 	{
+		this.ShowBet(betState, turnChip);
+	}
+
+	/// <summary>
+	/// The running total and the sprite of the kind of bet.
+	/// </summary>
+	protected void ShowBet(Enum betState, long turnChip)
+	{
 		this.mBetText.gameObject.SetActive(true);
 		this.mBetText.text = mp.bds(turnChip);
 		this.mBetStateImage.gameObject.SetActive(true);
-		this.mBetStateImage.sprite = Resources.Load<Sprite>("Game4/BetState" + betState);
+		this.mBetStateImage.sprite = Resources.Load<Sprite>("BetState/" + betState.GetType().Name + betState);
 	}
 
 	/// <summary>
@@ -300,7 +311,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	/// Showing moves the cards to target (a deal brings them from target back to their place) and
 	/// returns the tween; hiding puts them back at once and returns null.
 	/// </summary>
-	public Tween ShowShowAllCardStart(bool bIsShow, Transform target, bool isDealCard)
+	public Tween ShowShowAllCardStart(bool bIsShow, Transform target, bool isDealCard = false)
 	{
 		if (this.mCardTween != null)
 		{

@@ -38,11 +38,11 @@ namespace PointGame
         [SerializeField]
         UIPointPlayerResult m_SpecialForHisResult;
 
-        PlayerMode _playerMode;
+        EnPlayerMode _playerMode;
         /// <summary>
         /// Re-renders with the current occupant, so the empty-seat buttons follow the new mode.
         /// </summary>
-        internal void SetPlayerMode(PlayerMode mode)
+        internal void SetPlayerMode(EnPlayerMode mode)
         {
             _playerMode = mode;
             SetPlayerInfo(_playerInfo);
@@ -99,14 +99,14 @@ namespace PointGame
             }
             else
             {
-                if (_playerMode == PlayerMode.enPlayerMode_Game)
+                if (_playerMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (m_InviteGo != null)
                     {
                         m_InviteGo.SetActive(true);
                     }
                 }
-                else if (_playerMode == PlayerMode.enPlayerMode_Watch)
+                else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (m_SitdownGo != null)
                     {
@@ -162,15 +162,12 @@ namespace PointGame
             }
             else
             {
+                SetShowBlackMask(false);
                 if (m_SpecialForHistoryText != null)
                 {
                     m_SpecialForHistoryText.text = string.Empty;
                 }
             }
-
-            // This runs after the fold branch, so the mask always ends hidden for history rows.
-            // Only the FOLD text remains as the fold marker.
-            SetShowBlackMask(false);
 
             // A chair that was empty in that hand keeps the defaults and shows only invite.
             if (information.bIsSet == false)
@@ -246,14 +243,14 @@ namespace PointGame
             {
                 m_ChairText.text = (chairId +1).ToString();
             }
-            if (_playerMode == PlayerMode.enPlayerMode_Game)
+            if (_playerMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (m_InviteGo != null)
                 {
                     m_InviteGo.SetActive(true);
                 }
             }
-            else if (_playerMode == PlayerMode.enPlayerMode_Watch)
+            else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (m_SitdownGo != null)
                 {
@@ -419,7 +416,7 @@ namespace PointGame
             }
             else
             {
-                if (_playerMode == PlayerMode.enPlayerMode_Game)
+                if (_playerMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     OnInviteClick();
                 }
@@ -449,14 +446,14 @@ namespace PointGame
             // The buy-in page starts from the player's full coin balance, bounded by the room
             // minimum and maximum.
             long mCurSetChipMoney = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-            var obj = UIPageHelper.OpenUI(UIPageHelper.GetBuyInUIName(), false);
+            var obj = UIManager.Show(UIManager.bac(), false);
             if (obj != null)
             {
                 var _buyPage = obj.GetComponent<UITakeCoinPage>();
 
                 if (_buyPage != null)
                 {
-                    _buyPage.InitLoadCallBack(mCurSetChipMoney, roomInfo.minGold, roomInfo.maxGold, roomEnterBody.gameid, RootForPointGame.GetInstance().GetRoomCfg(), 1, _chairId, true, 0L);
+                    _buyPage.InitTakeCoinInfo(mCurSetChipMoney, roomInfo.minGold, roomInfo.maxGold, roomEnterBody.gameid, RootForPointGame.GetInstance().GetRoomCfg(), 1, _chairId, true, 0L);
                 }
             }
             // The seat number is read from this object's name. The out write changes mCurSitNum

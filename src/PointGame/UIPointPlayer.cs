@@ -26,7 +26,7 @@ namespace PointGame
 
         [SerializeField] private UIPointPlayerChip mPlayerStartUpChip;
 
-        [SerializeField] private vp mMode;
+        [SerializeField] private EnPlayerMode mMode;
         private int mChairID = -1;
         private string mID = string.Empty;
         private string mName = string.Empty;
@@ -67,13 +67,13 @@ namespace PointGame
             // Local-player detection depends on the exact GameObject name plus Game mode, so
             // renaming the seat object in the scene changes which seat reveals its own cards and
             // card type.
-            get { return mMode == vp.enPlayerMode_Game && name == "PlayerInfo_0 (0)"; }
+            get { return mMode == EnPlayerMode.enPlayerMode_Game && name == "PlayerInfo_0 (0)"; }
         }
 
         public bool IsLocalPlayer
         {
             // Same test as IsSelf: exact object name "PlayerInfo_0 (0)" and Game mode.
-            get { return mMode == vp.enPlayerMode_Game && name == "PlayerInfo_0 (0)"; }
+            get { return mMode == EnPlayerMode.enPlayerMode_Game && name == "PlayerInfo_0 (0)"; }
         }
 
         public int ChairID
@@ -94,7 +94,7 @@ namespace PointGame
         {
             // A roomCount of -1 means the table size is taken from the game root. Only 5 and 7
             // seats have layouts; any other count is logged and the seat stays where it is.
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.omj().omh() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().omh() : roomCount;
             mCurPosition = position;
             switch (mCurRoomCount)
             {
@@ -110,7 +110,7 @@ namespace PointGame
                         // With position -1 the seat uses its own anchor for this size; otherwise
                         // it copies the world position of the seat at that index in the root's
                         // five-seat layout.
-                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.omj().omn(position).transform.position;
+                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().omn(position).transform.position;
                     }
 
                     break;
@@ -122,7 +122,7 @@ namespace PointGame
                     else
                     {
                         // As above, but using the root's seven-seat layout.
-                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.omj().omo(position).transform.position;
+                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().omo(position).transform.position;
                     }
 
                     break;
@@ -150,7 +150,7 @@ namespace PointGame
         {
             // A roomCount of -1 means the table size is taken from the game root. Only 5 and 7
             // seats have layouts; any other count is logged and the seat stays where it is.
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.omj().omh() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().omh() : roomCount;
             mCurPosition = position;
 
             switch (mCurRoomCount)
@@ -167,7 +167,7 @@ namespace PointGame
                         // With position -1 the seat uses its own anchor for this size; otherwise
                         // it copies the world position of the seat at that index in the root's
                         // five-seat layout.
-                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.omj().omn(position).transform.position;
+                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().omn(position).transform.position;
                     }
 
                     break;
@@ -179,7 +179,7 @@ namespace PointGame
                     else
                     {
                         // As above, but using the root's seven-seat layout.
-                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.omj().omo(position).transform.position;
+                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().omo(position).transform.position;
                     }
 
                     break;
@@ -224,14 +224,14 @@ namespace PointGame
 
         public void MarkFold()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -242,14 +242,14 @@ namespace PointGame
 
         public void SetFolded()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -260,7 +260,7 @@ namespace PointGame
 
         public void Fold()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -268,7 +268,7 @@ namespace PointGame
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -280,7 +280,7 @@ namespace PointGame
 
         public void FoldCards()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -288,7 +288,7 @@ namespace PointGame
                     IsPlayerFold = true;
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -308,7 +308,7 @@ namespace PointGame
 
             // An empty seat shows Invite in Game mode and the sit-down button in Watch mode, never
             // both at once.
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -320,7 +320,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -341,14 +341,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             // The Game and Watch fields may point at the same view. This check keeps a shared view
             // from being reset twice, but the Game view is not null-checked here.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             // The Watch view is hidden after the reset. When the two fields share one view, this
@@ -369,7 +369,7 @@ namespace PointGame
 
             // An empty seat shows Invite in Game mode and the sit-down button in Watch mode, never
             // both at once.
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -381,7 +381,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -402,14 +402,14 @@ namespace PointGame
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojk();
+                mUIGame4PlayerPokerWatch.Init();
             }
 
             // The Game and Watch fields may point at the same view. This check keeps a shared view
             // from being reset twice, but the Game view is not null-checked here.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             // The Watch view is hidden after the reset. When the two fields share one view, this
@@ -427,7 +427,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.omj().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -445,7 +445,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.omj().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -458,18 +458,18 @@ namespace PointGame
 
         public void ChangeTurnState(bool state)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojw(state);
+                    mUIGame4PlayerPokerGame.ShowLight(state);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojw(state);
+                    mUIGame4PlayerPokerWatch.ShowLight(state);
                 }
             }
         }
@@ -478,18 +478,18 @@ namespace PointGame
 
         public Transform GetAnchorTransform()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okt();
+                    return mUIGame4PlayerPokerGame.GetChipTransform();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okt();
+                    return mUIGame4PlayerPokerWatch.GetChipTransform();
                 }
             }
 
@@ -582,20 +582,20 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojm();
+                mUIGame4PlayerPokerGame.RefreshHandCards();
             }
         }
 
         public void ShowResult()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okm();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -606,14 +606,14 @@ namespace PointGame
 
         public void ShowSettlement()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okm();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -628,68 +628,68 @@ namespace PointGame
 
         public void SetTurnState(bool state)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojw(state);
+                    mUIGame4PlayerPokerGame.ShowLight(state);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojw(state);
+                    mUIGame4PlayerPokerWatch.ShowLight(state);
                 }
             }
         }
 
         public void ShowPotResult(DominoProto.PotCmpRes result)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okr(result);
+                    mUIGame4PlayerPokerGame.ShowCompareCards(result);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okr(result);
+                    mUIGame4PlayerPokerWatch.ShowCompareCards(result);
                 }
             }
         }
 
         public void ShowPotCompare(DominoProto.PotCmpRes result)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okr(result);
+                    mUIGame4PlayerPokerGame.ShowCompareCards(result);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okr(result);
+                    mUIGame4PlayerPokerWatch.ShowCompareCards(result);
                 }
             }
         }
 
         public void HidePotResult()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okv();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -700,14 +700,14 @@ namespace PointGame
 
         public void HidePotCompare()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okv();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -718,36 +718,36 @@ namespace PointGame
 
         public void ShowCompare(DominoProto.CmpPlayer player, int[] cards)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okw(player, cards);
+                    mUIGame4PlayerPokerGame.ShowCompareCards(player, cards);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okw(player, cards);
+                    mUIGame4PlayerPokerWatch.ShowCompareCards(player, cards);
                 }
             }
         }
 
         public void ShowPlayerCompare(DominoProto.CmpPlayer player, int[] cards)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okw(player, cards);
+                    mUIGame4PlayerPokerGame.ShowCompareCards(player, cards);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okw(player, cards);
+                    mUIGame4PlayerPokerWatch.ShowCompareCards(player, cards);
                 }
             }
         }
@@ -771,7 +771,7 @@ namespace PointGame
 
         private void OnInviteButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -781,17 +781,17 @@ namespace PointGame
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
-            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
+            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().GetString(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(Language.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
             if (takeCoinObj != null)
@@ -801,7 +801,7 @@ namespace PointGame
                 {
                     // The buy-in page receives the full balance together with the room's min and
                     // max, so it can choose an amount in that range for this chair and room.
-                    component.cef(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
+                    component.InitTakeCoinInfo(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 
@@ -809,9 +809,9 @@ namespace PointGame
             // the parentheses removed, e.g. "PlayerInfo_0 (3)" gives 3. A name with no space
             // throws IndexOutOfRangeException, and a non-numeric token leaves mCurSitNum at 0
             // because TryParse writes the out field even on failure.
-            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.omj().mCurSitNum))
+            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + RootForPointGame.omj().mCurSitNum);
+                print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 
@@ -849,14 +849,14 @@ namespace PointGame
 
         public void ShowCoin(long coin, bool flag = false)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ojl(coin, mIsPlaying, flag);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -867,14 +867,14 @@ namespace PointGame
 
         public void RefreshChip(long coin, bool flag = false)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.ojl(coin, mIsPlaying, flag);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -944,7 +944,7 @@ namespace PointGame
             ClearRound();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Init();
             }
 
 
@@ -952,7 +952,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojk();
+                    mUIGame4PlayerPokerWatch.Init();
                 }
             }
 
@@ -970,14 +970,14 @@ namespace PointGame
             ClearRound();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojk();
+                mUIGame4PlayerPokerGame.Init();
             }
 
             if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojk();
+                    mUIGame4PlayerPokerWatch.Init();
                 }
             }
 
@@ -992,14 +992,14 @@ namespace PointGame
 
         public void UpdateCoin(long coin)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.oji(coin, true);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1010,14 +1010,14 @@ namespace PointGame
 
         public void RefreshCoin(long coin)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.oji(coin, true);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1104,7 +1104,7 @@ namespace PointGame
                 }
 
 
-                mUIGame4PlayerPokerGame.ojm();
+                mUIGame4PlayerPokerGame.RefreshHandCards();
             }
         }
 
@@ -1127,7 +1127,7 @@ namespace PointGame
 
         private void OnInviteClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -1137,17 +1137,17 @@ namespace PointGame
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
-            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
+            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
             {
-                RootForPointGame.omj().oph(LMMonoSingleton<LocManager>.GetInstance().GetString(l.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(Language.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bp.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
             if (takeCoinObj != null)
@@ -1157,7 +1157,7 @@ namespace PointGame
                 {
                     // The buy-in page receives the full balance together with the room's min and
                     // max, so it can choose an amount in that range for this chair and room.
-                    component.cef(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
+                    component.InitTakeCoinInfo(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 
@@ -1165,9 +1165,9 @@ namespace PointGame
             // the parentheses removed, e.g. "PlayerInfo_0 (3)" gives 3. A name with no space
             // throws IndexOutOfRangeException, and a non-numeric token leaves mCurSitNum at 0
             // because TryParse writes the out field even on failure.
-            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.omj().mCurSitNum))
+            if (int.TryParse(gameObject.name.Split(' ')[1].Replace("(", string.Empty).Replace(")", string.Empty), out RootForPointGame.GetInstance().mCurSitNum))
             {
-                print("cur Click is " + RootForPointGame.omj().mCurSitNum);
+                print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
             }
         }
 
@@ -1283,14 +1283,14 @@ namespace PointGame
             // methods.
             mTurnAllChip += chip;
             mBetState = (int)betType;
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.oko(betType, mTurnAllChip, flag);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1306,14 +1306,14 @@ namespace PointGame
             // methods.
             mTurnAllChip += chip;
             mBetState = (int)betType;
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.oko(betType, mTurnAllChip, flag);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1356,18 +1356,18 @@ namespace PointGame
             // caller to chain. Hiding resets both views and returns null.
             if (show)
             {
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.oku(true, target, flag);
+                        return mUIGame4PlayerPokerGame.ShowShowAllCardStart(true, target, flag);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.oku(true, target, flag);
+                        return mUIGame4PlayerPokerWatch.ShowShowAllCardStart(true, target, flag);
                     }
                 }
             }
@@ -1375,12 +1375,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oku(false, null);
+                    mUIGame4PlayerPokerGame.ShowShowAllCardStart(false, null);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oku(false, null);
+                    mUIGame4PlayerPokerWatch.ShowShowAllCardStart(false, null);
                 }
             }
 
@@ -1393,18 +1393,18 @@ namespace PointGame
             // caller to chain. Hiding resets both views and returns null.
             if (show)
             {
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.oku(true, target, flag);
+                        return mUIGame4PlayerPokerGame.ShowShowAllCardStart(true, target, flag);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
-                        return mUIGame4PlayerPokerWatch.oku(true, target, flag);
+                        return mUIGame4PlayerPokerWatch.ShowShowAllCardStart(true, target, flag);
                     }
                 }
             }
@@ -1412,12 +1412,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oku(false, null);
+                    mUIGame4PlayerPokerGame.ShowShowAllCardStart(false, null);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oku(false, null);
+                    mUIGame4PlayerPokerWatch.ShowShowAllCardStart(false, null);
                 }
             }
 
@@ -1426,14 +1426,14 @@ namespace PointGame
 
         public UIPointSendCardAnimation GetSendCardAnimation()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.okl();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1446,14 +1446,14 @@ namespace PointGame
 
         public UIPointSendCardAnimation GetCardAnimation()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     return mUIGame4PlayerPokerGame.okl();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1549,14 +1549,14 @@ namespace PointGame
 
         public void ShowCards(int first, int second)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okk(first, second);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1567,14 +1567,14 @@ namespace PointGame
 
         public void ShowPokerCards(int first, int second)
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     mUIGame4PlayerPokerGame.okk(first, second);
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
@@ -1585,18 +1585,18 @@ namespace PointGame
 
         public Transform GetPokerAnchor()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okt();
+                    return mUIGame4PlayerPokerGame.GetChipTransform();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okt();
+                    return mUIGame4PlayerPokerWatch.GetChipTransform();
                 }
             }
 
@@ -1691,7 +1691,7 @@ namespace PointGame
             mIsPlaying = playing;
         }
 
-        public void SetMode(vp mode, bool active)
+        public void SetMode(EnPlayerMode mode, bool active)
         {
             // Switching mode wipes the player's identity, bet total and playing flag, so a member
             // must be set again afterwards.
@@ -1700,7 +1700,7 @@ namespace PointGame
             gameObject.SetActive(active);
         }
 
-        public void ChangeMode(vp mode, bool active)
+        public void ChangeMode(EnPlayerMode mode, bool active)
         {
             ClearData();
             // Switching mode wipes the player's identity, bet total and playing flag, so a member
@@ -1741,7 +1741,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1751,13 +1751,13 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.ojo(member);
+                        mUIGame4PlayerPokerGame.ShowPlayerInfo(member);
                         // The fold flag is reset only in Game mode; a Watch-mode seat keeps
                         // whatever fold state it had.
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1767,7 +1767,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.ojo(member);
+                        mUIGame4PlayerPokerWatch.ShowPlayerInfo(member);
                     }
                 }
             }
@@ -1788,7 +1788,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1800,7 +1800,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1847,7 +1847,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1857,13 +1857,13 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.ojo(member);
+                        mUIGame4PlayerPokerGame.ShowPlayerInfo(member);
                         // The fold flag is reset only in Game mode; a Watch-mode seat keeps
                         // whatever fold state it had.
                         IsPlayerFold = false;
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1873,7 +1873,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.ojo(member);
+                        mUIGame4PlayerPokerWatch.ShowPlayerInfo(member);
                     }
                 }
             }
@@ -1894,7 +1894,7 @@ namespace PointGame
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
 
-                if (mMode == vp.enPlayerMode_Game)
+                if (mMode == EnPlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1906,7 +1906,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == vp.enPlayerMode_Watch)
+                else if (mMode == EnPlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1923,18 +1923,18 @@ namespace PointGame
 
         public long GetCoin()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ojx();
+                    return mUIGame4PlayerPokerGame.GetDealCarGameChip();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ojx();
+                    return mUIGame4PlayerPokerWatch.GetDealCarGameChip();
                 }
             }
 
@@ -1945,18 +1945,18 @@ namespace PointGame
 
         public long GetPokerCoin()
         {
-            if (mMode == vp.enPlayerMode_Game)
+            if (mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.ojx();
+                    return mUIGame4PlayerPokerGame.GetDealCarGameChip();
                 }
             }
-            else if (mMode == vp.enPlayerMode_Watch)
+            else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.ojx();
+                    return mUIGame4PlayerPokerWatch.GetDealCarGameChip();
                 }
             }
 
@@ -1995,12 +1995,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.oks();
+                mUIGame4PlayerPokerGame.ResetView();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.oks();
+                mUIGame4PlayerPokerWatch.ResetView();
             }
         }
 
@@ -2008,12 +2008,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.oks();
+                mUIGame4PlayerPokerGame.ResetView();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.oks();
+                mUIGame4PlayerPokerWatch.ResetView();
             }
         }
 
@@ -2028,20 +2028,20 @@ namespace PointGame
         public void ShowTalk(bool show, string text, Sprite[] sprites)
         {
             // mTalk is not null-checked, so a seat without a talk bubble throws here.
-            mTalk.olq(show, text, sprites);
+            mTalk.SetTalk(show, text, sprites);
         }
 
         public void Talk(bool show, string text, Sprite[] sprites)
         {
             // mTalk is not null-checked, so a seat without a talk bubble throws here.
-            mTalk.olq(show, text, sprites);
+            mTalk.SetTalk(show, text, sprites);
         }
 
         public void ShowTip(string text, float duration = -1f)
         {
             // Tips appear only in Game mode and only when the seat has a separate Watch view; a
             // seat whose two fields share one view never shows them.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == vp.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.ojz(text, duration);
             }
@@ -2051,7 +2051,7 @@ namespace PointGame
         {
             // Tips appear only in Game mode and only when the seat has a separate Watch view; a
             // seat whose two fields share one view never shows them.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == vp.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EnPlayerMode.enPlayerMode_Game)
             {
                 mUIGame4PlayerPokerGame.ojz(text, duration);
             }

@@ -200,7 +200,8 @@ namespace UnityEngine
         /// Stands for the layout a scene or prefab gives: every null serialized field of the
         /// component (public, or non-public with [SerializeField]) of type GameObject, Transform or a
         /// component type gets a new child object named after the field (holding that component);
-        /// arrays and List&lt;&gt; of them get arrayLength children named field0, field1... Not recursive.
+        /// arrays and List&lt;&gt; of them get arrayLength children named field0, field1... A null
+        /// Material field gets a material of its own, named after the field. Not recursive.
         /// </summary>
         public static void FillSerializedFields(Component component, int arrayLength = 1)
         {
@@ -221,7 +222,14 @@ namespace UnityEngine
                 }
                 string name = FieldLabel(f.Name);
                 Type ft = f.FieldType;
-                if (IsFillable(ft))
+                if (ft == typeof(Material))
+                {
+                    if ((Object)f.GetValue(component) == null)
+                    {
+                        f.SetValue(component, new Material { name = name });
+                    }
+                }
+                else if (IsFillable(ft))
                 {
                     if ((Object)f.GetValue(component) == null)
                     {

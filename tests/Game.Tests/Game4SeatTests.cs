@@ -11,12 +11,12 @@ namespace Game.Tests
 	{
 		private UIGame4Player mSeat;
 
-		private static T Part<T>(Component owner, string path) where T : Component
+		internal static T Part<T>(Component owner, string path) where T : Component
 		{
 			return owner.transform.Find(path).GetComponent<T>();
 		}
 
-		private static GameObject Obj(Component owner, string path)
+		internal static GameObject Obj(Component owner, string path)
 		{
 			return owner.transform.Find(path).gameObject;
 		}

@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PointGame
+{
+	/// <summary>
+	/// The card view of a point-game seat: the game-4 seat's view with the point game's own parts,
+	/// the layout for 5 or 7 seats, the fold, the two cards dealt face down, the card type, the
+	/// result, the seat's tip and the deal animation.
+	/// </summary>
+	public class UIPointPlayerPoker : UIGame4PlayerPoker
+	{
+		[SerializeField]
+		private GameObject mFiveSeatLayout;
+
+		[SerializeField]
+		private GameObject mSevenSeatLayout;
+
+		[SerializeField]
+		private GameObject mFoldObj;
+
+		[SerializeField]
+		private GameObject mResultObj;
+
+		[SerializeField]
+		private Text mCardTypeText;
+
+		[SerializeField]
+		private Text mTipText;
+
+		[SerializeField]
+		private UIPointSendCardAnimation mPointSendCardAnimation;
+
+		/// <summary>
+		/// The layout for the table size; only a seat in the hand shows its cards.
+		/// </summary>
+		public void ojg(int roomCount, bool isPlaying)
+		{
+			this.mFiveSeatLayout.SetActive(roomCount == 5);
+			this.mSevenSeatLayout.SetActive(roomCount == 7);
+			this.mCardRoot.gameObject.SetActive(isPlaying);
+		}
+
+		/// <summary>
+		/// A fold marks the seat and greys its cards.
+		/// </summary>
+		public void oju(bool isFold)
+		{
+			this.mFoldObj.SetActive(isFold);
+			foreach (Image card in this.mCards)
+			{
+				card.color = isFold ? Color.gray : Color.white;
+			}
+		}
+
+		/// <summary>
+		/// The two cards dealt, face down.
+		/// </summary>
+		public void okk(int first, int second)
+		{
+			this.ShowHandCards(new int[] { first, second });
+			foreach (Image card in this.mCards)
+			{
+				card.sprite = Resources.Load<Sprite>("Poker/back");
+			}
+		}
+
+		/// <summary>
+		/// Turns the player's own cards up.
+		/// </summary>
+		public void ojs()
+		{
+			this.ShowHandCards(this.mHandCards);
+		}
+
+		/// <summary>
+		/// The cards back to their plain look: full size and not greyed.
+		/// </summary>
+		public void ojj()
+		{
+			foreach (Image card in this.mCards)
+			{
+				card.color = Color.white;
+				card.transform.localScale = Vector3.one;
+			}
+		}
+
+		/// <summary>
+		/// The points of the hand.
+		/// </summary>
+		public void ola(bool isSelf, int type)
+		{
+			this.mCardTypeText.gameObject.SetActive(true);
+			this.mCardTypeText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Language.KEY_GAME5_POINT).Replace("{POINT}", type.ToString());
+		}
+
+		public void ojl(long coin, bool isPlaying, bool flag)
+		{
+			this.SetAllChips(coin);
+		}
+
+		public void oji(long coin, bool flag)
+		{
+			this.SetAllChips(coin);
+		}
+
+		public void oko(ja betType, long turnChip, bool flag)
+		{
+			this.ShowBet(betType, turnChip);
+		}
+
+		public void okm()
+		{
+			this.mResultObj.SetActive(true);
+		}
+
+		public void okv()
+		{
+			this.mResultText.gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// A history row: the member's name, cards (shown or not) and winnings.
+		/// </summary>
+		public void ojn(DominoProto.hisMemberInfo memberInfo, bool bMainPlayer, bool isShowCard)
+		{
+			this.RefreshCards(memberInfo, bMainPlayer);
+			if (!isShowCard)
+			{
+				this.RefreshHandCards();
+			}
+		}
+
+		public UIPointSendCardAnimation okl()
+		{
+			return this.mPointSendCardAnimation;
+		}
+
+		/// <summary>
+		/// A tip on the seat; it hides after duration seconds, or stays for a negative duration.
+		/// </summary>
+		public void ojz(string text, float duration)
+		{
+			this.mTipText.gameObject.SetActive(true);
+			this.mTipText.text = text;
+			base.CancelInvoke("HideTip");
+			if (duration >= 0f)
+			{
+				base.Invoke("HideTip", duration);
+			}
+		}
+
+		private void HideTip()
+		{
+			this.mTipText.gameObject.SetActive(false);
+		}
+	}
+}
