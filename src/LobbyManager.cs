@@ -147,6 +147,12 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		ClientProto.SC_CMD_GAME_MESSAGE message = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 		object data = message;
+		switch (message.gameid)
+		{
+			case "6":
+				data = new ey(message);
+				break;
+		}
 		if (!GlobalEventNotify.GetInstance().Notify(9, data))
 		{
 			this.mCachedMessages.Add(message);

@@ -18,10 +18,13 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 
 	private AudioSource mEffectSource;
 
+	private AudioSource mLoopSource;
+
 	private void Awake()
 	{
 		this.mMusicSource = base.gameObject.AddComponent<AudioSource>();
 		this.mEffectSource = base.gameObject.AddComponent<AudioSource>();
+		this.mLoopSource = base.gameObject.AddComponent<AudioSource>();
 	}
 
 	/// <summary>
@@ -71,6 +74,57 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 		this.mMusicSource.clip = clip;
 		this.mMusicSource.loop = loop;
 		this.mMusicSource.Play();
+	}
+
+	/// <summary>
+	/// Plays the background music again after caw.
+	/// </summary>
+	public void cay()
+	{
+		this.mMusicSource.Play();
+	}
+
+	/// <summary>
+	/// Pauses the background music, while a table's own music plays.
+	/// </summary>
+	public void caw()
+	{
+		this.mMusicSource.Pause();
+	}
+
+	/// <summary>
+	/// Whether the background music plays.
+	/// </summary>
+	public bool cax()
+	{
+		return this.mMusicSource.isPlaying;
+	}
+
+	/// <summary>
+	/// Starts a sound that loops until cbh, such as a count running.
+	/// </summary>
+	public void cbe(AudioClip clip)
+	{
+		this.mLoopSource.clip = clip;
+		this.mLoopSource.loop = true;
+		this.mLoopSource.Play();
+	}
+
+	/// <summary>
+	/// Stops the looping sound of cbe.
+	/// </summary>
+	public void cbh()
+	{
+		this.mLoopSource.Stop();
+	}
+
+	/// <summary>
+	/// Stops the effect sounds, the looping one too.
+	/// </summary>
+	public void cbg()
+	{
+		this.mEffectSource.Stop();
+		this.mLoopSource.Stop();
 	}
 }
 

@@ -5,8 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using cn.sharesdk.unity3d;
-using UI3D.UIMeshButton;
 using Poker7Proto;
 using Game6;
 
@@ -256,8 +254,8 @@ public class UIGame6Root : MonoBehaviour
 		Screen.autorotateToLandscapeRight = true;
 		Screen.autorotateToPortraitUpsideDown = false;
 
-		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_BG), true);
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_IN));
+		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_BG), true);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_IN));
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, HandleUpdateRoomDataEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, HandleGameMessage);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, HandleRoomEnter);
@@ -269,14 +267,14 @@ public class UIGame6Root : MonoBehaviour
 		mGameResulet.OnShowCard = HandleShowCard;
 		mGameResulet.mShadowWin = OnShadowWin;
 
-		mCashierButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bww());
+		mCashierButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
 		if (LMMonoSingleton<LoginManager>.GetInstance().bws())
 		{
 			mCashierButton.gameObject.SetActive(false);
 		}
 		LoadRoomData();
 		LMMonoSingleton<LobbyManager>.GetInstance().bkh().Clear();
-		ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
+		ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
 		CurGameType = enGameType.SPROT;
 		OnSportClick();
 	}
@@ -471,7 +469,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnCashierClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
 		UnityEngine.MonoBehaviour.print("cashier button click");
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
@@ -512,7 +510,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnExitClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
 		LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
 		LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
 		string title = LMMonoSingleton<LocManager>.GetInstance().GetString(a.KEY_NOTICE_TITLE);
@@ -898,11 +896,11 @@ public class UIGame6Root : MonoBehaviour
 		bool isBigWin = winGold > 100000L;
 		if (isBigWin)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_WIN_BIG));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_WIN_BIG));
 		}
 		else
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_WIN));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_WIN));
 		}
 	}
 	#endregion
@@ -1189,7 +1187,7 @@ public class UIGame6Root : MonoBehaviour
 		mStopWinButoon.gameObject.SetActive(false);
 		mTishiText.gameObject.SetActive(false);
 		mViewModeText.gameObject.SetActive(false);
-		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 		mPlayerNameText.text = CurPlayerInfo.playerNickName;
 		mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
 		// The seated player id decides the mode. Our own account id means Player, a null id means
@@ -1210,7 +1208,7 @@ public class UIGame6Root : MonoBehaviour
 			mGameChips.HideCash();
 			mCurGameState = eGameState.Watcher;
 			mViewModeText.gameObject.SetActive(true);
-			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_PALYING));
+			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_PALYING));
 		}
 		mCardPoker.Init(CurPlayerInfo.holeCards, false);
 		mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -1266,7 +1264,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		if (roomEnter.isReconnect)
 		{
-			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_REVERT_OVER));
+			ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_REVERT_OVER));
 			roomEnter.isReconnect = false;
 		}
 		// With no seated player the room-wide fullSet applies; otherwise the player's own fullSet
@@ -1289,7 +1287,7 @@ public class UIGame6Root : MonoBehaviour
 		IsCountWin = false;
 		mTishiText.gameObject.SetActive(false);
 		CurCard = CurPlayerInfo.holeCards;
-		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_INFO_ROOM) + " " + RoomId;
+		mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_ROOM) + " " + RoomId;
 		mPlayerNameText.text = CurPlayerInfo.playerNickName;
 
 		mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
@@ -1346,7 +1344,7 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (message.nowCoin == 0L)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CHIPS_TAKEOUT));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CHIPS_TAKEOUT));
 		}
 		else if (IsStart)
 		{
@@ -1502,7 +1500,7 @@ public class UIGame6Root : MonoBehaviour
 					}
 				}
 			}
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_GAME_OUT));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_OUT));
 		}
 	}
 
@@ -1591,19 +1589,19 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (10 - cardType == 0)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_ROYALFLUSH));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CARDTYPE_ROYALFLUSH));
 		}
 		else if (10 - cardType == 1)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_5OFKIND));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CARDTYPE_5OFKIND));
 		}
 		else if (10 - cardType == 2)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
 		}
 		else if (10 - cardType == 3)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CARDTYPE_4OFKIND));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CARDTYPE_4OFKIND));
 		}
 
 		PlayJappySound((Game6.UIGame6Chips.enJoppyType)(10 - cardType));
@@ -1611,7 +1609,7 @@ public class UIGame6Root : MonoBehaviour
 	}
 	private void OnFullWin(long amount)
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_FUL_GOLD));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_FUL_GOLD));
 		mCardPoker.ShowFulWin();
 		mSprotPoker.ShowFulWin();
 		mGameChips.SetFullWin(amount);
@@ -1619,6 +1617,15 @@ public class UIGame6Root : MonoBehaviour
 	private void OnShadowWin(long amount)
 	{
 		mGameChips.SetShadowWin(amount);
+	}
+	/// <summary>
+	/// Ends a won result: the credit counts up to the total the server gave, and the stop-win
+	/// request becomes available (as OnCompareCards does at once for a result with no win).
+	/// </summary>
+	public void WinAll()
+	{
+		IsCountWin = true;
+		mGameChips.SetTFCrditValue(Credit, true, true, false, 0f, -1f, false);
 	}
 
 	private IEnumerator EndWinRoutine(Poker7Proto.SC_SUBS_COMP_CARDS_RES result)

@@ -132,7 +132,7 @@ namespace Game6
                 value += long.Parse((mTFCrditText.GetComponentsInChildren<Text>()[1]).text.Replace(",", string.Empty));
             }
 
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_TEXT_CRDIT);
 
             if (isAllJump)
             {
@@ -156,7 +156,7 @@ namespace Game6
 
         public void SetTFBetValue(string betCount)
         {
-            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KET_GAME6_TEXT_BET);
 
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(betCount) ? "error" : betCount + "X";
         }
@@ -165,7 +165,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(fulText))
             {
-                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_FUL) + " " + fulText;
+                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_TEXT_FUL) + " " + fulText;
             }
             else
             {
@@ -285,11 +285,11 @@ namespace Game6
             // Each payout is the base table entry times a multiplier. With jappyValue -1 the
             // multiplier is 1; otherwise it is chipValue·jappyValue, for example 3 bets of 5
             // giving 15.
-            int[] tempArray = new int[UIGame6Root.css().csh().Length];
+            int[] tempArray = new int[UIGame6Root.GetInstance().WinGet.Length];
             int count = jappyValue == -1 ? 1 : chipValue * jappyValue;
             for (int i = 0; i < tempArray.Length; i++)
             {
-                tempArray[i] = UIGame6Root.css().csh()[i] * count;
+                tempArray[i] = UIGame6Root.GetInstance().WinGet[i] * count;
             }
 
             if (isTween)
@@ -341,16 +341,16 @@ namespace Game6
         {
             // The source array is read in reverse from index 10 down to 1. Index 0 is never shown,
             // so the array needs at least 11 entries, and text slot i maps to enJoppyType i.
-            mJappyValueTexts[0].text = mp.bdr(jappyValue[10]);             // RoyalFlush
-            mJappyValueTexts[1].text = mp.bdr(jappyValue[9]);                // FiveOfKind
-            mJappyValueTexts[2].text = mp.bdr(jappyValue[8]);            // StraightFlush
-            mJappyValueTexts[3].text = mp.bdr(jappyValue[7]);           // FourOfKind
-            mJappyValueTexts[4].text = mp.bdr(jappyValue[6]);              // FullHouse
-            mJappyValueTexts[5].text = mp.bdr(jappyValue[5]);                      // Flush
-            mJappyValueTexts[6].text = mp.bdr(jappyValue[4]);                  // Straight
-            mJappyValueTexts[7].text = mp.bdr(jappyValue[3]);            // ThreeOfKind
-            mJappyValueTexts[8].text = mp.bdr(jappyValue[2]);                  // TwoPair
-            mJappyValueTexts[9].text = mp.bdr(jappyValue[1]);                  // AcePair
+            mJappyValueTexts[0].text = mp.bds(jappyValue[10]);             // RoyalFlush
+            mJappyValueTexts[1].text = mp.bds(jappyValue[9]);                // FiveOfKind
+            mJappyValueTexts[2].text = mp.bds(jappyValue[8]);            // StraightFlush
+            mJappyValueTexts[3].text = mp.bds(jappyValue[7]);           // FourOfKind
+            mJappyValueTexts[4].text = mp.bds(jappyValue[6]);              // FullHouse
+            mJappyValueTexts[5].text = mp.bds(jappyValue[5]);                      // Flush
+            mJappyValueTexts[6].text = mp.bds(jappyValue[4]);                  // Straight
+            mJappyValueTexts[7].text = mp.bds(jappyValue[3]);            // ThreeOfKind
+            mJappyValueTexts[8].text = mp.bds(jappyValue[2]);                  // TwoPair
+            mJappyValueTexts[9].text = mp.bds(jappyValue[1]);                  // AcePair
             
             // Rows alternate colours: even rows are yellow and odd rows are white, for both the
             // label in mJackPotRoot and its value text.
@@ -468,7 +468,7 @@ namespace Game6
             // The count runs down from the shown chip value by value, floored at 0, and returns
             // the tween length so the credit count-up can start after it.
             long currentValue = long.Parse((mChipsCountTexts[index].text).Replace(",", string.Empty)) - value < 0 ? 0 : long.Parse((mChipsCountTexts[index].text).Replace(",", string.Empty)) - value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump(currentValue, mChipsCountTexts[index], true, false, null, 0f, -1f);
         }
 
@@ -599,7 +599,7 @@ namespace Game6
         public float SetJappyWin(long value, int index)
         {
             long currentValue = long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value < 0 ? 0 : long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value;
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;
             return OnlyWinTextJump(currentValue, mJappyValueTexts[index], true, false, null, 0f, -1f);
         }
@@ -663,7 +663,7 @@ namespace Game6
             mJappyTween[2] = ControlTextFlashing(curText.transform.GetChild(0).GetComponent<Text>(), true);
             mJappyTween[3] = null;
             mJappyTween[4] = null;
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_JIPPY_LOOP));
             bool isEnd = false;
             enJoppyType curJappyType;
 
@@ -744,13 +744,13 @@ namespace Game6
                 Color curTextColor = winText.color;
                 winText.color = Color.red;
                 LetNumberJump(jappyCount, winText, true, false, null, 0f);
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
                 }
             }
-            UIGame6Root.css().cts();
+            UIGame6Root.GetInstance().WinAll();
         }
         #endregion
 
@@ -1105,7 +1105,7 @@ namespace Game6
         {
             // The chip sound starts here even when the count ends up not running; the OnComplete
             // handler calls cbh when the count finishes.
-            LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CHIPS_MOVETO_TABLE));
             float totalTime = 0;
             long curCount = -1;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Generic;
 using UnityEngine;
-using FairyGUI;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FairyGUI;
 using Poker7Proto;
 
 namespace Game6
@@ -54,7 +53,7 @@ namespace Game6
             {
                 print("执行1");
                 isDirectWin = false;
-                root.FlipCurCard(6f, data.cardList);
+                root.ShowCards(6f, data.cardList);
                 // With no cards on screen yet, every card flips. Seven cards take 7 ×
                 // TWEEN_SHOWCARD_TIME.
                 mNextToThingTime = Time.time + data.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
@@ -66,7 +65,7 @@ namespace Game6
                 // TWEEN_SHOWCARD_TIME.
                 mNextToThingTime = Time.time + (data.cardList.Length - root.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
                 isDirectWin = false;
-                root.FlipCurCard(6f, data.cardList);
+                root.ShowCards(6f, data.cardList);
             }
 
             if (isDirectWin)
@@ -176,7 +175,7 @@ namespace Game6
                     else
                     {
                         // Loss sound plays only when every win field was zero from the start.
-                        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetString(Localization7.SevenPoker_GAME_LOSE));
+                        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_LOSE));
                     }
                     print("not win");
                     mIsDoTing = false;
@@ -188,6 +187,7 @@ namespace Game6
 
         public void Stop()
         {
+            mIsDoTing = false;
         }
 	}
 }

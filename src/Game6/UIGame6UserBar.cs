@@ -148,11 +148,16 @@ namespace Game6
             mLogoAsBetButton.onClick.AddListener(HandleBetEvent);
 
             // The refresh listener is bound to the root instance that exists when Start runs.
-            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().OnClickRefreshUserInfo);
+            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().RequestRefreshBalance);
         }
 
+        /// <summary>
+        /// A new round starts with its own buttons, so a reappearance still pending from the last
+        /// deal is dropped.
+        /// </summary>
         public void SetGameStart()
         {
+            WillShowBetTime = -1;
         }
 
         public void HideBetButton()
@@ -440,22 +445,22 @@ namespace Game6
         /// <summary>    
         /// 初始化按鈕  
         /// </summary> 
-        public void Init(UIGame6Root.GameState state, bool isShowCashText = true)
+        public void Init(UIGame6Root.eGameState state, bool isShowCashText = true)
         {
             // Pending slides are completed rather than dropped, so buttons sit at their final
             // positions before visibility changes. Any running click-fade coroutine is also
             // stopped.
             StopAllTween(true);
             // Spectators see no bet, fold, coin or full-house controls.
-            mBetButton.gameObject.SetActive(state != UIGame6Root.GameState.Watcher);
-            mFoldButton.gameObject.SetActive(state != UIGame6Root.GameState.Watcher);
-            mCoinBtnRoot.SetActive(state != UIGame6Root.GameState.Watcher);
-            mFullCahRoot.SetActive(state != UIGame6Root.GameState.Watcher);
+            mBetButton.gameObject.SetActive(state != UIGame6Root.eGameState.Watcher);
+            mFoldButton.gameObject.SetActive(state != UIGame6Root.eGameState.Watcher);
+            mCoinBtnRoot.SetActive(state != UIGame6Root.eGameState.Watcher);
+            mFullCahRoot.SetActive(state != UIGame6Root.eGameState.Watcher);
             // When isShowCashText is false, the cash text keeps whatever visibility it already
             // had.
             if (isShowCashText)
             {
-                mCashText.gameObject.SetActive(state != UIGame6Root.GameState.Watcher);
+                mCashText.gameObject.SetActive(state != UIGame6Root.eGameState.Watcher);
             }
             // This resets the bet button label, since ShowSaveButton may have changed it to the
             // save text.
@@ -532,7 +537,7 @@ namespace Game6
         private void HandleFullHouseOpenEvent()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
-            UIGame6Root.GetInstance().OnClickEditAccessV2();
+            UIGame6Root.GetInstance().OpenEditFulPage();
         }
 
         /// <summary>
@@ -541,7 +546,7 @@ namespace Game6
         private void HandleCoinOutEvent()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
-            UIGame6Root.GetInstance().OnClickEditAccess(2);
+            UIGame6Root.GetInstance().CallCoin(2);
         }
 
         /// <summary>
@@ -551,13 +556,13 @@ namespace Game6
         {
             // The bet sound plays only when the credit check passes. Otherwise a no-chips notice
             // is shown instead.
-            if (UIGame6Root.GetInstance().CheckCredit(5))
+            if (UIGame6Root.GetInstance().SendBet(5))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_BET));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowHightLevelNotice(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 
@@ -568,13 +573,13 @@ namespace Game6
         {
             // The fold sound plays only when the fold credit check passes. Otherwise the same
             // no-chips notice is shown.
-            if (UIGame6Root.GetInstance().CheckFoldCredit(1))
+            if (UIGame6Root.GetInstance().SendBetDirect(1))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_FOLD));
             }
             else
             {
-                UIGame6Root.GetInstance().ShowHightLevelNotice(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 
@@ -586,7 +591,7 @@ namespace Game6
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CHIPS_REDEEM));
             // Convert, coin-in and credit-as-coin buttons all route here and open the edit-access
             // flow with mode 1. Coin-out uses mode 2.
-            UIGame6Root.GetInstance().OnClickEditAccess(1);
+            UIGame6Root.GetInstance().CallCoin(1);
         }
 
         /// <summary>
@@ -595,7 +600,7 @@ namespace Game6
         private void HandleSaveEvent()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
-            UIGame6Root.GetInstance().OnClickSave();
+            UIGame6Root.GetInstance().SendSave();
         }
     }
 }
