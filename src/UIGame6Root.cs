@@ -1292,7 +1292,7 @@ public class UIGame6Root : MonoBehaviour
 
 		mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(GameUniqueId);
 
-		if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+		if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
 		{
 			mCurGameState = eGameState.Player;
 			mViewModeText.gameObject.SetActive(false);
@@ -1399,7 +1399,7 @@ public class UIGame6Root : MonoBehaviour
 		IsCountWin = false;
 		mTishiText.gameObject.SetActive(false);
 		CurCard = message.cardList;
-		if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+		if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
 		{
 			mCurGameState = eGameState.Player;
 		}
@@ -1487,9 +1487,7 @@ public class UIGame6Root : MonoBehaviour
 				{
 					if (LMMonoSingleton<Game6.UIGame6PositionChange>.GetInstance().CurPositionType == Game6.UIGame6PositionChange.enPositionType.HorizontalScreen)
 					{
-						// This condition is always true, because the orientation cannot be both
-						// Portrait and PortraitUpsideDown.
-						if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+						if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
 						{
 							Screen.orientation = ScreenOrientation.LandscapeLeft;
 						}

@@ -476,6 +476,7 @@ namespace Game6
         {
             float delayTime = 0;
             print("murni win" + value);
+            index = index == 0 ? 1 : index;
             // The chip texts are addressed with the same 10 - index mapping as the payout rows.
             delayTime = SetChipsPrizeWin(value, 10 - index);
             SetTFCrditValue(value, true, true, true, 0f, delayTime, true);
@@ -495,6 +496,7 @@ namespace Game6
         public void SetMurinWin(long value, int index, long fulWin)
         {
             print("murni win" + value);
+            index = index == 0 ? 1 : index;
             long tempValue = long.Parse(mJappyValueTexts[10 - index].GetComponentsInParent<Text>()[0].text.Replace(",", string.Empty));
             if (tempValue == fulWin / 2)
             {
@@ -598,6 +600,7 @@ namespace Game6
 
         public float SetJappyWin(long value, int index)
         {
+            index = index == 10 ? 9 : index;
             long currentValue = long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value < 0 ? 0 : long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty)) - value;
             mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;

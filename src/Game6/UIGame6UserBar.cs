@@ -188,14 +188,14 @@ namespace Game6
             {
                 //設定押住跟放棄按鈕文字與顏色
                 tempImgColor = mBetButton.GetComponent<Image>().color;
-                tempTextColor = mBetButton.GetComponentInChildren<Text>().color;
+                tempTextColor = mBetButton.GetComponentInChildren<Text>(true).color;
                 mBetButton.GetComponent<Image>().color = new Color(tempImgColor.r, tempImgColor.g, tempImgColor.b, 0.5f);
-                mBetButton.GetComponentInChildren<Text>().color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, 0.5f);
+                mBetButton.GetComponentInChildren<Text>(true).color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, 0.5f);
 
                 tempImgColor = mFoldButton.GetComponent<Image>().color;
-                tempTextColor = mFoldButton.GetComponentInChildren<Text>().color;
+                tempTextColor = mFoldButton.GetComponentInChildren<Text>(true).color;
                 mFoldButton.GetComponent<Image>().color = new Color(tempImgColor.r, tempImgColor.g, tempImgColor.b, 0.5f);
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, 0.5f);
+                mFoldButton.GetComponentInChildren<Text>(true).color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, 0.5f);
             }
             else
             {
@@ -210,16 +210,16 @@ namespace Game6
 
                 //設定押住跟放棄按鈕文字與顏色
                 tempImgColor = mBetButton.GetComponent<Image>().color;
-                tempTextColor = mBetButton.GetComponentInChildren<Text>().color;
+                tempTextColor = mBetButton.GetComponentInChildren<Text>(true).color;
                 // Only alpha changes, keeping the existing RGB. A hidden option is drawn at 0.5
                 // and has no listener.
                 mBetButton.GetComponent<Image>().color = new Color(tempImgColor.r, tempImgColor.g, tempImgColor.b, isShowBet ? 1f : 0.5f);
-                mBetButton.GetComponentInChildren<Text>().color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, isShowBet ? 1f : 0.5f);
+                mBetButton.GetComponentInChildren<Text>(true).color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, isShowBet ? 1f : 0.5f);
 
                 tempImgColor = mFoldButton.GetComponent<Image>().color;
-                tempTextColor = mFoldButton.GetComponentInChildren<Text>().color;
+                tempTextColor = mFoldButton.GetComponentInChildren<Text>(true).color;
                 mFoldButton.GetComponent<Image>().color = new Color(tempImgColor.r, tempImgColor.g, tempImgColor.b, isShowFold ? 1f : 0.5f);
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, isShowFold ? 1f : 0.5f);
+                mFoldButton.GetComponentInChildren<Text>(true).color = new Color(tempTextColor.r, tempTextColor.g, tempTextColor.b, isShowFold ? 1f : 0.5f);
             }
         }
 
@@ -238,7 +238,7 @@ namespace Game6
         /// </summary>
         public void ShowBFButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_BET);
             // The current IsShowFold is passed through, so showing the bet button does not
             // re-enable a fold that was switched off.
             ShowBetFoldButton(false, true, true, IsShowFold);
@@ -272,7 +272,7 @@ namespace Game6
         /// </summary>
         public void ShowSaveButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_SAVE);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_SAVE);
             // ShowBetFoldButton attaches HandleBetEvent first, and ChangeBetButtonEvent then
             // replaces it with HandleSaveEvent. This order must stay, or the button would bet
             // instead of save. Fold is dimmed with no listener while in save mode.
@@ -464,7 +464,7 @@ namespace Game6
             }
             // This resets the bet button label, since ShowSaveButton may have changed it to the
             // save text.
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_BUTTON_BET);
         }
 
         /// <summary>
