@@ -111,5 +111,6 @@ public enum mw
 {
 	enFunc_Default,
 	enFunc_SevenPage,
-	enFunc_BirdParty
+	enFunc_BirdParty,
+	enFunc_5Joker
 }

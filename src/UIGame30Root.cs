@@ -446,7 +446,7 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator clu(bool isBig, int[] values)
     {
         yield return new WaitForSeconds(0.02f);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP), true);
+        LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP));
 
         bool isEnd = false;
         
@@ -578,9 +578,8 @@ public partial class UIGame30Root : MonoBehaviour
         {
             oddsScrollS.SetActive(true);
             // Caps the dropdown height at 565; below the cap the height is count times 90, e.g. 5
-            // entries give 450 while 7 entries give 565, since 7 times 60 is 420 and under the cap
-            // but 630 would be over it.
-            int rang = (int)Math.Ceiling(betArry.Count / (float)1) * 60 > 565 ? 565 :
+            // entries give 450 while 7 entries give 565, since 7 times 90 is 630 and over the cap.
+            int rang = (int)Math.Ceiling(betArry.Count / (float)1) * 90 > 565 ? 565 :
                (int)Math.Ceiling(betArry.Count / (float)1) * 90;
             (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, rang), 0.2f);
             openOdd = true;
@@ -588,8 +587,8 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(cmo);
-            // The list is turned off only once the shrink completes, through cmo.
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(wun);
+            // The list is turned off only once the shrink completes, through wun.
             openOdd = false;
             (changeOddsS).transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 0);
         }

@@ -1,0 +1,19 @@
+/// <summary>
+/// The joker poker table's sounds; each plays the clip of its name.
+/// </summary>
+public enum bg
+{
+	FivePoker_CLICK,
+	FivePoker_GAME_coinend,
+	FivePoker_SlotsHit_LOOP,
+	FivePoker_GAME_coin,
+	FivePoker_GAME_OUT
+}
+
+/// <summary>
+/// The poker tables' text keys; their names are the keys of the phrase table.
+/// </summary>
+public enum b
+{
+	KEY_GAME5POKER_BACKTITLE = 1
+}

@@ -1,0 +1,297 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The rest of the joker poker table (game 30): its state, the widgets of both layouts (the
+/// landscape ones end in S), the handlers it registers, and the odds and jackpot displays.
+/// </summary>
+public partial class UIGame30Root
+{
+    /// <summary>
+    /// The table's state; the odds buttons listen only in Normal.
+    /// </summary>
+    public enum a
+    {
+        Normal
+    }
+
+    /// <summary>
+    /// The hand's state: Gaming while a hand is played, 0 before.
+    /// </summary>
+    public enum b
+    {
+        Gaming = 1
+    }
+
+    /// <summary>
+    /// The game message that carries the jackpot query's reply.
+    /// </summary>
+    private const int SUBS_QUERY_JACKPOT = 19;
+
+    private static UIGame30Root _instance;
+
+    #region 状态
+    private a state;
+
+    private b mGameState;
+
+    private int mLogicSeq;
+
+    /// <summary>
+    /// The room's bet type; a bet is sent divided by it (cll).
+    /// </summary>
+    private int curRoomType;
+
+    /// <summary>
+    /// The odds the player may choose, one row each in the odds lists.
+    /// </summary>
+    private List<int> betArry = new List<int>();
+
+    private int myOdds;
+
+    private long myWinCoin;
+
+    /// <summary>
+    /// The indexes of the cards held.
+    /// </summary>
+    private List<int> myCard = new List<int>();
+
+    /// <summary>
+    /// The winning hand type, 0 for none.
+    /// </summary>
+    private int cardWinType;
+
+    private bool isDeal;
+
+    private bool animaEnd;
+
+    /// <summary>
+    /// Whether an odds list is open.
+    /// </summary>
+    private bool openOdd;
+
+    /// <summary>
+    /// The jackpots last shown: local and online.
+    /// </summary>
+    private int localStart;
+
+    private int onlineStart;
+    #endregion
+
+    #region 界面
+    /// <summary>
+    /// The hand-type art, by hand type.
+    /// </summary>
+    [SerializeField]
+    private Sprite[] txtType;
+
+    /// <summary>
+    /// The jackpot banner's art: 0 the small jackpot, 1 the big one.
+    /// </summary>
+    [SerializeField]
+    private Sprite[] bounsRew;
+
+    [SerializeField]
+    private GameObject testObj;
+
+    [SerializeField]
+    private GameObject winCardType;
+
+    [SerializeField]
+    private GameObject winCardTypeS;
+
+    /// <summary>
+    /// The odds table's rows, hand type 1 first.
+    /// </summary>
+    [SerializeField]
+    private GameObject[] cardTypeOdds;
+
+    [SerializeField]
+    private GameObject[] cardTypeOddsS;
+
+    /// <summary>
+    /// The five cards, with their hold marks.
+    /// </summary>
+    [SerializeField]
+    private Image[] fiveHold;
+
+    [SerializeField]
+    private Image[] fiveHoldS;
+
+    [SerializeField]
+    private Button[] fiveHoldBtn;
+
+    [SerializeField]
+    private Button[] fiveHoldBtnS;
+
+    [SerializeField]
+    private Button changeOdds;
+
+    [SerializeField]
+    private Button changeOddsS;
+
+    [SerializeField]
+    private Button maxOdds;
+
+    /// <summary>
+    /// The odds lists; each child is a row.
+    /// </summary>
+    [SerializeField]
+    private GameObject oddsScroll;
+
+    [SerializeField]
+    private GameObject oddsScrollS;
+
+    [SerializeField]
+    private GameObject BigBounsS;
+
+    /// <summary>
+    /// The jackpot counters.
+    /// </summary>
+    [SerializeField]
+    private Text localJackpot;
+
+    [SerializeField]
+    private Text onlineJackpot;
+
+    [SerializeField]
+    private Text localJackpotS;
+
+    [SerializeField]
+    private Text onlineJackpotS;
+    #endregion
+
+    /// <summary>
+    /// Starts the table once the game state shows it: registers the room-data and game-message
+    /// handlers, reads the room and lets the odds buttons listen.
+    /// </summary>
+    internal void MyStart()
+    {
+        _instance = this;
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, cjm);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, OnCommonMessage);
+        cje();
+        clo();
+        ckv(true);
+    }
+
+    private void OnDestroy()
+    {
+        if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
+        {
+            GlobalEventNotify.GetInstanceWithoutCreate().td(6, cjm);
+            GlobalEventNotify.GetInstanceWithoutCreate().td(9, OnCommonMessage);
+        }
+    }
+
+    /// <summary>
+    /// 游戏消息: the jackpot query's reply refreshes the jackpots.
+    /// </summary>
+    private void OnCommonMessage(int eventId, object data)
+    {
+        var msg = data as ClientProto.SC_CMD_GAME_MESSAGE;
+        if (msg == null || msg.gameid != "30")
+        {
+            return;
+        }
+        if (msg.subcmd == SUBS_QUERY_JACKPOT)
+        {
+            wse(JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata));
+        }
+    }
+
+    /// <summary>
+    /// 读取房间数据: the logic sequence, the bet type and the odds from the room's private data.
+    /// </summary>
+    private void cje()
+    {
+        var info = JsonUtility.FromJson<JokerPokerProto.TableInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame().roomInfo.fixRoomPrivate);
+        mLogicSeq = info.logicSeq;
+        curRoomType = info.roomType;
+        betArry = info.betArry;
+    }
+
+    /// <summary>
+    /// 刷新赔率列表: in both lists, one row for each odds shown with its value, choosing it through
+    /// ckq; the rows beyond the odds are hidden.
+    /// </summary>
+    private void clo()
+    {
+        foreach (var list in new[] { oddsScroll, oddsScrollS })
+        {
+            for (int i = 0; i < list.transform.childCount; i++)
+            {
+                var row = list.transform.GetChild(i);
+                row.gameObject.SetActive(i < betArry.Count);
+                if (i < betArry.Count)
+                {
+                    int index = i;
+                    row.GetComponentInChildren<Text>(true).text = betArry[i].ToString();
+                    row.GetComponent<Button>().onClick.RemoveAllListeners();
+                    row.GetComponent<Button>().onClick.AddListener(() => ckq(index));
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 竖版选择赔率点击: opens or closes the portrait odds list. While the landscape dropdown is up,
+    /// its own toggle (cmd) takes the call, so that choosing odds there folds it away.
+    /// </summary>
+    private void ckp()
+    {
+        if (oddsScrollS.activeSelf)
+        {
+            cmd();
+            return;
+        }
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        openOdd = !openOdd;
+        oddsScroll.SetActive(openOdd);
+    }
+
+    /// <summary>
+    /// 最大赔率: chooses the last, highest, odds of the list.
+    /// </summary>
+    private void ckr()
+    {
+        ckq(betArry.Count - 1);
+    }
+
+    /// <summary>
+    /// 刷新Joker显示: the local and online jackpots on both layouts' nine-digit counters.
+    /// </summary>
+    private void cjo(int local, int online)
+    {
+        cle(local, localJackpot, false, true, null);
+        cle(online, onlineJackpot, false, true, null);
+        cle(local, localJackpotS, false, true, null);
+        cle(online, onlineJackpotS, false, true, null);
+    }
+
+    /// <summary>
+    /// Keeps the jackpots, shown again on a layout switch and on the jackpot banner.
+    /// </summary>
+    private void clv(int local, int online)
+    {
+        localStart = local;
+        onlineStart = online;
+    }
+
+    /// <summary>
+    /// 大奖金额: the jackpot banner's amount, the local jackpot with thousands separators.
+    /// </summary>
+    private void cln(bool isBig, int local, int online)
+    {
+        cle(local, BigBounsS.transform.Find("Text_Local").GetComponent<Text>(), true, false, null);
+    }
+
+    /// <summary>
+    /// 动画结束: the table's animation is over once the jackpot banner is gone.
+    /// </summary>
+    private static void eqw(UIGame30Root root)
+    {
+        root.animaEnd = true;
+    }
+}

@@ -1,0 +1,371 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using ClientProto;
+using JokerPokerProto;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The joker poker table, entered through the room-enter reply, its requests read on a local
+	/// socket. Its steps that nothing calls yet (win display, card tap, exit) are called directly.
+	/// </summary>
+	public class Game30Tests : EngineTest, IDisposable
+	{
+		private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
+		private readonly TcpClient mPeer;
+		private readonly StreamReader mSent;
+
+		public Game30Tests()
+		{
+			mListener.Start();
+			NetworkManager.Connect("127.0.0.1", ((IPEndPoint)mListener.LocalEndpoint).Port);
+			mPeer = mListener.AcceptTcpClient();
+			mPeer.ReceiveTimeout = 3000;
+			mSent = new StreamReader(mPeer.GetStream());
+			LobbyManager.GetInstance();
+			BuildTable();
+			Page<UITipsPage>(UIManager.zx());
+			Page<UIMessageBoxPage>(UIManager.zt());
+			Page<UIBankPageForVertical>(UIManager.baf());
+			Page<UIBankGartaroPage>(UIManager.bae());
+			Page<Transform>(UIManager.UI_WAIT_MASK);
+			Page<Transform>(UIManager.sn);
+			Enter(1, 2, 5, 10, 20, 50, 100);
+		}
+
+		public new void Dispose()
+		{
+			base.Dispose();
+			mPeer.Close();
+			mListener.Stop();
+			Application.identifier = "com.DefaultCompany.Game";
+			LoginManager.IsBankRequireRule = true;
+		}
+
+		// ---- the layout a scene would give ----
+
+		private static GameObject Node(Transform parent, string name)
+		{
+			GameObject node = new GameObject(name, typeof(RectTransform));
+			node.transform.SetParent(parent, false);
+			return node;
+		}
+
+		private static void Win(GameObject frame)
+		{
+			frame.AddComponent<Image>();
+			Node(frame.transform, "WIN").AddComponent<Image>();
+		}
+
+		private static void Row(GameObject row)
+		{
+			Node(row.transform, "name").AddComponent<Outline>();
+			Node(row.transform, "num").AddComponent<Outline>();
+			Node(row.transform, "Image");
+		}
+
+		/// <summary>
+		/// The odds button with its TextNum label beside it, under a node of its own.
+		/// </summary>
+		private static void OddsButton(Transform root, string field)
+		{
+			Transform button = root.Find(field);
+			button.SetParent(Node(root, field + "Box").transform, false);
+			Node(button.parent, "TextNum").AddComponent<Text>();
+			Node(button, "UIarrow");
+		}
+
+		private static void BuildTable()
+		{
+			GameObject table = new GameObject("Game30", typeof(RectTransform));
+			table.SetActive(false);
+			UIGame30Root root = table.AddComponent<UIGame30Root>();
+			Engine.FillSerializedFields(root, 12);
+			Set(root, "txtType", Sprites("type", 13));
+			Set(root, "bounsRew", Sprites("bouns", 2));
+			Transform t = table.transform;
+			Win(t.Find("winCardType").gameObject);
+			Win(t.Find("winCardTypeS").gameObject);
+			for (int i = 0; i < 12; i++)
+			{
+				Row(t.Find("cardTypeOdds" + i).gameObject);
+				Row(t.Find("cardTypeOddsS" + i).gameObject);
+			}
+			for (int i = 0; i < 5; i++)
+			{
+				Node(t.Find("fiveHold" + i), "ImageC");
+				Node(t.Find("fiveHold" + i), "Card_back");
+				Node(t.Find("fiveHoldS" + i), "ImageC");
+				Node(t.Find("fiveHoldS" + i), "Button");
+			}
+			OddsButton(t, "changeOdds");
+			OddsButton(t, "changeOddsS");
+			foreach (string list in new[] { "oddsScroll", "oddsScrollS" })
+			{
+				t.Find(list).gameObject.SetActive(false);
+				for (int i = 0; i < 8; i++)
+				{
+					GameObject row = Node(t.Find(list), "row" + i);
+					row.AddComponent<Button>();
+					Node(row.transform, "label").AddComponent<Text>();
+				}
+			}
+			GameObject banner = t.Find("BigBounsS").gameObject;
+			banner.SetActive(false);
+			banner.AddComponent<Image>();
+			Node(banner.transform, "Image_Local").AddComponent<Image>();
+			Node(banner.transform, "Text_Local").AddComponent<Text>();
+			Engine.AddResource("Game30", table);
+		}
+
+		private static Sprite[] Sprites(string name, int count)
+		{
+			Sprite[] sprites = new Sprite[count];
+			for (int i = 0; i < count; i++)
+			{
+				sprites[i] = Resources.Load<Sprite>(name + i);
+			}
+			return sprites;
+		}
+
+		private static T Page<T>(string id) where T : Component
+		{
+			GameObject page = new GameObject(id);
+			page.SetActive(false);
+			T component = page.GetComponent<T>() ?? page.AddComponent<T>();
+			Engine.FillSerializedFields(component);
+			Engine.AddResource(id, page);
+			return component;
+		}
+
+		// ---- the server's side and the table's insides ----
+
+		private static void Net(object message)
+		{
+			NetworkManager.GetInstance().Dispatch(JsonUtility.ToJson(message));
+		}
+
+		private static string Room(params int[] odds)
+		{
+			return JsonUtility.ToJson(new TableInfo { logicSeq = 3, roomType = 5, betArry = new List<int>(odds) });
+		}
+
+		private static void Enter(params int[] odds)
+		{
+			Net(new SC_CMD_ROOM_ENTER { cmd = 31, body = new SC_CMD_ROOM_ENTER_body { gameid = "30", roomid = "R1", roomInfo = new FixRoomInfo { fixRoomPrivate = Room(odds) } } });
+			Engine.Step();
+		}
+
+		private static UIGame30Root Root
+		{
+			get { return UIGame30Root.wqn(); }
+		}
+
+		private static object Call(string method, params object[] args)
+		{
+			return typeof(UIGame30Root).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Root, args);
+		}
+
+		private static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		private static T Get<T>(string field)
+		{
+			return (T)typeof(UIGame30Root).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Root);
+		}
+
+		private static T Find<T>(string path) where T : Component
+		{
+			return Root.transform.Find(path).GetComponent<T>();
+		}
+
+		private static bool Shown(string path)
+		{
+			return Root.transform.Find(path).gameObject.activeSelf;
+		}
+
+		private static void Click(string path)
+		{
+			Find<Button>(path).onClick.Invoke();
+		}
+
+		private void AssertSent(int subcmd, string privatedata)
+		{
+			CS_CMD_GAME_MESSAGE sent = JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(mSent.ReadLine());
+			Assert.Equal(40, sent.cmd);
+			Assert.Equal("30", sent.gameid);
+			Assert.Equal(subcmd, sent.subcmd);
+			Assert.Equal(privatedata, sent.body.privatedata);
+		}
+
+		// ---- the jobs ----
+
+		[Fact]
+		public void AWinShowsTheHandTypeArtAndHighlightsItsOddsRowInBothLayouts()
+		{
+			Set(Root, "cardWinType", 3);
+			Call("wru");
+			Call("wua");
+			Assert.Equal("type3", Find<Image>("winCardType/WIN").sprite.name);
+			Assert.Equal("type3", Find<Image>("winCardTypeS/WIN").sprite.name);
+			Assert.True(Find<Image>("winCardType").enabled && Find<Image>("winCardTypeS").enabled);
+			Assert.Equal(new Vector2(593f, 78f), Find<RectTransform>("winCardType/WIN").sizeDelta);
+			Assert.Equal(new Vector2(1043f, 133f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
+			Assert.True(Find<Outline>("cardTypeOdds2/name").enabled && Find<Outline>("cardTypeOddsS2/num").enabled);
+			Assert.True(Shown("cardTypeOdds2/Image") && Shown("cardTypeOddsS2/Image"));
+
+			// Type 12 shows its art alone and larger; while dealing no row is highlighted.
+			Set(Root, "cardWinType", 12);
+			Set(Root, "isDeal", true);
+			Call("wru");
+			Call("cmb");
+			Assert.False(Find<Image>("winCardType").enabled || Find<Image>("winCardTypeS").enabled);
+			Assert.Equal(new Vector2(805f, 212f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
+			Assert.False(Find<Outline>("cardTypeOdds11/name").enabled || Shown("cardTypeOddsS11/Image"));
+		}
+
+		[Fact]
+		public void TappingACardHoldsItAndTappingAgainReleasesItInBothLayouts()
+		{
+			Call("wsw", 1);
+			Engine.Run(0.2f, 0.05f);
+			Assert.Contains(1, Get<List<int>>("myCard"));
+			Assert.True(Shown("fiveHold1/ImageC") && Find<Image>("fiveHoldS1").enabled);
+			Assert.Equal(-10f, Find<Transform>("fiveHold1").localPosition.y, 3);
+			Assert.Equal(-10f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
+			Assert.False(Shown("fiveHoldBtn1") || Shown("fiveHoldBtnS1"));
+
+			Call("wsw", 1);
+			Engine.Run(0.2f, 0.05f);
+			Assert.Empty(Get<List<int>>("myCard"));
+			Assert.False(Shown("fiveHoldS1/ImageC") || Find<Image>("fiveHold1").enabled);
+			Assert.Equal(-26f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
+			Assert.True(Shown("fiveHoldBtn1") && Shown("fiveHoldBtnS1"));
+		}
+
+		[Fact]
+		public void ChoosingOddsFromTheListSetsTheBetAndClosesTheList()
+		{
+			Assert.Equal("20", Find<Text>("oddsScroll/row4/label").text);
+			Assert.False(Shown("oddsScroll/row7"));
+			Click("changeOddsBox/changeOdds");
+			Assert.True(Shown("oddsScroll"));
+			Click("oddsScroll/row3");
+			Assert.Equal(10, Get<int>("myOdds"));
+			Assert.Equal("10", Find<Text>("changeOddsBox/TextNum").text);
+			Assert.Equal("10", Find<Text>("changeOddsSBox/TextNum").text);
+			Assert.False(Shown("oddsScroll") || Get<bool>("openOdd"));
+			Click("maxOdds");
+			Assert.Equal("100", Find<Text>("changeOddsSBox/TextNum").text);
+			Assert.False(Shown("oddsScroll"));
+		}
+
+		[Fact]
+		public void TheLandscapeDropdownGrowsToItsCappedHeightAndFoldsAwayOnAChoice()
+		{
+			RectTransform list = Find<RectTransform>("oddsScrollS");
+			Call("cmd");
+			Engine.Run(0.3f, 0.05f);
+			// Seven odds of 90 each pass the 565 cap.
+			Assert.Equal(new Vector2(200, 565), list.sizeDelta);
+			Assert.Equal(180f, Find<Transform>("changeOddsSBox/changeOddsS/UIarrow").localRotation.eulerAngles.z, 3);
+
+			Click("oddsScrollS/row0");
+			Assert.Equal("1", Find<Text>("changeOddsBox/TextNum").text);
+			Assert.True(Shown("oddsScrollS"));
+			Engine.Run(0.3f, 0.05f);
+			Assert.Equal(new Vector2(200, 0), list.sizeDelta);
+			Assert.False(Shown("oddsScrollS") || Shown("oddsScroll"));
+			Assert.Equal(0f, Find<Transform>("changeOddsSBox/changeOddsS/UIarrow").localRotation.eulerAngles.z, 3);
+
+			// Room data with five odds: five rows, and the dropdown under the cap at 5 times 90.
+			Net(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(2, 4, 6, 8, 10) } });
+			Assert.True(Shown("oddsScrollS/row4"));
+			Assert.False(Shown("oddsScrollS/row5"));
+			Call("cmd");
+			Engine.Run(0.3f, 0.05f);
+			Assert.Equal(new Vector2(200, 450), list.sizeDelta);
+
+			// The table gone, its handlers are gone with it.
+			GameStateManager.ChangeState("CStateHome", false);
+			Engine.Step();
+			Assert.False(GlobalEventNotify.GetInstance().Notify(6, null) || GlobalEventNotify.GetInstance().Notify(9, null));
+		}
+
+		[Fact]
+		public void CoinRequestsAreSentAndTheJackpotIsShownAndItsBannerPlaysAndHides()
+		{
+			Set(Root, "myWinCoin", 250L);
+			Call("clk");
+			AssertSent(18, "{\"iBet\":250}");
+			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
+			Call("ckz");
+			AssertSent(17, "{\"iBet\":250}");
+
+			Net(new SC_CMD_GAME_MESSAGE { cmd = 40, gameid = "30", subcmd = 19, body = new SC_CMD_GAME_MESSAGE_body { privatedata = JsonUtility.ToJson(new SC_SUBS_QUERY_JACKPOT { localJackpotScore = 1234, onlineJackpotScore = 56789 }) } });
+			Assert.Equal("000001234", Find<Text>("localJackpot").text);
+			Assert.Equal("000056789", Find<Text>("onlineJackpotS").text);
+			Find<Text>("localJackpotS").text = "";
+			Call("cjw");
+			Assert.Equal("000001234", Find<Text>("localJackpotS").text);
+
+			Root.StartCoroutine((IEnumerator)Call("clu", true, new int[0]));
+			Engine.Run(0.1f, 0.05f);
+			Assert.True(Shown("BigBounsS"));
+			Assert.Equal("bouns1", Find<Image>("BigBounsS/Image_Local").sprite.name);
+			Assert.Equal("1,234", Find<Text>("BigBounsS/Text_Local").text);
+			Assert.False(Root.ciu());
+			Engine.Run(16f, 0.5f);
+			Assert.False(Shown("BigBounsS"));
+			Assert.True(Root.ciu());
+
+			// With no jackpot yet, the banner shows the amount of the jackpot phrase.
+			Set(Root, "localStart", 0);
+			Root.StartCoroutine((IEnumerator)Call("clu", false, new int[0]));
+			Engine.Run(0.1f, 0.05f);
+			Assert.Equal("bouns0", Find<Image>("BigBounsS/Image_Local").sprite.name);
+			Assert.Equal("1,000,000", Find<Text>("BigBounsS/Text_Local").text);
+		}
+
+		[Fact]
+		public void ExitDuringAHandShowsTheTipOtherwiseTheBoxWhoseOkGoesBackToTheLobby()
+		{
+			Set(Root, "mGameState", UIGame30Root.b.Gaming);
+			Call("ckk");
+			Assert.Equal("The game is not over yet, you cannot leave.", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
+			Assert.Null(GameObject.Find(UIManager.zt()));
+
+			Set(Root, "mGameState", default(UIGame30Root.b));
+			Call("wsi");
+			GameObject box = UIManager.Show(UIManager.zt(), false);
+			Assert.Equal("Are you sure you want to leave?", box.transform.Find("mContentText").GetComponent<Text>().text);
+			box.transform.Find("mCancelButton").GetComponent<Button>().onClick.Invoke();
+			Assert.False(box.activeSelf);
+			Call("ckk");
+			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+			Assert.Equal("{\"cmd\":32}", mSent.ReadLine());
+			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
+		}
+
+		[Fact]
+		public void TheCashButtonOpensTheBankPageOfTheAppAndRule()
+		{
+			Call("ckn");
+			Assert.Equal("30", UIManager.Show(UIManager.baf(), false).GetComponent<UIBankPageForVertical>().mRoomId);
+
+			Application.identifier = LoginManager.NORMAL_APP_LIVE_ID;
+			Call("ckn");
+			Assert.Equal("30", UIManager.Show(UIManager.bae(), false).GetComponent<UIBankGartaroPage>().mRoomId);
+		}
+	}
+}
