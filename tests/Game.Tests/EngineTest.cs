@@ -33,5 +33,17 @@ namespace Game.Tests
 			Engine.FillSerializedFields(component, arrayLength);
 			return component;
 		}
+
+		/// <summary>
+		/// Checks a game message line the client sent.
+		/// </summary>
+		protected static void AssertGameMessage(string line, string gameid, int subcmd, string privatedata)
+		{
+			ClientProto.CS_CMD_GAME_MESSAGE sent = JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>(line);
+			Assert.Equal(40, sent.cmd);
+			Assert.Equal(gameid, sent.gameid);
+			Assert.Equal(subcmd, sent.subcmd);
+			Assert.Equal(privatedata, sent.body.privatedata);
+		}
 	}
 }

@@ -199,11 +199,7 @@ namespace Game.Tests
 
 		private void AssertSent(int subcmd, string privatedata)
 		{
-			CS_CMD_GAME_MESSAGE sent = JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(mSent.ReadLine());
-			Assert.Equal(40, sent.cmd);
-			Assert.Equal("6", sent.gameid);
-			Assert.Equal(subcmd, sent.subcmd);
-			Assert.Equal(privatedata, sent.body.privatedata);
+			AssertGameMessage(mSent.ReadLine(), "6", subcmd, privatedata);
 		}
 
 		private static UIGame6Root Root
