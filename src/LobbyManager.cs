@@ -152,6 +152,9 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 			case "6":
 				data = new ey(message);
 				break;
+			case "21":
+				data = new fo(message);
+				break;
 		}
 		if (!GlobalEventNotify.GetInstance().Notify(9, data))
 		{

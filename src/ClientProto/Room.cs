@@ -38,6 +38,8 @@ namespace ClientProto
 		public bool isReconnect;
 
 		public FixRoomInfo roomInfo;
+
+		public RoomMember[] memberlist;
 	}
 
 	[Serializable]
@@ -47,6 +49,8 @@ namespace ClientProto
 		/// The game's own room data, as JSON.
 		/// </summary>
 		public string fixRoomPrivate;
+
+		public string roomId;
 	}
 
 	[Serializable]

@@ -385,7 +385,7 @@ namespace Game21
             m_UIScp.jkx(reply.periode);
             m_UIScp.jkn(reply.freeGameOverride);
             m_PlayerInfoScp.jnl(reply.curJetton);
-            m_PlayerInfoScp.jnr(_curBetCount * BaseBet);
+            m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
             m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
             // Must run after BuildSymbolMatrix and before jmo, so the delete positions match the
             // rotated columns.
