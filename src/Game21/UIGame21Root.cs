@@ -1049,10 +1049,10 @@ namespace Game21
             // When another player leaves, the seat resets and this client takes control.
             if (reply.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)//判断是自己还是别人退出
             {
+                SetPlayByMyself(true);
                 SetPlayerState(@if.enPlayerState_Init, string.Empty);
                 m_UIScp.jkz(0L);
                 m_UIScp.jkp(_curBetCount);
-                SetPlayByMyself(true);
                 return;
             }
             UIManager.Close(UIManager.zt());
