@@ -147,9 +147,7 @@ namespace Game.Tests
 		{
 			this.Enter(Table());
 			this.Spin();
-			CS_CMD_GAME_MESSAGE sent = this.Sent();
-			Assert.Equal(new[] { 40, 1 }, new[] { sent.cmd, sent.subcmd });
-			Assert.Equal(3, JsonUtility.FromJson<CS_SUBS_GAME_START>(sent.body.privatedata).iBet);
+			AssertGameMessage(this.mServer.ReadLine(), "21", 1, "{\"LineCount\":0,\"iBet\":3,\"bIsAuto\":false}");
 			Assert.Equal(UIGame21SpinButton.a.CanNotClick, this.Part<UIGame21SpinButton>("m_SpinButtonScp").jrb());
 
 			this.Reply(hz.SUBS_GAME_START, this.Result());
@@ -224,16 +222,15 @@ namespace Game.Tests
 			Assert.True(this.mRoot.transform.Find("m_UIScp/m_BetMenu").gameObject.activeSelf);
 			this.Click("m_UIScp/m_BetItems2");
 			Assert.False(this.mRoot.transform.Find("m_UIScp/m_BetMenu").gameObject.activeSelf);
-			CS_CMD_GAME_MESSAGE sent = this.Sent();
-			Assert.Equal(new[] { 10, 5 }, new[] { sent.subcmd, JsonUtility.FromJson<CS_SUBS_BROAD_CHANGE_BET>(sent.body.privatedata).bet });
+			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":5}");
 			this.Reply(hz.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { logicSeq = this.mRoot.LogicSeq, bet = 5 });
 			Assert.Equal("5", this.Text("m_UIScp/m_BetText"));
 
 			// The side buttons wrap round the bet list both ways.
 			this.Click("m_UIScp/m_BetAddButton");
-			Assert.Equal("{\"bet\":1}", this.Sent().body.privatedata);
+			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":1}");
 			this.Click("m_UIScp/m_BetSubButton");
-			Assert.Equal("{\"bet\":3}", this.Sent().body.privatedata);
+			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":3}");
 
 			this.Spin();
 			this.Sent();
@@ -241,7 +238,7 @@ namespace Game.Tests
 			this.Click("m_UIScp/m_BetAddButton");
 			Engine.Run(4f);
 			this.Click("m_UIScp/m_BetItems0");
-			Assert.Equal("{\"bet\":1}", this.Sent().body.privatedata);
+			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":1}");
 		}
 
 		[Fact]
@@ -258,7 +255,7 @@ namespace Game.Tests
 
 			this.Enter(Table());
 			this.Click("m_UIScp/m_BackButton");
-			Assert.Equal("Do you want to leave the game?", GameObject.Find("UIMessageBoxPage/mContentText").GetComponent<Text>().text);
+			Assert.Equal("Are you sure you want to leave?", GameObject.Find("UIMessageBoxPage/mContentText").GetComponent<Text>().text);
 			GameObject.Find("UIMessageBoxPage/mOkButton").GetComponent<Button>().OnPointerClick(null);
 			Assert.Equal("{\"cmd\":32}", this.mServer.ReadLine());
 			Assert.True(GameObject.Find("UIWaitMask").activeSelf);
