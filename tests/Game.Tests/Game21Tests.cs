@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using BirdsPartyProto;
 using ClientProto;
 using Game21;
@@ -11,24 +7,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class Game21Tests : EngineTest, IDisposable
+	public class Game21Tests : EngineTest
 	{
-		private readonly TextWriter mConsole = Console.Out;
-		private readonly StringWriter mLog = new StringWriter();
-		private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
-		private StreamReader mServer;
 		private UIGame21Root mRoot;
 
-		public Game21Tests()
+		protected override Component Root
 		{
-			Console.SetOut(this.mLog);
-		}
-
-		public new void Dispose()
-		{
-			Console.SetOut(this.mConsole);
-			base.Dispose();
-			this.mListener.Stop();
+			get { return this.mRoot; }
 		}
 
 		private static TableInfo Table(int playerState = 2)
@@ -42,13 +27,9 @@ namespace Game.Tests
 		private void Enter(TableInfo table, string seatId = "me", bool reconnect = false)
 		{
 			SC_CMD_ROOM_ENTER enter = new SC_CMD_ROOM_ENTER { cmd = 31, body = new SC_CMD_ROOM_ENTER_body { gameid = "21", isReconnect = reconnect, roomInfo = new FixRoomInfo { roomId = "R9", fixRoomPrivate = JsonUtility.ToJson(table) }, memberlist = new[] { new RoomMember { id = seatId, name = "Ann", icon = "3", jetton = 1000 } } } };
-			if (this.mServer == null)
+			if (this.mRoot == null)
 			{
-				this.mListener.Start();
-				NetworkManager.Connect("127.0.0.1", ((IPEndPoint)this.mListener.LocalEndpoint).Port);
-				NetworkStream stream = this.mListener.AcceptTcpClient().GetStream();
-				stream.ReadTimeout = 3000;
-				this.mServer = new StreamReader(stream);
+				this.Server();
 				LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { id = "me", coin = 1000 };
 				UIGame21Root table21 = Make<UIGame21Root>("Game21", 5);
 				foreach (MonoBehaviour part in table21.GetComponentsInChildren<MonoBehaviour>(true))
@@ -56,45 +37,19 @@ namespace Game.Tests
 					Engine.FillSerializedFields(part, 5);
 				}
 				Engine.AddResource("Game21", table21.gameObject);
-				Engine.AddResource("UITipsPage", Make<UITipsPage>("tips").gameObject);
-				Engine.AddResource("UIMessageBoxPage", Make<UIMessageBoxPage>("box").gameObject);
+				Page<UITipsPage>("UITipsPage");
+				Page<UIMessageBoxPage>("UIMessageBoxPage");
 				Engine.AddResource("UIWaitMask", new GameObject("mask"));
 				LobbyManager.GetInstance();
 			}
-			NetworkManager.GetInstance().Dispatch(JsonUtility.ToJson(enter));
+			Reply(enter);
 			this.mRoot = UIGame21Root.Instance;
 			Engine.Step();
 		}
 
-		private void Reply(hz sub, object body)
-		{
-			SC_CMD_GAME_MESSAGE message = new SC_CMD_GAME_MESSAGE { cmd = 40, gameid = "21", subcmd = (int)sub, body = new SC_CMD_GAME_MESSAGE_body { privatedata = JsonUtility.ToJson(body) } };
-			NetworkManager.GetInstance().Dispatch(JsonUtility.ToJson(message));
-		}
-
-		private CS_CMD_GAME_MESSAGE Sent()
-		{
-			return JsonUtility.FromJson<CS_CMD_GAME_MESSAGE>(this.mServer.ReadLine());
-		}
-
-		private T Part<T>(string path) where T : Component
-		{
-			return this.mRoot.transform.Find(path).GetComponent<T>();
-		}
-
-		private string Text(string path)
-		{
-			return this.Part<Text>(path).text;
-		}
-
-		private void Click(string path)
-		{
-			this.Part<Button>(path).OnPointerClick(null);
-		}
-
 		private void Spin()
 		{
-			UIGame21SpinButton spin = this.Part<UIGame21SpinButton>("m_SpinButtonScp");
+			UIGame21SpinButton spin = this.Find<UIGame21SpinButton>("m_SpinButtonScp");
 			spin.OnPointerDown(null);
 			spin.OnPointerUp(null);
 		}
@@ -127,9 +82,9 @@ namespace Game.Tests
 			Assert.Equal(new[] { "3", "4/10", "G101", "R9" }, new[] { this.Text("m_UIScp/m_BetText"), this.Text("m_UIScp/m_SymbolCountText"), this.Text("m_UIScp/m_UniqueIdText"), this.Text("m_UIScp/m_RoomIdText") });
 			Assert.Equal(new[] { "Ann", "1,000", "6", "100" }, new[] { this.Text("m_PlayerInfoScp/m_NameText"), this.Text("m_PlayerInfoScp/m_CoinText"), this.Text("m_PlayerInfoScp/m_BetText"), this.Text("m_PlayerInfoScp/m_WinText") });
 			Assert.Equal("5", this.Text("m_UIScp/m_BetItemTexts2"));
-			Assert.True(this.mRoot.transform.Find("m_UIScp/m_Layers0").gameObject.activeSelf);
-			Assert.Equal(UIGame21MidSprite.b.Drop, this.Part<UIGame21MidSprite>("m_MidSpriteScp").jmb());
-			Assert.Equal(UIGame21SpinButton.a.StopScroll, this.Part<UIGame21SpinButton>("m_SpinButtonScpV").jrb());
+			Assert.True(this.Shown("m_UIScp/m_Layers0"));
+			Assert.Equal(UIGame21MidSprite.b.Drop, this.Find<UIGame21MidSprite>("m_MidSpriteScp").jmb());
+			Assert.Equal(UIGame21SpinButton.a.StopScroll, this.Find<UIGame21SpinButton>("m_SpinButtonScpV").jrb());
 			Assert.Equal("Room open: 1 point = 2 coins", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
 
 			// The same logicSeq again on a reconnect changes nothing; another rebuilds the table.
@@ -147,43 +102,43 @@ namespace Game.Tests
 		{
 			this.Enter(Table());
 			this.Spin();
-			AssertGameMessage(this.mServer.ReadLine(), "21", 1, "{\"LineCount\":0,\"iBet\":3,\"bIsAuto\":false}");
-			Assert.Equal(UIGame21SpinButton.a.CanNotClick, this.Part<UIGame21SpinButton>("m_SpinButtonScp").jrb());
+			this.AssertSent("21", 1, "{\"LineCount\":0,\"iBet\":3,\"bIsAuto\":false}");
+			Assert.Equal(UIGame21SpinButton.a.CanNotClick, this.Find<UIGame21SpinButton>("m_SpinButtonScp").jrb());
 
-			this.Reply(hz.SUBS_GAME_START, this.Result());
-			Assert.Equal("symbol_3", this.Part<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Assert.Equal("symbol_3", this.Find<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
 			Assert.Equal("6", this.Text("m_PlayerInfoScp/m_BetText"));
 			Engine.Run(1.2f);
-			Assert.Equal("symbol_4", this.Part<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
-			Assert.False(this.mRoot.transform.Find("m_MidSpriteScp/m_Board/cell1_2").gameObject.activeSelf);
+			Assert.Equal("symbol_4", this.Find<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
+			Assert.False(this.Shown("m_MidSpriteScp/m_Board/cell1_2"));
 			Assert.Equal("1,000", this.Text("m_PlayerInfoScp/m_CoinText"));
 			Engine.Run(3f);
-			Assert.Equal(UIGame21SpinButton.a.Defalut, this.Part<UIGame21SpinButton>("m_SpinButtonScp").jrb());
+			Assert.Equal(UIGame21SpinButton.a.Defalut, this.Find<UIGame21SpinButton>("m_SpinButtonScp").jrb());
 			Assert.Equal(new[] { "50", "1,100", "6" }, new[] { this.Text("m_UIScp/m_WinText"), this.Text("m_PlayerInfoScp/m_CoinText"), this.Text("m_PlayerInfoScp/m_BetText") });
-			Assert.Contains("sound BIRDSPARTY_BUTTON_SPIN", this.mLog.ToString());
-			Assert.Contains("sound BIRDSPARTY_BET_ADD", this.mLog.ToString());
+			Assert.Contains("sound BIRDSPARTY_BUTTON_SPIN", this.Printed());
+			Assert.Contains("sound BIRDSPARTY_BET_ADD", this.Printed());
 		}
 
 		[Fact]
 		public void ALongPressSpinsAgainUntilAPressStopsIt()
 		{
 			this.Enter(Table());
-			UIGame21SpinButton spin = this.Part<UIGame21SpinButton>("m_SpinButtonScp");
+			UIGame21SpinButton spin = this.Find<UIGame21SpinButton>("m_SpinButtonScp");
 			spin.OnPointerDown(null);
 			Engine.Run(1.1f);
 			spin.OnPointerUp(null);
-			Assert.Equal(1, this.Sent().subcmd);
-			this.Reply(hz.SUBS_GAME_START, this.Result());
+			Assert.Equal(1, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
 			Engine.Run(3.5f);
-			Assert.Equal(1, this.Sent().subcmd);
+			Assert.Equal(1, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
 			this.Spin();
 			Assert.Equal(UIGame21SpinButton.b.Default, spin.jrc());
-			this.Reply(hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
 			Engine.Run(3.5f);
 			Assert.Equal(UIGame21SpinButton.a.Defalut, spin.jrb());
 			this.Click("m_UIScp/m_BetItems0");
-			Assert.Equal(10, this.Sent().subcmd);
+			Assert.Equal(10, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 		}
 
 		[Fact]
@@ -192,26 +147,26 @@ namespace Game.Tests
 			this.Enter(Table());
 			this.Spin();
 			this.Sent();
-			this.Reply(hz.SUBS_GAME_START, this.Result(true));
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result(true));
 			Engine.Run(6f);
-			Assert.True(this.mRoot.transform.Find("m_UIScp/m_Layers4").gameObject.activeSelf);
-			Assert.False(this.Part<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
+			Assert.True(this.Shown("m_UIScp/m_Layers4"));
+			Assert.False(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
 			Assert.Equal("0/10", this.Text("m_UIScp/m_FreeTimesText"));
 			Assert.Equal("BIRDSPARTY_BG_FREE", LMMonoSingleton<SoundManager>.GetInstance().GetComponent<AudioSource>().clip.name);
-			Assert.Equal(2, this.Sent().subcmd);
+			Assert.Equal(2, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
 			SC_SUBS_GAME_START spin = this.Result();
-			this.Reply(hz.SUBS_GAME_SMALLGAME_START, new SC_SUBS_GAME_SMALLGAME_START { logicSeq = this.mRoot.LogicSeq, curTotalFreeTimes = 10, curUseFreeTimes = 10, curStage = 2, curStageSymbol = 8, curStageSymbolTotal = 10, iTotalWinScore = 200, curJetton = 1300, allSymbol = spin.allSymbol, delInfo = spin.delInfo });
+			Reply("21", (int)hz.SUBS_GAME_SMALLGAME_START, new SC_SUBS_GAME_SMALLGAME_START { logicSeq = this.mRoot.LogicSeq, curTotalFreeTimes = 10, curUseFreeTimes = 10, curStage = 2, curStageSymbol = 8, curStageSymbolTotal = 10, iTotalWinScore = 200, curJetton = 1300, allSymbol = spin.allSymbol, delInfo = spin.delInfo });
 			Assert.Equal("10/10", this.Text("m_UIScp/m_FreeTimesText"));
 			Engine.Run(3.2f);
-			Assert.True(this.mRoot.transform.Find("m_UIScp/m_CoinRain").gameObject.activeSelf);
+			Assert.True(this.Shown("m_UIScp/m_CoinRain"));
 			Assert.Equal("200", this.Text("m_UIScp/m_CoinRainText"));
 			Engine.Run(6f);
-			Assert.True(this.mRoot.transform.Find("m_UIScp/m_Layers1").gameObject.activeSelf);
-			Assert.True(this.Part<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
+			Assert.True(this.Shown("m_UIScp/m_Layers1"));
+			Assert.True(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
 			Assert.Equal("0/10", this.Text("m_UIScp/m_SymbolCountText"));
-			Assert.Contains("sound BIRDSPARTY_COIN_RAINING", this.mLog.ToString());
-			Assert.Contains("sound BIRDSPARTY_LEVEL_CHANGE", this.mLog.ToString());
+			Assert.Contains("sound BIRDSPARTY_COIN_RAINING", this.Printed());
+			Assert.Contains("sound BIRDSPARTY_LEVEL_CHANGE", this.Printed());
 		}
 
 		[Fact]
@@ -219,26 +174,26 @@ namespace Game.Tests
 		{
 			this.Enter(Table());
 			this.Click("m_UIScp/m_BetMenuButton");
-			Assert.True(this.mRoot.transform.Find("m_UIScp/m_BetMenu").gameObject.activeSelf);
+			Assert.True(this.Shown("m_UIScp/m_BetMenu"));
 			this.Click("m_UIScp/m_BetItems2");
-			Assert.False(this.mRoot.transform.Find("m_UIScp/m_BetMenu").gameObject.activeSelf);
-			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":5}");
-			this.Reply(hz.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { logicSeq = this.mRoot.LogicSeq, bet = 5 });
+			Assert.False(this.Shown("m_UIScp/m_BetMenu"));
+			this.AssertSent("21", 10, "{\"bet\":5}");
+			Reply("21", (int)hz.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { logicSeq = this.mRoot.LogicSeq, bet = 5 });
 			Assert.Equal("5", this.Text("m_UIScp/m_BetText"));
 
 			// The side buttons wrap round the bet list both ways.
 			this.Click("m_UIScp/m_BetAddButton");
-			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":1}");
+			this.AssertSent("21", 10, "{\"bet\":1}");
 			this.Click("m_UIScp/m_BetSubButton");
-			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":3}");
+			this.AssertSent("21", 10, "{\"bet\":3}");
 
 			this.Spin();
 			this.Sent();
-			this.Reply(hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
 			this.Click("m_UIScp/m_BetAddButton");
 			Engine.Run(4f);
 			this.Click("m_UIScp/m_BetItems0");
-			AssertGameMessage(this.mServer.ReadLine(), "21", 10, "{\"bet\":1}");
+			this.AssertSent("21", 10, "{\"bet\":1}");
 		}
 
 		[Fact]
@@ -247,7 +202,7 @@ namespace Game.Tests
 			TableInfo table = Table(4);
 			table.sceneInfo = JsonUtility.ToJson(new FreeGame_Scene { totalWin = 30, curFreeTimes = 3, TotalFreeTimes = 10 });
 			this.Enter(table);
-			Assert.Equal(2, this.Sent().subcmd);
+			Assert.Equal(2, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 			Assert.Equal(new[] { "3/10", "30" }, new[] { this.Text("m_UIScp/m_FreeTimesText"), this.Text("m_UIScp/m_WinText") });
 			this.Click("m_UIScp/m_BackButton");
 			Assert.Equal("You cannot leave during the free game.", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
@@ -257,9 +212,9 @@ namespace Game.Tests
 			this.Click("m_UIScp/m_BackButton");
 			Assert.Equal("Are you sure you want to leave?", GameObject.Find("UIMessageBoxPage/mContentText").GetComponent<Text>().text);
 			GameObject.Find("UIMessageBoxPage/mOkButton").GetComponent<Button>().OnPointerClick(null);
-			Assert.Equal("{\"cmd\":32}", this.mServer.ReadLine());
+			Assert.Equal("{\"cmd\":32}", this.Sent());
 			Assert.True(GameObject.Find("UIWaitMask").activeSelf);
-			this.Reply(hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900, reason = "bye", bMustOut = true });
+			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900, reason = "bye", bMustOut = true });
 			Assert.Equal(new object[] { "CStateHome", "bye", 900L }, new object[] { GameStateManager.yw(), LobbyManager.GetInstance().bka(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Engine.Step();
 			Assert.True(UIGame21Root.Instance == null);
@@ -269,15 +224,15 @@ namespace Game.Tests
 		public void AWatcherCannotSpinUntilTheSeatedPlayerLeavesAndARefusedLeaveShowsItsReason()
 		{
 			this.Enter(Table(), "other");
-			Assert.False(this.Part<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
-			Assert.False(this.Part<Button>("m_UIScp/m_BetAddButton").interactable);
+			Assert.False(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
+			Assert.False(this.Find<Button>("m_UIScp/m_BetAddButton").interactable);
 			this.Spin();
-			this.Reply(hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "other", result = true });
-			Assert.True(this.Part<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
+			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "other", result = true });
+			Assert.True(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
 			this.Click("m_UIScp/m_BetItems0");
-			Assert.Equal(10, this.Sent().subcmd);
+			Assert.Equal(10, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
-			this.Reply(hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
+			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
 			Assert.Equal("not now", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
 			Assert.Equal("CStateGame", GameStateManager.yw());
 		}
@@ -288,8 +243,8 @@ namespace Game.Tests
 			this.Enter(Table());
 			this.Spin();
 			this.Sent();
-			this.Reply(hz.SUBS_GAME_START, this.Result());
-			this.Reply(hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = -999999999, bMustOut = true });
+			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = -999999999, bMustOut = true });
 			Engine.Run(1f);
 			Assert.Equal("CStateGame", GameStateManager.yw());
 			Engine.Run(2f);
@@ -302,10 +257,10 @@ namespace Game.Tests
 			this.Enter(Table());
 			SC_SUBS_GAME_START result = this.Result();
 			result.logicSeq = 99;
-			this.Reply(hz.SUBS_GAME_START, result);
-			Assert.Equal(UIGame21MidSprite.b.Default, this.Part<UIGame21MidSprite>("m_MidSpriteScp").jmb());
+			Reply("21", (int)hz.SUBS_GAME_START, result);
+			Assert.Equal(UIGame21MidSprite.b.Default, this.Find<UIGame21MidSprite>("m_MidSpriteScp").jmb());
 			Assert.Equal(-1, this.mRoot.LogicSeq);
-			Assert.Null(this.mServer.ReadLine());
+			Assert.Null(this.Sent());
 		}
 	}
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using ClientProto;
 using JokerPokerProto;
@@ -19,17 +16,9 @@ namespace Game.Tests
 	/// </summary>
 	public class Game30Tests : EngineTest, IDisposable
 	{
-		private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
-		private readonly TcpClient mPeer;
-		private readonly StreamReader mSent;
-
 		public Game30Tests()
 		{
-			mListener.Start();
-			NetworkManager.Connect("127.0.0.1", ((IPEndPoint)mListener.LocalEndpoint).Port);
-			mPeer = mListener.AcceptTcpClient();
-			mPeer.ReceiveTimeout = 3000;
-			mSent = new StreamReader(mPeer.GetStream());
+			Server();
 			LobbyManager.GetInstance();
 			BuildTable();
 			Page<UITipsPage>(UIManager.zx());
@@ -38,26 +27,17 @@ namespace Game.Tests
 			Page<UIBankGartaroPage>(UIManager.bae());
 			Page<Transform>(UIManager.UI_WAIT_MASK);
 			Page<Transform>(UIManager.sn);
-			Enter(1, 2, 5, 10, 20, 50, 100);
+			Enter("30", Room(1, 2, 5, 10, 20, 50, 100));
 		}
 
 		public new void Dispose()
 		{
 			base.Dispose();
-			mPeer.Close();
-			mListener.Stop();
 			Application.identifier = "com.DefaultCompany.Game";
 			LoginManager.IsBankRequireRule = true;
 		}
 
 		// ---- the layout a scene would give ----
-
-		private static GameObject Node(Transform parent, string name)
-		{
-			GameObject node = new GameObject(name, typeof(RectTransform));
-			node.transform.SetParent(parent, false);
-			return node;
-		}
 
 		private static void Win(GameObject frame)
 		{
@@ -136,72 +116,21 @@ namespace Game.Tests
 			return sprites;
 		}
 
-		private static T Page<T>(string id) where T : Component
-		{
-			GameObject page = new GameObject(id);
-			page.SetActive(false);
-			T component = page.GetComponent<T>() ?? page.AddComponent<T>();
-			Engine.FillSerializedFields(component);
-			Engine.AddResource(id, page);
-			return component;
-		}
-
 		// ---- the server's side and the table's insides ----
-
-		private static void Net(object message)
-		{
-			NetworkManager.GetInstance().Dispatch(JsonUtility.ToJson(message));
-		}
 
 		private static string Room(params int[] odds)
 		{
 			return JsonUtility.ToJson(new TableInfo { logicSeq = 3, roomType = 5, betArry = new List<int>(odds) });
 		}
 
-		private static void Enter(params int[] odds)
-		{
-			Net(new SC_CMD_ROOM_ENTER { cmd = 31, body = new SC_CMD_ROOM_ENTER_body { gameid = "30", roomid = "R1", roomInfo = new FixRoomInfo { fixRoomPrivate = Room(odds) } } });
-			Engine.Step();
-		}
-
-		private static UIGame30Root Root
+		protected override UIGame30Root Root
 		{
 			get { return UIGame30Root.wqn(); }
 		}
 
-		private static object Call(string method, params object[] args)
+		private object Call(string method, params object[] args)
 		{
 			return typeof(UIGame30Root).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Root, args);
-		}
-
-		private static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-
-		private static T Get<T>(string field)
-		{
-			return (T)typeof(UIGame30Root).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Root);
-		}
-
-		private static T Find<T>(string path) where T : Component
-		{
-			return Root.transform.Find(path).GetComponent<T>();
-		}
-
-		private static bool Shown(string path)
-		{
-			return Root.transform.Find(path).gameObject.activeSelf;
-		}
-
-		private static void Click(string path)
-		{
-			Find<Button>(path).onClick.Invoke();
-		}
-
-		private void AssertSent(int subcmd, string privatedata)
-		{
-			AssertGameMessage(mSent.ReadLine(), "30", subcmd, privatedata);
 		}
 
 		// ---- the jobs ----
@@ -235,7 +164,7 @@ namespace Game.Tests
 		{
 			Call("wsw", 1);
 			Engine.Run(0.2f, 0.05f);
-			Assert.Contains(1, Get<List<int>>("myCard"));
+			Assert.Contains(1, Get<List<int>>(Root, "myCard"));
 			Assert.True(Shown("fiveHold1/ImageC") && Find<Image>("fiveHoldS1").enabled);
 			Assert.Equal(-10f, Find<Transform>("fiveHold1").localPosition.y, 3);
 			Assert.Equal(-10f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
@@ -243,7 +172,7 @@ namespace Game.Tests
 
 			Call("wsw", 1);
 			Engine.Run(0.2f, 0.05f);
-			Assert.Empty(Get<List<int>>("myCard"));
+			Assert.Empty(Get<List<int>>(Root, "myCard"));
 			Assert.False(Shown("fiveHoldS1/ImageC") || Find<Image>("fiveHold1").enabled);
 			Assert.Equal(-26f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
 			Assert.True(Shown("fiveHoldBtn1") && Shown("fiveHoldBtnS1"));
@@ -254,14 +183,14 @@ namespace Game.Tests
 		{
 			Assert.Equal("20", Find<Text>("oddsScroll/row4/label").text);
 			Assert.False(Shown("oddsScroll/row7"));
-			Click("changeOddsBox/changeOdds");
+			Invoke("changeOddsBox/changeOdds");
 			Assert.True(Shown("oddsScroll"));
-			Click("oddsScroll/row3");
-			Assert.Equal(10, Get<int>("myOdds"));
+			Invoke("oddsScroll/row3");
+			Assert.Equal(10, Get<int>(Root, "myOdds"));
 			Assert.Equal("10", Find<Text>("changeOddsBox/TextNum").text);
 			Assert.Equal("10", Find<Text>("changeOddsSBox/TextNum").text);
-			Assert.False(Shown("oddsScroll") || Get<bool>("openOdd"));
-			Click("maxOdds");
+			Assert.False(Shown("oddsScroll") || Get<bool>(Root, "openOdd"));
+			Invoke("maxOdds");
 			Assert.Equal("100", Find<Text>("changeOddsSBox/TextNum").text);
 			Assert.False(Shown("oddsScroll"));
 		}
@@ -276,7 +205,7 @@ namespace Game.Tests
 			Assert.Equal(new Vector2(200, 565), list.sizeDelta);
 			Assert.Equal(180f, Find<Transform>("changeOddsSBox/changeOddsS/UIarrow").localRotation.eulerAngles.z, 3);
 
-			Click("oddsScrollS/row0");
+			Invoke("oddsScrollS/row0");
 			Assert.Equal("1", Find<Text>("changeOddsBox/TextNum").text);
 			Assert.True(Shown("oddsScrollS"));
 			Engine.Run(0.3f, 0.05f);
@@ -285,7 +214,7 @@ namespace Game.Tests
 			Assert.Equal(0f, Find<Transform>("changeOddsSBox/changeOddsS/UIarrow").localRotation.eulerAngles.z, 3);
 
 			// Room data with five odds: five rows, and the dropdown under the cap at 5 times 90.
-			Net(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(2, 4, 6, 8, 10) } });
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(2, 4, 6, 8, 10) } });
 			Assert.True(Shown("oddsScrollS/row4"));
 			Assert.False(Shown("oddsScrollS/row5"));
 			Call("cmd");
@@ -303,12 +232,12 @@ namespace Game.Tests
 		{
 			Set(Root, "myWinCoin", 250L);
 			Call("clk");
-			AssertSent(18, "{\"iBet\":250}");
+			AssertSent("30", 18, "{\"iBet\":250}");
 			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
 			Call("ckz");
-			AssertSent(17, "{\"iBet\":250}");
+			AssertSent("30", 17, "{\"iBet\":250}");
 
-			Net(new SC_CMD_GAME_MESSAGE { cmd = 40, gameid = "30", subcmd = 19, body = new SC_CMD_GAME_MESSAGE_body { privatedata = JsonUtility.ToJson(new SC_SUBS_QUERY_JACKPOT { localJackpotScore = 1234, onlineJackpotScore = 56789 }) } });
+			Reply("30", 19, new SC_SUBS_QUERY_JACKPOT { localJackpotScore = 1234, onlineJackpotScore = 56789 });
 			Assert.Equal("000001234", Find<Text>("localJackpot").text);
 			Assert.Equal("000056789", Find<Text>("onlineJackpotS").text);
 			Find<Text>("localJackpotS").text = "";
@@ -349,7 +278,7 @@ namespace Game.Tests
 			Assert.False(box.activeSelf);
 			Call("ckk");
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
-			Assert.Equal("{\"cmd\":32}", mSent.ReadLine());
+			Assert.Equal("{\"cmd\":32}", Sent());
 			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
 		}
 

@@ -11,16 +11,6 @@ namespace Game.Tests
 	{
 		private UIGame4Player mSeat;
 
-		internal static T Part<T>(Component owner, string path) where T : Component
-		{
-			return owner.transform.Find(path).GetComponent<T>();
-		}
-
-		internal static GameObject Obj(Component owner, string path)
-		{
-			return owner.transform.Find(path).gameObject;
-		}
-
 		/// <summary>
 		/// A seat laid out as its prefab would be, shown in the mode.
 		/// </summary>
@@ -37,27 +27,6 @@ namespace Game.Tests
 			new GameObject("jiantou").transform.SetParent(this.mSeat.transform.Find("mSitdownRootObj"), false);
 			this.mSeat.SetGameMode(mode, true);
 			return this.mSeat;
-		}
-
-		/// <summary>
-		/// The player holds coin and the room-enter reply brings the room's limits.
-		/// </summary>
-		internal static void EnterRoom(long coin, long minGold, long maxGold)
-		{
-			LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { coin = coin };
-			LobbyManager.GetInstance();
-			string limits = "{\\\"minGold\\\":" + minGold + ",\\\"maxGold\\\":" + maxGold + "}";
-			NetworkManager.GetInstance().Dispatch("{\"cmd\":31,\"body\":{\"gameid\":\"4\",\"roomid\":\"r1\",\"roomInfo\":{\"fixRoomPrivate\":\"" + limits + "\"}}}");
-		}
-
-		/// <summary>
-		/// Registers the page's prefab; returns a getter of the page shown.
-		/// </summary>
-		internal static System.Func<T> Page<T>(string id) where T : Component
-		{
-			T prefab = Make<T>(id);
-			Engine.AddResource(id, prefab.gameObject);
-			return () => GameObject.Find(id) == null ? null : GameObject.Find(id).GetComponent<T>();
 		}
 
 		private UIGame4PlayerPoker Game => Part<UIGame4PlayerPoker>(this.mSeat, "mUIGame4PlayerPokerGame");

@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using ClientProto;
 using Game6;
 using Poker7Proto;
@@ -18,55 +14,29 @@ namespace Game.Tests
 	/// </summary>
 	public class Game6Tests : EngineTest, IDisposable
 	{
-		private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
-		private readonly TcpClient mPeer;
-		private readonly StreamReader mSent;
-		private readonly StringWriter mLog = new StringWriter();
-		private readonly TextWriter mOut = Console.Out;
-
 		public Game6Tests()
 		{
-			Console.SetOut(mLog);
-			mListener.Start();
-			NetworkManager.Connect("127.0.0.1", ((IPEndPoint)mListener.LocalEndpoint).Port);
-			mPeer = mListener.AcceptTcpClient();
-			mPeer.ReceiveTimeout = 3000;
-			mSent = new StreamReader(mPeer.GetStream());
+			Server();
 			LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { id = "p1", coin = 500 };
 			LobbyManager.GetInstance();
 			BuildTable();
-			Page<UIGame6TipsPage>(UIGame6Config.S_GAME6_TIPSPAGE, 1);
-			Page<UIGame6TishiPage>(UIGame6Config.S_GAME6_TISHIPAGE, 1);
+			Page<UIGame6TipsPage>(UIGame6Config.S_GAME6_TIPSPAGE);
+			Page<UIGame6TishiPage>(UIGame6Config.S_GAME6_TISHIPAGE);
 			Page<UIGame6EditFULPage>(UIGame6Config.S_GAME6_EDITFULPAGE, 13);
-			Page<UIBankPageForVertical>(UIManager.baf(), 1);
-			Page<UITipsPage>(UIManager.zx(), 1);
-			Page<Transform>(UIGame6Config.S_GAME6_RULERPAGE, 1);
-			Page<Transform>(UIManager.UI_WAIT_MASK, 1);
-			Page<Transform>(UIManager.sn, 1);
+			Page<UIBankPageForVertical>(UIManager.baf());
+			Page<UITipsPage>(UIManager.zx());
+			Page<Transform>(UIGame6Config.S_GAME6_RULERPAGE);
+			Page<Transform>(UIManager.UI_WAIT_MASK);
+			Page<Transform>(UIManager.sn);
 		}
 
 		public new void Dispose()
 		{
 			base.Dispose();
-			mPeer.Close();
-			mListener.Stop();
-			Console.SetOut(mOut);
 			LoginManager.IsVerticalMode = false;
 		}
 
 		// ---- the layout a scene would give ----
-
-		private static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-		}
-
-		private static GameObject Node(Transform parent, string name)
-		{
-			GameObject node = new GameObject(name, typeof(RectTransform));
-			node.transform.SetParent(parent, false);
-			return node;
-		}
 
 		private static T Part<T>(Component owner, string field, int arrayLength) where T : Component
 		{
@@ -149,21 +119,11 @@ namespace Game.Tests
 			Engine.AddResource("Game6", table);
 		}
 
-		private static T Page<T>(string id, int arrayLength) where T : Component
-		{
-			GameObject page = new GameObject(id);
-			page.SetActive(false);
-			T component = page.GetComponent<T>() ?? page.AddComponent<T>();
-			Engine.FillSerializedFields(component, arrayLength);
-			Engine.AddResource(id, page);
-			return component;
-		}
-
 		// ---- the server's side ----
 
-		private static PveRoomPoker7Info Room(ku status, string playerid, params int[] cards)
+		private static string Room(ku status, string playerid, params int[] cards)
 		{
-			return new PveRoomPoker7Info
+			return JsonUtility.ToJson(new PveRoomPoker7Info
 			{
 				blind = 10,
 				coinToCash = 100,
@@ -178,43 +138,12 @@ namespace Game.Tests
 					bBet = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 },
 					nowPlayer = new ChairStatus { playerid = playerid, playerNickName = "Ann", holeCards = cards, betLists = new int[0], totalJetton = 50, fullSet = 12 }
 				}
-			};
+			});
 		}
 
-		private static void Net(object message)
-		{
-			NetworkManager.GetInstance().Dispatch(JsonUtility.ToJson(message));
-		}
-
-		private static void Enter(PveRoomPoker7Info room, bool isReconnect = false)
-		{
-			Net(new SC_CMD_ROOM_ENTER { cmd = 31, body = new SC_CMD_ROOM_ENTER_body { gameid = "6", roomid = "R1", isReconnect = isReconnect, roomInfo = new FixRoomInfo { fixRoomPrivate = JsonUtility.ToJson(room) } } });
-			Engine.Step();
-		}
-
-		private static void Game(int subcmd, object data)
-		{
-			Net(new SC_CMD_GAME_MESSAGE { cmd = 40, gameid = "6", subcmd = subcmd, body = new SC_CMD_GAME_MESSAGE_body { privatedata = JsonUtility.ToJson(data) } });
-		}
-
-		private void AssertSent(int subcmd, string privatedata)
-		{
-			AssertGameMessage(mSent.ReadLine(), "6", subcmd, privatedata);
-		}
-
-		private static UIGame6Root Root
+		protected override UIGame6Root Root
 		{
 			get { return UIGame6Root.GetInstance(); }
-		}
-
-		private static T Find<T>(string path) where T : Component
-		{
-			return Root.transform.Find(path).GetComponent<T>();
-		}
-
-		private static bool Shown(string path)
-		{
-			return Root.transform.Find(path).gameObject.activeSelf;
 		}
 
 		private static string Tip()
@@ -222,17 +151,12 @@ namespace Game.Tests
 			return UIManager.Show(UIGame6Config.S_GAME6_TIPSPAGE, false).transform.Find("mTipsText").GetComponent<Text>().text;
 		}
 
-		private static void Click(string path)
-		{
-			Find<Button>(path).onClick.Invoke();
-		}
-
 		// ---- the jobs ----
 
 		[Fact]
 		public void EnteringBuildsTheTableFromTheSnapshotInEachMode()
 		{
-			Enter(Room(ku.enGameState_waitBet_1, "p1", 1, 18));
+			Enter("6", Room(ku.enGameState_waitBet_1, "p1", 1, 18));
 			Assert.Equal("Room R1", Find<Text>("mRoomIdText").text);
 			Assert.Equal("Ann", Find<Text>("mPlayerNameText").text);
 			Assert.Equal("PERIODE 77", Find<Text>("mUniqueIdText").text);
@@ -251,13 +175,13 @@ namespace Game.Tests
 			Assert.Equal("Scale: 100 cash = 1 chips", Tip());
 
 			// Another player's seat: watching, without the action buttons or the cash.
-			Net(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = JsonUtility.ToJson(Room(ku.enGameState_waitBet_2, "p2", 1)) } });
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_waitBet_2, "p2", 1) } });
 			Assert.True(Shown("mViewModeText"));
 			Assert.False(Shown("mUserBar/mBetButton") || Shown("mGameChips/mCashText"));
 			Assert.Equal("Another player is playing", Tip());
 
 			// No one seated and idle: the hint, and the demo hand cycling.
-			Net(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = JsonUtility.ToJson(Room(ku.enGameState_noStart, null)) } });
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_noStart, null) } });
 			Assert.True(Shown("mTishiText"));
 			Assert.Equal(UIGame6Root.eGameState.NoPlayer, Root.mCurGameState);
 			Engine.Run(2.1f, 0.1f);
@@ -268,10 +192,10 @@ namespace Game.Tests
 		[Fact]
 		public void ServerMessagesChangeTheTableAndOutOfWindowOnesAreDropped()
 		{
-			Enter(Room(ku.enGameState_waitBet_1, "p1"));
-			Game(1, new SC_SUBS_CALL_IN { logicSeq = 5, nowCoin = 300, allPacketJetton = 200 });
-			Game(3, new SC_SUBS_SET_FULL { logicSeq = 5, card = 1 });
-			Game(6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3, 4, 5 } });
+			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Reply("6", 1, new SC_SUBS_CALL_IN { logicSeq = 5, nowCoin = 300, allPacketJetton = 200 });
+			Reply("6", 3, new SC_SUBS_SET_FULL { logicSeq = 5, card = 1 });
+			Reply("6", 6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3, 4, 5 } });
 			Engine.Run(3f, 0.1f);
 			Assert.Equal(300, Root.Credit);
 			Assert.Equal("300", Find<Text>("mGameChips/mTFCrditText/value").text);
@@ -281,8 +205,8 @@ namespace Game.Tests
 			Assert.True(Shown("mCardPoker/mCardImages4"));
 			Assert.Null(Find<Image>("mCardPoker/mCardImages4").sprite);
 
-			Game(5, new SC_SUBS_SEND_BET { logicSeq = 7, betType = 5, totalJetton = 250, allPacketJetton = 150, mGameState = (int)ku.enGameState_sendCard_2, betLists = new[] { 5, 5 }, murniWinGet = new[] { 7, 8 } });
-			Game(15, new SC_SUBS_REFRESH_BALANCE { logicSeq = 7, allPacketJetton = 999 });
+			Reply("6", 5, new SC_SUBS_SEND_BET { logicSeq = 7, betType = 5, totalJetton = 250, allPacketJetton = 150, mGameState = (int)ku.enGameState_sendCard_2, betLists = new[] { 5, 5 }, murniWinGet = new[] { 7, 8 } });
+			Reply("6", 15, new SC_SUBS_REFRESH_BALANCE { logicSeq = 7, allPacketJetton = 999 });
 			Engine.Run(1.1f, 0.1f);
 			Assert.Equal(new[] { 5, 5 }, Root.BetLists);
 			Assert.Equal(250, Root.Credit);
@@ -291,41 +215,41 @@ namespace Game.Tests
 			Assert.Equal(999, Root.Cash);
 
 			// Sequence 7 accepts 7 to 9; 20 is dropped and the connection with it.
-			Game(4, new SC_SUBS_SEND_BET { logicSeq = 20, betLists = new[] { 9 } });
+			Reply("6", 4, new SC_SUBS_SEND_BET { logicSeq = 20, betLists = new[] { 9 } });
 			Assert.Equal(new[] { 5, 5 }, Root.BetLists);
 			Assert.Equal(-1, Root.LogicSeq);
-			Assert.Null(mSent.ReadLine());
+			Assert.Null(Sent());
 		}
 
 		[Fact]
 		public void UserBarButtonsSendTheirRequestsAndBetNeedsTheBlind()
 		{
-			Enter(Room(ku.enGameState_waitBet_1, "p1"));
-			Click("mUserBar/mBetButton");
-			AssertSent(4, "{\"betType\":5}");
-			Game(6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3 } });
+			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Invoke("mUserBar/mBetButton");
+			AssertSent("6", 4, "{\"betType\":5}");
+			Reply("6", 6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3 } });
 			Engine.Run(3f, 0.1f);
-			Click("mUserBar/mFoldButton");
-			AssertSent(4, "{\"betType\":1}");
-			Click("mUserBar/mConvertButton");
-			AssertSent(1, "{\"nowCoin\":50,\"callCoinCount\":1}");
-			Click("mUserBar/mCoinOutButton");
-			AssertSent(2, "{\"nowCoin\":50,\"callCoinCount\":1}");
-			Click("mUserBar/mCashRefreshButton");
-			AssertSent(15, "{\"logicSeq\":0,\"allPacketJetton\":0}");
+			Invoke("mUserBar/mFoldButton");
+			AssertSent("6", 4, "{\"betType\":1}");
+			Invoke("mUserBar/mConvertButton");
+			AssertSent("6", 1, "{\"nowCoin\":50,\"callCoinCount\":1}");
+			Invoke("mUserBar/mCoinOutButton");
+			AssertSent("6", 2, "{\"nowCoin\":50,\"callCoinCount\":1}");
+			Invoke("mUserBar/mCashRefreshButton");
+			AssertSent("6", 15, "{\"logicSeq\":0,\"allPacketJetton\":0}");
 			Assert.True(UIManager.Show(UIManager.sn, false).activeSelf);
 
-			Game(9, new SC_SUBS_GAME_START { logicSeq = 8, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5, fullSet = 12 } });
-			Click("mUserBar/mFullHouseBtn");
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 8, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5, fullSet = 12 } });
+			Invoke("mUserBar/mFullHouseBtn");
 			GameObject ful = UIManager.Show(UIGame6Config.S_GAME6_EDITFULPAGE, false);
 			Assert.False(ful.transform.Find("mCardButtons11").GetComponent<Button>().interactable);
 			ful.transform.Find("mCardButtons0").GetComponent<Button>().onClick.Invoke();
-			AssertSent(3, "{\"card\":1}");
-			Click("mUserBar/mBetButton");
+			AssertSent("6", 3, "{\"card\":1}");
+			Invoke("mUserBar/mBetButton");
 			Assert.Equal("Not enough chips", Tip());
 			Root.ShowSaveButton();
-			Click("mUserBar/mBetButton");
-			AssertSent(8, "{\"betType\":0}");
+			Invoke("mUserBar/mBetButton");
+			AssertSent("6", 8, "{\"betType\":0}");
 		}
 
 		private static SC_SUBS_COMP_CARDS_RES Result(int cardType, long jp, long full, long murni, long shadow, long win)
@@ -344,8 +268,8 @@ namespace Game.Tests
 		[Fact]
 		public void AResultPlaysFullMurniShadowThenThePlainWinCountUp()
 		{
-			Enter(Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
-			Game(7, Result(8, 0, 20, 30, 40, 50));
+			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Reply("6", 7, Result(8, 0, 20, 30, 40, 50));
 			Assert.True(Shown("mCardPoker/mSelectObjs0") && !Shown("mCardPoker/mSelectObjs2"));
 			Assert.Equal("7D", Find<Image>("mCardPoker/mCardImages6").sprite.name);
 			Engine.Run(1.1f, 0.05f);
@@ -354,58 +278,58 @@ namespace Game.Tests
 			Engine.Run(2.5f, 0.05f);
 			Assert.True(Shown("mCardPoker/mWinImg"));
 			Assert.Equal("40", Find<Text>("mGameChips/mBonusShadowText").text);
-			Assert.DoesNotContain("SevenPoker_CARDTYPE_STRAIGHTFLUSH", mLog.ToString());
+			Assert.DoesNotContain("SevenPoker_CARDTYPE_STRAIGHTFLUSH", Printed());
 			Engine.Run(2.5f, 0.05f);
 			Assert.Equal("50", Find<Text>("Mid/BetAndJackpotText/JackpotText/row2/value").text);
 			Assert.Equal("900", Find<Text>("mGameChips/mTFCrditText/value").text);
-			Assert.Contains("sound SevenPoker_FUL_GOLD", mLog.ToString());
-			Assert.Contains("sound SevenPoker_CARDTYPE_STRAIGHTFLUSH", mLog.ToString());
+			Assert.Contains("sound SevenPoker_FUL_GOLD", Printed());
+			Assert.Contains("sound SevenPoker_CARDTYPE_STRAIGHTFLUSH", Printed());
 
-			Game(7, Result(1, 0, 0, 0, 0, 0));
+			Reply("6", 7, Result(1, 0, 0, 0, 0, 0));
 			Engine.Run(3f, 0.05f);
-			Assert.Contains("sound SevenPoker_GAME_LOSE", mLog.ToString());
+			Assert.Contains("sound SevenPoker_GAME_LOSE", Printed());
 		}
 
 		[Fact]
 		public void AJackpotChasesToItsRowAndANewRoundStopsTheResult()
 		{
-			Enter(Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
-			Game(7, Result(9, 500, 0, 0, 0, 0));
+			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Reply("6", 7, Result(9, 500, 0, 0, 0, 0));
 			Engine.Run(1.1f, 0.05f);
-			Assert.Contains("sound SevenPoker_JIPPY_LOOP", mLog.ToString());
-			Assert.DoesNotContain("SevenPoker_JIPPY_WIN", mLog.ToString());
+			Assert.Contains("sound SevenPoker_JIPPY_LOOP", Printed());
+			Assert.DoesNotContain("SevenPoker_JIPPY_WIN", Printed());
 			Engine.Run(UIGame6Config.TWEEN_JAPPY_TIME_ALL + 1.5f, 0.05f);
-			Assert.Contains("sound SevenPoker_JIPPY_WIN", mLog.ToString());
+			Assert.Contains("sound SevenPoker_JIPPY_WIN", Printed());
 			Assert.Equal(0.5f, Find<Image>("Mid/BetAndJackpotText/JackpotText/row1/Mask").color.a);
 			Assert.Equal("900", Find<Text>("mGameChips/mTFCrditText/value").text);
 
 			// A round that starts while a result plays ends that result.
-			Game(7, Result(8, 0, 20, 0, 0, 0));
-			Game(9, new SC_SUBS_GAME_START { logicSeq = 7, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5 } });
+			Reply("6", 7, Result(8, 0, 20, 0, 0, 0));
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 7, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5 } });
 			Engine.Run(4f, 0.1f);
-			Assert.DoesNotContain("SevenPoker_FUL_GOLD", mLog.ToString());
+			Assert.DoesNotContain("SevenPoker_FUL_GOLD", Printed());
 			Assert.True(Shown("mCardPoker/mLogo"));
 		}
 
 		[Fact]
 		public void AShownResultOfNoHandTypeHighlightsTheLastRow()
 		{
-			Enter(Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
-			Game(8, Result(0, 0, 0, 30, 0, 10));
+			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Reply("6", 8, Result(0, 0, 0, 30, 0, 10));
 			Assert.True(Shown("mStopWinButoon"));
 			Engine.Run(8f, 0.1f);
 			Assert.Equal("0", Find<Text>("Mid/BetAndJackpotText/JackpotText/row9/value").text);
 			Assert.Equal(Color.red, Find<Text>("Mid/BetAndJackpotText/JackpotText/row9/value").color);
-			Assert.Contains("sound SevenPoker_GAME_WIN", mLog.ToString());
-			Click("mStopWinButoon");
-			AssertSent(14, "{\"card\":0}");
+			Assert.Contains("sound SevenPoker_GAME_WIN", Printed());
+			Invoke("mStopWinButoon");
+			AssertSent("6", 14, "{\"card\":0}");
 		}
 
 		[Fact]
 		public void AGameStartWithNoOneSeatedStillStartsTheRound()
 		{
-			Enter(Room(ku.enGameState_waitBet_4, "p1"));
-			Game(9, new SC_SUBS_GAME_START { logicSeq = 6, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { totalJetton = 5 } });
+			Enter("6", Room(ku.enGameState_waitBet_4, "p1"));
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 6, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { totalJetton = 5 } });
 			Assert.True(Shown("mCardPoker/mLogo"));
 			Assert.NotEqual(UIGame6Root.eGameState.Player, Root.mCurGameState);
 		}
@@ -413,15 +337,15 @@ namespace Game.Tests
 		[Fact]
 		public void TheChangeButtonSwitchesTheLayout()
 		{
-			Enter(Room(ku.enGameState_waitBet_1, "p1"));
+			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
 			UIGame6PositionChange position = Root.GetComponent<UIGame6PositionChange>();
 			Transform row5 = Root.transform.Find("Mid/BetAndJackpotText/JackpotText/row5");
-			Find<Button>("mChangeButton").onClick.Invoke();
+			Invoke("mChangeButton");
 			Engine.Run(0.6f, 0.05f);
 			Assert.Equal(UIGame6PositionChange.enPositionType.VerticalScreen, position.CurPositionType);
 			Assert.Equal(new Vector3(-156, 95 - 200, 0), row5.localPosition);
 			Assert.Equal(Root.transform.Find("Vert/slot0/s0").position, Root.transform.Find("Top").position);
-			Find<Button>("mChangeButton").onClick.Invoke();
+			Invoke("mChangeButton");
 			Engine.Run(0.6f, 0.05f);
 			Assert.Equal(new Vector3(-36, 95, 0), row5.localPosition);
 			Assert.Equal(Root.transform.Find("H/slot0/s0").position, Root.transform.Find("Top").position);
@@ -430,13 +354,13 @@ namespace Game.Tests
 		[Fact]
 		public void ExitAsksThenLeavesAndTheTopButtonsOpenTheirPages()
 		{
-			Enter(Room(ku.enGameState_waitBet_1, "p1"));
-			Click("mRulerButton");
+			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Invoke("mRulerButton");
 			Assert.True(UIManager.Show(UIGame6Config.S_GAME6_RULERPAGE, false).activeSelf);
-			Click("mCashierButton");
+			Invoke("mCashierButton");
 			Assert.Equal("R1", UIManager.Show(UIManager.baf(), false).GetComponent<UIBankPageForVertical>().mRoomId);
 
-			Game(13, new SC_SUBS_ROOM_BACKLOBBY { result = false, reason = "busy" });
+			Reply("6", 13, new SC_SUBS_ROOM_BACKLOBBY { result = false, reason = "busy" });
 			Assert.Equal("busy", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
 			Engine.PressKey(KeyCode.Escape);
 			Engine.Step();
@@ -445,13 +369,13 @@ namespace Game.Tests
 			Assert.Equal("Leave the table?", box.transform.Find("mContentText").GetComponent<Text>().text);
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
 			Assert.False(box.activeSelf);
-			Assert.Equal("{\"cmd\":32}", mSent.ReadLine());
+			Assert.Equal("{\"cmd\":32}", Sent());
 
 			// Leaving from portrait in the vertical app keeps portrait.
 			LoginManager.IsVerticalMode = true;
 			Input.deviceOrientation = DeviceOrientation.Portrait;
 			Screen.orientation = ScreenOrientation.Portrait;
-			Game(13, new SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = "p1", jetton = 700, reason = "left" });
+			Reply("6", 13, new SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = "p1", jetton = 700, reason = "left" });
 			Assert.Equal(700, LoginManager.GetInstance().mAccountBaseInfo.coin);
 			Assert.Equal("CStateHome", GameStateManager.yw());
 			Assert.Equal("left", LobbyManager.GetInstance().bka());

@@ -1,6 +1,3 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json;
 using Game7;
 using UnityEngine;
@@ -212,31 +209,17 @@ namespace Game.Tests
 		[Fact]
 		public void ClickOnAHistoryRowAsksForThatPeriodsDetail()
 		{
-			TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-			server.Start();
-			try
-			{
-				NetworkManager.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
-				TcpClient client = server.AcceptTcpClient();
-				client.ReceiveTimeout = 5000;
-				StreamReader reader = new StreamReader(client.GetStream());
+			this.Server();
+			this.mPanel.SetData(UIGame7DataBase.enDataPageType.History, Record(false, "P7"));
+			this.mPanel.SetData(UIGame7DataBase.enDataPageType.History, Record(true, "1024"));
+			List(this.mHistory, "H").GetChild(0).GetComponent<Button>().onClick.Invoke();
+			List(this.mHistory, "V").GetChild(1).GetComponent<Button>().onClick.Invoke();
 
-				this.mPanel.SetData(UIGame7DataBase.enDataPageType.History, Record(false, "P7"));
-				this.mPanel.SetData(UIGame7DataBase.enDataPageType.History, Record(true, "1024"));
-				List(this.mHistory, "H").GetChild(0).GetComponent<Button>().onClick.Invoke();
-				List(this.mHistory, "V").GetChild(1).GetComponent<Button>().onClick.Invoke();
-
-				JsonElement message = JsonDocument.Parse(reader.ReadLine()).RootElement;
-				Assert.Equal(40, message.GetProperty("cmd").GetInt32());
-				Assert.Equal("7", message.GetProperty("gameid").GetString());
-				Assert.Equal(8, message.GetProperty("subcmd").GetInt32());
-				Assert.Equal("{\"periode\":1024,\"type\":\"Win\",\"roomId\":12}", message.GetProperty("body").GetProperty("privatedata").GetString());
-				client.Close();
-			}
-			finally
-			{
-				server.Stop();
-			}
+			JsonElement message = JsonDocument.Parse(this.Sent()).RootElement;
+			Assert.Equal(40, message.GetProperty("cmd").GetInt32());
+			Assert.Equal("7", message.GetProperty("gameid").GetString());
+			Assert.Equal(8, message.GetProperty("subcmd").GetInt32());
+			Assert.Equal("{\"periode\":1024,\"type\":\"Win\",\"roomId\":12}", message.GetProperty("body").GetProperty("privatedata").GetString());
 		}
 	}
 }

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -12,44 +9,6 @@ namespace Game.Tests
 {
 	public class LobbyTests : EngineTest
 	{
-		/// <summary>
-		/// Connects the program to a server made here and gives what the program sends it.
-		/// </summary>
-		private static StreamReader Server()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			NetworkManager.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-			TcpClient client = listener.AcceptTcpClient();
-			listener.Stop();
-			client.ReceiveTimeout = 5000;
-			return new StreamReader(client.GetStream());
-		}
-
-		/// <summary>
-		/// What the program printed while it ran the action.
-		/// </summary>
-		private static string Printed(Action action)
-		{
-			TextWriter console = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return printed.ToString();
-		}
-
-		private static void Reply(string json)
-		{
-			NetworkManager.GetInstance().Dispatch(json);
-		}
-
 		/// <summary>
 		/// Logs in with the login reply's game list, favourites and event game, then starts a
 		/// carousel of the icons named.
@@ -82,7 +41,7 @@ namespace Game.Tests
 
 		private static void Press(InfiniteLoopView view, string button)
 		{
-			view.transform.Find(button).GetComponent<Button>().OnPointerClick(null);
+			Part<Button>(view, button).OnPointerClick(null);
 		}
 
 		/// <summary>
@@ -159,31 +118,30 @@ namespace Game.Tests
 		{
 			InfiniteLoopView view = Carousel(",\"gameId\":[9,12],\"centerGameId\":12", "4", "9", "12");
 			Reply("{\"cmd\":8,\"body\":{\"gamelist\":[{\"gameid\":\"9\",\"name\":\"Fruit Slots\"}]}}");
-			UIMessageBoxPage box = Make<UIMessageBoxPage>("box");
-			Engine.AddResource(UIManager.zt(), box.gameObject);
+			Page<UIMessageBoxPage>(UIManager.zt());
 			new GameObject("vertical lobby").AddComponent<UILobbyForVerticalReal>();
-			StreamReader server = Server();
+			this.Server();
 
 			// A click on an icon off centre turns the carousel to it; on the centred one it enters.
-			Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
+			Press(view, "9/m_Btn");
 			Engine.Run(0.2f);
 			Assert.Equal("9", Centred(view));
-			string printed = Printed(() => Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null));
+			string printed = Printed(() => Press(view, "9/m_Btn"));
 			Assert.Contains("sound CommonButton", printed);
-			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", server.ReadLine());
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
 
 			// Sitting in game 9, another game shows the box naming game 9 and sends nothing.
 			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"r1\"}}");
 			Assert.Equal("12", Turn(view, "m_RightButton"));
-			Icon(view, "12").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
+			Press(view, "12/m_Btn");
 			Text content = GameObject.Find(UIManager.zt()).transform.Find("mContentText").GetComponent<Text>();
 			Assert.Equal("You are still in Fruit Slots. Finish that game first.", content.text);
 
 			// With the horizontal lobby up as well, the locked game itself goes through.
 			new GameObject("lobby").AddComponent<UILobby>();
 			Assert.Equal("9", Turn(view, "m_LeftButton"));
-			Icon(view, "9").Find("m_Btn").GetComponent<Button>().OnPointerClick(null);
-			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", server.ReadLine());
+			Press(view, "9/m_Btn");
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
 		}
 
 		[Fact]
@@ -213,7 +171,7 @@ namespace Game.Tests
 		[Fact]
 		public void BankRecordRowAsksForTheRecordsOfTheDateInItsTimeCell()
 		{
-			StreamReader server = Server();
+			this.Server();
 			GameObject row = new GameObject("row");
 			GameObject time = new GameObject("time");
 			time.transform.SetParent(row.transform);
@@ -225,12 +183,12 @@ namespace Game.Tests
 			pointer.pointerEnter = cell;
 
 			click.OnPointerClick(pointer);
-			Assert.Equal("{\"cmd\":67,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", server.ReadLine());
+			Assert.Equal("{\"cmd\":67,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", this.Sent());
 
 			click.SetRecordType(UIBankRecordPageWlClick.RecordType.NumberGame);
 			click.OnPointerClick(new PointerEventData(null));
 			click.OnPointerClick(pointer);
-			Assert.Equal("{\"cmd\":88,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", server.ReadLine());
+			Assert.Equal("{\"cmd\":88,\"body\":{\"date\":\"2024-05-01\",\"page\":1}}", this.Sent());
 		}
 
 		[Fact]

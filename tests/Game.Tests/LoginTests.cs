@@ -1,12 +1,9 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using ClientProto;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -17,11 +14,7 @@ namespace Game.Tests
 	/// </summary>
 	public class LoginTests : EngineTest, IDisposable
 	{
-		private readonly TcpListener mServer = new TcpListener(IPAddress.Loopback, 0);
-
 		private readonly int mDefaultPort = NetworkManager.DefaultPort;
-
-		private StreamReader mFromClient;
 
 		private StreamWriter mToClient;
 
@@ -29,37 +22,21 @@ namespace Game.Tests
 
 		public LoginTests()
 		{
-			this.mServer.Start();
-			Page(UIManager.UI_LOGIN_BTN, typeof(UILoginPage));
-			Page(UIManager.zt(), typeof(UIMessageBoxPage));
-			Page(UIManager.zx(), typeof(UITipsPage));
-			Page(UIManager.UI_ANNOUNCEMENT, typeof(UIAnnouncementPage));
-			Page(UIManager.sy, typeof(UIUrlAds));
-			Page(UIManager.UI_PAGE, typeof(UITutorialPage));
-			Page(UIManager.sn, typeof(Transform));
-			Page(UIManager.si, typeof(Transform));
-			Page(UIManager.UI_WAIT_MASK, typeof(Transform));
+			Page<UILoginPage>(UIManager.UI_LOGIN_BTN);
+			Page<UIMessageBoxPage>(UIManager.zt());
+			Page<UITipsPage>(UIManager.zx());
+			Page<UIAnnouncementPage>(UIManager.UI_ANNOUNCEMENT);
+			Page<UIUrlAds>(UIManager.sy);
+			Page<UITutorialPage>(UIManager.UI_PAGE);
+			Page<Transform>(UIManager.sn);
+			Page<Transform>(UIManager.si);
+			Page<Transform>(UIManager.UI_WAIT_MASK);
 		}
 
 		public new void Dispose()
 		{
 			NetworkManager.DefaultPort = this.mDefaultPort;
 			base.Dispose();
-			this.mServer.Stop();
-		}
-
-		/// <summary>
-		/// Registers a page's prefab: an object with the page's component, filled as the prefab gives it.
-		/// </summary>
-		private static void Page(string id, Type type)
-		{
-			GameObject page = new GameObject(id);
-			page.SetActive(false);
-			if (type != typeof(Transform))
-			{
-				Engine.FillSerializedFields(page.AddComponent(type));
-			}
-			Engine.AddResource(id, page);
 		}
 
 		/// <summary>
@@ -69,66 +46,25 @@ namespace Game.Tests
 		private void Start(string ip = "127.0.0.1", AudioClip lobby = null, AudioClip game = null)
 		{
 			Boot.GetInstance();
-			int port = ((IPEndPoint)this.mServer.LocalEndpoint).Port;
-			IPData address = GameManager.GetInstance().GetJsonData().ip_data[0];
-			address.ip = ip;
-			address.port = port;
-			NetworkManager.DefaultPort = port;
-			this.mLogin = Make<UILogin>("UILogin");
-			typeof(UILogin).GetField("mLobbyBGMClip", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this.mLogin, lobby);
-			typeof(UILogin).GetField("mGameBGMClip", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this.mLogin, game);
-			this.mLogin.gameObject.SetActive(true);
-			Engine.Step();
-			Assert.True(this.mServer.Pending());
-			NetworkStream stream = this.mServer.AcceptTcpClient().GetStream();
-			stream.ReadTimeout = 5000;
-			this.mFromClient = new StreamReader(stream);
+			NetworkStream stream = this.Server(port =>
+			{
+				IPData address = GameManager.GetInstance().GetJsonData().ip_data[0];
+				address.ip = ip;
+				address.port = port;
+				NetworkManager.DefaultPort = port;
+				this.mLogin = Make<UILogin>("UILogin");
+				Set(this.mLogin, "mLobbyBGMClip", lobby);
+				Set(this.mLogin, "mGameBGMClip", game);
+				this.mLogin.gameObject.SetActive(true);
+				Engine.Step();
+			});
 			this.mToClient = new StreamWriter(stream);
 			this.mToClient.AutoFlush = true;
-		}
-
-		/// <summary>
-		/// The next request the program sent.
-		/// </summary>
-		private T Sent<T>()
-		{
-			return JsonUtility.FromJson<T>(this.mFromClient.ReadLine());
-		}
-
-		private static void Reply(string json)
-		{
-			NetworkManager.GetInstance().Dispatch(json);
 		}
 
 		private static bool Showing(string id)
 		{
 			return GameObject.Find("/" + id) != null;
-		}
-
-		private static string Text(string path)
-		{
-			return GameObject.Find(path).GetComponent<Text>().text;
-		}
-
-		private static void Click(string path)
-		{
-			GameObject.Find(path).GetComponent<Button>().OnPointerClick(null);
-		}
-
-		private static string Printed(Action action)
-		{
-			TextWriter console = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return output.ToString();
 		}
 
 		private const string GAME_LIST = "{\"cmd\":8,\"body\":{\"gamelist\":[{\"name\":\"Game4\"}]}}";

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using ClientProto;
 using DG.Tweening;
 using DominoProto;
@@ -7,7 +6,6 @@ using PointGame;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.Game4SeatTests;
 
 namespace Game.Tests
 {
@@ -18,7 +16,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The table's root with the seat places of 5 and 7 seats.
 		/// </summary>
-		private static RootForPointGame Root()
+		private static RootForPointGame Table()
 		{
 			RootForPointGame root = Make<RootForPointGame>("root", 7);
 			root.gameObject.SetActive(true);
@@ -58,7 +56,7 @@ namespace Game.Tests
 		[Fact]
 		public void SeatTakesItsPlaceForFiveOrSevenSeats()
 		{
-			Root().omo(2).position = new Vector3(7f, 0f, 0f);
+			Table().omo(2).position = new Vector3(7f, 0f, 0f);
 			Seat("PlayerInfo_0 (1)", EnPlayerMode.enPlayerMode_Game);
 			Transform five = this.mSeat.transform.Find("playerFivePosition");
 			five.SetParent(null);
@@ -81,7 +79,7 @@ namespace Game.Tests
 		public void BindingAMemberOrNoneAndEmptyingTheSeat()
 		{
 			EnterRoom(1000, 100, 5000);
-			Root();
+			Table();
 			Seat("PlayerInfo_0 (2)", EnPlayerMode.enPlayerMode_Watch).SetMember(new RoomMember { id = "u3", name = "Flo", jetton = 900 }, 2, "r1");
 			Assert.True(Obj(this.mSeat, "mPokerRootObj").activeSelf && this.Watch.gameObject.activeSelf);
 			Assert.False(this.Game.gameObject.activeSelf);
@@ -109,7 +107,7 @@ namespace Game.Tests
 			Func<UITipsPage> tips = Page<UITipsPage>(UIManager.zx());
 			Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.bac());
 			EnterRoom(50, 100, 800);
-			RootForPointGame root = Root();
+			RootForPointGame root = Table();
 			Seat("PlayerInfo_0 (3)", EnPlayerMode.enPlayerMode_Watch).SetMember(null, 6, "r7");
 			Button sit = Part<Button>(this.mSeat, "mSitdownButton");
 			sit.onClick.Invoke();
@@ -213,12 +211,12 @@ namespace Game.Tests
 		[Fact]
 		public void The3DSeatShowsOccupantEmptySeatAndChairStatus()
 		{
-			Root();
+			Table();
 			Point3DPlayerInfo seat = Seat3D("2");
 			seat.SetPlayerInfo(new RoomMember { name = "Jo", icon = "7", jetton = 2500, bReady = false });
 			Assert.True(Obj(seat, "m_HeadGo").activeSelf && Obj(seat, "m_HeadBlackMaskGo").activeSelf);
 			Assert.Equal(("Jo", "2,500"), (Part<TextMesh>(seat, "m_NameText").text, Part<TextMesh>(seat, "m_ChipText").text));
-			Material head = (Material)typeof(Point3DPlayerInfo).GetField("m_HeadMaterial", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(seat);
+			Material head = Get<Material>(seat, "m_HeadMaterial");
 			Assert.Equal("7", head.mainTexture.name);
 
 			seat.ClearPlayerInfo();
@@ -245,7 +243,7 @@ namespace Game.Tests
 		[Fact]
 		public void The3DHistoryRowShowsWinningsFeeHandTypeAndTheFoldMask()
 		{
-			Root();
+			Table();
 			Point3DPlayerInfo seat = Seat3D("1");
 			seat.SetPlayerHisInfo(new hisMemberInfo { bIsSet = true, iChairId = 2, betState = 1, name = "Lu", icon = "3", winJetton = 300, feeJetton = 15, handCards = new[] { 4, 5 } });
 			Assert.Equal(("3", "FOLD", "Lu"), (Part<TextMesh>(seat, "m_ChairText").text, Part<TextMesh>(seat, "m_SpecialForHistoryText").text, Part<TextMesh>(seat, "m_NameText").text));
@@ -290,7 +288,7 @@ namespace Game.Tests
 		public void TheTimerRingRunsFromGreenToRedWarnsOnceAndHides()
 		{
 			Point3DPlayerHeadMask ring = Make<Point3DPlayerHeadMask>("ring");
-			Material mat = (Material)typeof(Point3DPlayerHeadMask).GetField("m_HeadMaskMaterial", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ring);
+			Material mat = Get<Material>(ring, "m_HeadMaskMaterial");
 			ring.Play(5000, 20000);
 			Assert.True(ring.gameObject.activeSelf);
 			Assert.Equal(270f, mat.GetFloat("_Angle"), 1);
@@ -302,18 +300,7 @@ namespace Game.Tests
 			Engine.Run(5f);
 			Assert.Equal(new Color(234 / 255f, 222 / 255f, 62 / 255f), mat.color);
 
-			TextWriter console = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try
-			{
-				Engine.Run(8.5f);
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			Assert.Equal(1, printed.ToString().Split("sound DOMINO_TIME_OUT").Length - 1);
+			Assert.Equal(1, Printed(() => Engine.Run(8.5f)).Split("sound DOMINO_TIME_OUT").Length - 1);
 			Assert.False(ring.gameObject.activeSelf);
 
 			ring.Play(10000, 20000);
