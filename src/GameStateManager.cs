@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The program's state: "CStateLogin", "CStateHome" or "CStateGame". Entering "CStateGame" shows
 /// the table of the selected game (page "Game" + its id) and starts it; leaving it removes the
-/// table.
+/// table and clears the room entered.
 /// </summary>
 public class GameStateManager : LMMonoSingleton<GameStateManager>
 {
@@ -23,6 +23,11 @@ public class GameStateManager : LMMonoSingleton<GameStateManager>
 			instance.mTable = null;
 		}
 		instance.mCurState = state;
+		if (state != "CStateGame")
+		{
+			// Out of the game the player sits in no room any more.
+			LobbyManager.GetInstance().bjz(null);
+		}
 		Debug.Log("state " + state);
 		ClientProto.SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().GetSelectGame();
 		if (state == "CStateGame" && room != null)
