@@ -142,6 +142,12 @@ namespace Game.Tests
 			Assert.Equal("9", Turn(view, "m_LeftButton"));
 			Press(view, "9/m_Btn");
 			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
+
+			// Back in the lobby the player sits in no game any more, so another game goes through.
+			GameStateManager.ChangeState("CStateHome", false);
+			Assert.Equal("12", Turn(view, "m_RightButton"));
+			Press(view, "12/m_Btn");
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"12\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
 		}
 
 		[Fact]
