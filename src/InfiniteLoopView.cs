@@ -125,7 +125,7 @@ class InfiniteLoopView : MonoBehaviour
         {
             return;
         }
-        LMMonoSingleton<SoundManager>.GetInstance().PlayLobbyButtonClickSound(ObjSoundsListManager.ObjSoundsType.CommonButton);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(ObjSoundsListManager.ObjSoundsType.CommonButton);
 
         // Another game is still locked, so the click stops here after the notice has been shown.
         if (!ProcessOnTouchGameBtn(btnItemObjName))

@@ -773,13 +773,6 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
         return this.isShowCashier;
     }
-    /// <summary>
-    /// Whether a reskinned package runs, whose tables keep the cashier button hidden.
-    /// </summary>
-    public bool bws()
-    {
-        return this.IsReskin;
-    }
     public bool IsShowChat()
     {
         return this.isShowChat;

@@ -59,14 +59,6 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	}
 
 	/// <summary>
-	/// Plays a lobby button's sound once.
-	/// </summary>
-	public void PlayLobbyButtonClickSound(ObjSoundsListManager.ObjSoundsType type)
-	{
-		this.PlaySound(type);
-	}
-
-	/// <summary>
 	/// Plays the background music.
 	/// </summary>
 	public void cau(AudioClip clip, bool loop)

@@ -1135,7 +1135,7 @@ public class UIGame4Player : MonoBehaviour
         UnityEngine.Debug.Log("坐下:" + mChairID);
         SoundManager.GetInstance().PlaySound(SoundManager.enSoundID.Button);
         long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-        GameObject go = UIManager.Show(UIManager.bac(), false);
+        GameObject go = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
         if (go != null)
         {
             UITakeCoinPage takecoin = go.GetComponent<UITakeCoinPage>();
@@ -1422,7 +1422,7 @@ public class UIGame4Player : MonoBehaviour
         // Reads the coins again after the check. The panel gets the current balance together with
         // the room's min and max buy-in.
         long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-        GameObject go = UIManager.Show(UIManager.bac(), false);
+        GameObject go = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
         if (go != null)
         {
             UITakeCoinPage takecoin = go.GetComponent<UITakeCoinPage>();

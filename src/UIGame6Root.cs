@@ -268,7 +268,7 @@ public class UIGame6Root : MonoBehaviour
 		mGameResulet.mShadowWin = OnShadowWin;
 
 		mCashierButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
-		if (LMMonoSingleton<LoginManager>.GetInstance().bws())
+		if (LMMonoSingleton<LoginManager>.GetInstance().IsReskin)
 		{
 			mCashierButton.gameObject.SetActive(false);
 		}
@@ -1077,7 +1077,7 @@ public class UIGame6Root : MonoBehaviour
 
 	/// <summary>
 	/// Accepts a server sequence equal to LogicSeq or up to two ahead of it, for example LogicSeq 5
-	/// accepts 5, 6 and 7. Any other value, including one behind, sets LogicSeq to -1, calls mz.bzi
+	/// accepts 5, 6 and 7. Any other value, including one behind, sets LogicSeq to -1, calls NetworkManager.bzi
 	/// and drops the message. An accepted value replaces LogicSeq, so every accepted message
 	/// resynchronises the counter.
 	/// </summary>

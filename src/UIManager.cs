@@ -65,7 +65,7 @@ public static class UIManager
 	/// <summary>
 	/// The page that takes coins to a table seat.
 	/// </summary>
-	public static string bac()
+	public static string GetTakeCoinPanelName()
 	{
 		return "UITakeCoinPage";
 	}

@@ -446,7 +446,7 @@ namespace PointGame
             // The buy-in page starts from the player's full coin balance, bounded by the room
             // minimum and maximum.
             long mCurSetChipMoney = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-            var obj = UIManager.Show(UIManager.bac(), false);
+            var obj = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
             if (obj != null)
             {
                 var _buyPage = obj.GetComponent<UITakeCoinPage>();

@@ -793,7 +793,7 @@ namespace PointGame
             Debug.Log("坐下:" + mChairID);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-            GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
+            GameObject takeCoinObj = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();
@@ -1149,7 +1149,7 @@ namespace PointGame
             Debug.Log("坐下:" + mChairID);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
             long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-            GameObject takeCoinObj = UIManager.Show(UIManager.bac(), false);
+            GameObject takeCoinObj = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
             if (takeCoinObj != null)
             {
                 UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();

@@ -93,7 +93,7 @@ namespace Game.Tests
 		public void SitdownNeedsTheRoomMinimumThenOpensTheTakeCoinPage()
 		{
 			System.Func<UITipsPage> tips = Page<UITipsPage>(UIManager.zx());
-			System.Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.bac());
+			System.Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.GetTakeCoinPanelName());
 			EnterRoom(99, 100, 500);
 			Seat(EnPlayerMode.enPlayerMode_Watch).SetPlayer(null, 5, "r9");
 			Button sit = Part<Button>(this.mSeat, "mSitdownButton");

@@ -105,7 +105,7 @@ namespace Game.Tests
 		public void SitdownOnBothSeatsNeedsTheMinimumThenOpensTheBuyInWithTheSeatNumber()
 		{
 			Func<UITipsPage> tips = Page<UITipsPage>(UIManager.zx());
-			Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.bac());
+			Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.GetTakeCoinPanelName());
 			EnterRoom(50, 100, 800);
 			RootForPointGame root = Table();
 			Seat("PlayerInfo_0 (3)", EnPlayerMode.enPlayerMode_Watch).SetMember(null, 6, "r7");
