@@ -22,26 +22,6 @@ namespace DG.Tweening
             return Lerps.Make(null, getter, setter, endValue, duration, Lerps.Float);
         }
 
-        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return Lerps.Make(null, getter, setter, endValue, duration, Lerps.Int);
-        }
-
-        public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return Lerps.Make(null, getter, setter, endValue, duration, Lerps.Vector2);
-        }
-
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return Lerps.Make(null, getter, setter, endValue, duration, Lerps.Vector3);
-        }
-
-        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return Lerps.Make(null, getter, setter, endValue, duration, Lerps.Color);
-        }
-
         /// <summary>Tweens a float from startValue to endValue, handing each value to setter.</summary>
         public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
         {
@@ -114,7 +94,6 @@ namespace DG.Tweening
                 foreach (Tween t in tweens)
                 {
                     t.active = false;
-                    t.playing = false;
                 }
                 tweens.Clear();
             }
@@ -123,11 +102,21 @@ namespace DG.Tweening
             updater = go.AddComponent<DOTweenUpdater>();
         }
 
+        /// <summary>Advances every top-level tween; one whose callback throws is logged and killed, and the others go on.</summary>
         internal static void Update(float deltaTime)
         {
             foreach (Tween t in Snapshot())
             {
-                if (t.active && t.sequenceParent == null) t.Step((double)deltaTime * t.timeScale);
+                if (!t.active || t.sequenceParent != null) continue;
+                try
+                {
+                    t.Step((double)deltaTime * t.timeScale);
+                }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.LogError("DOTween: a tween's callback failed, so the tween was killed: " + e);
+                    t.KillQuietly();
+                }
             }
         }
     }
@@ -146,16 +135,11 @@ namespace DG.Tweening
     {
         internal static readonly Func<float, float, float, float> Float = (a, b, t) => a + (b - a) * t;
 
-        internal static readonly Func<int, int, float, int> Int = (a, b, t) => (int)Math.Round(a + (double)(b - a) * t);
-
         internal static readonly Func<UnityEngine.Vector2, UnityEngine.Vector2, float, UnityEngine.Vector2> Vector2 =
             (a, b, t) => new UnityEngine.Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 
         internal static readonly Func<UnityEngine.Vector3, UnityEngine.Vector3, float, UnityEngine.Vector3> Vector3 =
             (a, b, t) => new UnityEngine.Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-
-        internal static readonly Func<UnityEngine.Color, UnityEngine.Color, float, UnityEngine.Color> Color =
-            (a, b, t) => new UnityEngine.Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 
         /// <summary>A registered tweener that reads its start value through getter when it starts.</summary>
         internal static ValueTweener<T> Make<T>(object target, DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)

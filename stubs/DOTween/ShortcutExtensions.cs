@@ -15,20 +15,6 @@ namespace DG.Tweening
             return Lerps.Make(target, () => target.position, v => target.position = v, endValue, duration, Lerps.Vector3);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
-        {
-            return Lerps.Make(target, () => target.position.x,
-                x => { Vector3 p = target.position; target.position = new Vector3(x, p.y, p.z); },
-                endValue, duration, Lerps.Float);
-        }
-
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
-        {
-            return Lerps.Make(target, () => target.position.y,
-                y => { Vector3 p = target.position; target.position = new Vector3(p.x, y, p.z); },
-                endValue, duration, Lerps.Float);
-        }
-
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
             return Lerps.Make(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, Lerps.Vector3);
@@ -91,11 +77,6 @@ namespace DG.Tweening
             return Lerps.Make(target, () => target.sizeDelta, v => target.sizeDelta = v, endValue, duration, Lerps.Vector2);
         }
 
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
-        {
-            return Lerps.Make(target, () => target.anchoredPosition, v => target.anchoredPosition = v, endValue, duration, Lerps.Vector2);
-        }
-
         // ---- Image ----
 
         /// <summary>Fades the image's alpha to endValue.</summary>
@@ -106,11 +87,6 @@ namespace DG.Tweening
                 endValue, duration, Lerps.Float);
         }
 
-        public static Tweener DOColor(this Image target, Color endValue, float duration)
-        {
-            return Lerps.Make(target, () => target.color, c => target.color = c, endValue, duration, Lerps.Color);
-        }
-
         // ---- Text ----
 
         /// <summary>Fades the text's alpha to endValue.</summary>
@@ -119,11 +95,6 @@ namespace DG.Tweening
             return Lerps.Make(target, () => target.color.a,
                 a => { Color c = target.color; target.color = new Color(c.r, c.g, c.b, a); },
                 endValue, duration, Lerps.Float);
-        }
-
-        public static Tweener DOColor(this Text target, Color endValue, float duration)
-        {
-            return Lerps.Make(target, () => target.color, c => target.color = c, endValue, duration, Lerps.Color);
         }
     }
 }

@@ -8,13 +8,13 @@ namespace DG.Tweening
     /// <summary>
     /// A running animation. Tweens start playing as soon as they are made and are advanced on the
     /// engine's frames by Time.deltaTime × timeScale. A tween placed in a Sequence is driven by
-    /// that Sequence, and its own Kill/Complete/Play/Pause calls are ignored.
+    /// that Sequence, and its own Kill calls are ignored.
     /// </summary>
     public abstract class Tween
     {
         /// <summary>Speed factor of this tween (2 plays it twice as fast).</summary>
         public float timeScale = 1f;
-        /// <summary>Identifier used by DOTween.Kill(id); set with SetId.</summary>
+        /// <summary>Identifier used by DOTween.Kill(id).</summary>
         public object id;
         /// <summary>The object animated (the component for shortcuts); DOTween.Kill(target) matches it.</summary>
         public object target;
@@ -24,13 +24,10 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal bool autoKill = true;
-        internal TweenCallback onStart;
-        internal TweenCallback onUpdate;
         internal TweenCallback onComplete;
         internal TweenCallback onKill;
 
         internal bool active = true;
-        internal bool playing = true;
         internal bool started;
         internal bool completed;
         internal Sequence sequenceParent;
@@ -80,37 +77,10 @@ namespace DG.Tweening
             DoKill();
         }
 
-        /// <summary>Jumps to the end value and fires OnComplete (no effect with endless loops).</summary>
-        public void Complete()
-        {
-            if (!active || sequenceParent != null) return;
-            CompleteInternal();
-        }
-
-        /// <summary>Resumes a paused tween.</summary>
-        public void Play()
-        {
-            if (!active || sequenceParent != null) return;
-            playing = true;
-        }
-
-        /// <summary>Stops the tween where it is until Play is called.</summary>
-        public void Pause()
-        {
-            if (!active || sequenceParent != null) return;
-            playing = false;
-        }
-
         /// <summary>True until the tween is killed.</summary>
         public bool IsActive()
         {
             return active;
-        }
-
-        /// <summary>True while the tween is alive, not paused and not yet complete.</summary>
-        public bool IsPlaying()
-        {
-            return active && playing && !completed;
         }
 
         internal static bool IsDestroyed(object o)
@@ -127,7 +97,7 @@ namespace DG.Tweening
         /// <summary>One frame for a top-level tween.</summary>
         internal void Step(double dt)
         {
-            if (!active || !playing || completed) return;
+            if (!active || completed) return;
             if (TargetDestroyed())
             {
                 KillQuietly();
@@ -149,7 +119,6 @@ namespace DG.Tweening
         {
             started = true;
             Startup();
-            if (onStart != null) onStart();
         }
 
         /// <summary>Moves to <paramref name="pos"/> seconds after the delay; completes at the end.</summary>
@@ -182,7 +151,6 @@ namespace DG.Tweening
             position = pos;
             ApplyAt(local, loopIndex);
             if (!active) return;
-            if (onUpdate != null) onUpdate();
             if (reachedEnd && !completed && active)
             {
                 completed = true;
@@ -233,13 +201,12 @@ namespace DG.Tweening
         {
             if (!active) return;
             active = false;
-            playing = false;
             TweenManager.Remove(this);
             OnKilled();
             if (onKill != null) onKill();
         }
 
-        /// <summary>Kills a tween whose target was destroyed; an error in its OnKill is only logged.</summary>
+        /// <summary>Kills a tween whose target was destroyed or whose callback failed; an error in its OnKill is only logged.</summary>
         internal void KillQuietly()
         {
             try
@@ -248,7 +215,7 @@ namespace DG.Tweening
             }
             catch (Exception e)
             {
-                UnityEngine.Debug.Log("DOTween: a tween whose target was destroyed was killed; its OnKill failed: " + e.Message);
+                UnityEngine.Debug.Log("DOTween: a tween was killed; its OnKill failed: " + e.Message);
             }
         }
     }
@@ -297,9 +264,7 @@ namespace DG.Tweening
             if (t < 0f) t = 0f;
             if (t > 1f) t = 1f;
             if (loopType == LoopType.Yoyo && (loopIndex & 1) == 1) t = 1f - t;
-            float e = EaseCurves.Evaluate(easeType, t);
-            if (loopType == LoopType.Incremental) e += loopIndex;
-            setter(lerp(startValue, endValue, e));
+            setter(lerp(startValue, endValue, EaseCurves.Evaluate(easeType, t)));
         }
     }
 }

@@ -35,29 +35,9 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetId<T>(this T t, object id) where T : Tween
-        {
-            if (t != null && t.active) t.id = id;
-            return t;
-        }
-
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
             if (t != null && t.active) t.target = target;
-            return t;
-        }
-
-        /// <summary>Called once when the delay is over and the tween starts.</summary>
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.active) t.onStart = action;
-            return t;
-        }
-
-        /// <summary>Called each time the tween updates its value.</summary>
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.active) t.onUpdate = action;
             return t;
         }
 

@@ -2,7 +2,7 @@
 // MonoBehaviour (coroutines, Invoke, print); the frames that drive them are in Engine.cs.
 using System;
 using System.Collections;
-using System.Reflection;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -20,12 +20,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (object)m_GameObject == null ? null : m_GameObject.m_Transform; }
-        }
-
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
         }
 
         internal override string GetName()
@@ -53,7 +47,9 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+            List<Component> found = new List<Component>();
+            GameObject.Collect(m_GameObject, typeof(T), includeInactive, found, true);
+            return found.Count > 0 ? (T)(object)found[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -61,14 +57,25 @@ namespace UnityEngine
             return m_GameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            return m_GameObject.GetComponentInParent<T>(includeInactive);
-        }
-
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
-            return m_GameObject.GetComponentsInParent<T>(includeInactive);
+            List<T> found = new List<T>();
+            for (Transform t = m_GameObject.m_Transform; (object)t != null; t = t.m_Parent)
+            {
+                GameObject go = t.m_GameObject;
+                if (!includeInactive && !go.activeInTree)
+                {
+                    continue;
+                }
+                foreach (Component c in go.m_Components)
+                {
+                    if (!c.m_Destroyed && c is T tc)
+                    {
+                        found.Add(tc);
+                    }
+                }
+            }
+            return found.ToArray();
         }
     }
 
@@ -126,18 +133,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = Messages.FindMethod(GetType(), methodName);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType) || m.GetParameters().Length != 0)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            IEnumerator routine = (IEnumerator)m.Invoke(this, null);
-            return Engine.StartCoroutine(this, routine, methodName);
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null && ReferenceEquals(routine.m_Owner, this))
@@ -159,21 +154,10 @@ namespace UnityEngine
             Engine.StopCoroutines(this, c => c.m_MethodName != null && c.m_MethodName == methodName);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, c => true);
-        }
-
         /// <summary>Calls the method by name after time seconds of game time.</summary>
         public void Invoke(string methodName, float time)
         {
-            Engine.AddInvoke(this, methodName, time, -1f);
-        }
-
-        /// <summary>Calls the method after time seconds, then every repeatRate seconds.</summary>
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.AddInvoke(this, methodName, time, repeatRate);
+            Engine.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke()
@@ -184,16 +168,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Engine.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
         }
 
         public static void print(object message)

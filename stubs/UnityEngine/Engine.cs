@@ -21,7 +21,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         private static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        private static readonly List<DestroyEntry> s_Destroys = new List<DestroyEntry>();
+        private static readonly List<Object> s_Destroys = new List<Object>();
         internal static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         internal static readonly Dictionary<string, Object> s_Placeholders = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
@@ -29,7 +29,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame of the given length: advances Time, runs the pending Starts, Update, the due
-        /// Invoke calls, the coroutines, LateUpdate, the end-of-frame coroutines, then the destroys.
+        /// Invoke calls, the coroutines, then the destroys.
         /// </summary>
         public static void Step(float seconds = 1f / 60f)
         {
@@ -38,11 +38,8 @@ namespace UnityEngine
                 seconds = 0f;
             }
             Time.s_FrameCount++;
-            Time.s_UnscaledDeltaTime = seconds;
-            Time.s_DeltaTime = seconds * Time.s_TimeScale;
-            Time.s_Time += Time.s_DeltaTime;
-            Time.s_UnscaledTime += seconds;
-            Time.s_Realtime += seconds;
+            Time.s_DeltaTime = seconds;
+            Time.s_Time += seconds;
 
             RunStarts();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -53,15 +50,7 @@ namespace UnityEngine
                 }
             }
             RunInvokes();
-            RunCoroutines(false);
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-            {
-                if (mb.m_Started && mb.isActiveAndEnabled && Messages.Of(mb).LateUpdate != null)
-                {
-                    Send(mb, Messages.Of(mb).LateUpdate);
-                }
-            }
-            RunCoroutines(true);
+            RunCoroutines();
             RunDestroys();
             Input.EndFrame();
             s_GameObjects.RemoveAll(g => g.m_Destroyed);
@@ -133,26 +122,17 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Screen.Reset();
-            UnityEngine.EventSystems.EventSystem.current = null;
         }
 
-        /// <summary>Tells every active script the application got or lost the focus (OnApplicationFocus, then OnApplicationPause(!hasFocus)).</summary>
+        /// <summary>Tells every active script the application got or lost the focus (OnApplicationFocus).</summary>
         public static void Focus(bool hasFocus)
         {
             object[] focusArg = { hasFocus };
-            object[] pauseArg = { !hasFocus };
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
                 if (mb.isActiveAndEnabled && Messages.Of(mb).OnApplicationFocus != null)
                 {
                     Send(mb, Messages.Of(mb).OnApplicationFocus, focusArg);
-                }
-            }
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-            {
-                if (mb.isActiveAndEnabled && Messages.Of(mb).OnApplicationPause != null)
-                {
-                    Send(mb, Messages.Of(mb).OnApplicationPause, pauseArg);
                 }
             }
         }
@@ -200,7 +180,7 @@ namespace UnityEngine
         /// Stands for the layout a scene or prefab gives: every null serialized field of the
         /// component (public, or non-public with [SerializeField]) of type GameObject, Transform or a
         /// component type gets a new child object named after the field (holding that component);
-        /// arrays and List&lt;&gt; of them get arrayLength children named field0, field1... A null
+        /// arrays of them get arrayLength children named field0, field1... A null
         /// Material field gets a material of its own, named after the field. Not recursive.
         /// </summary>
         public static void FillSerializedFields(Component component, int arrayLength = 1)
@@ -216,11 +196,11 @@ namespace UnityEngine
             }
             foreach (FieldInfo f in fields)
             {
-                if (f.IsInitOnly || Cloner.IsNonSerialized(f) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                if (f.IsInitOnly || !Cloner.IsSerialized(f))
                 {
                     continue;
                 }
-                string name = FieldLabel(f.Name);
+                string name = f.Name;
                 Type ft = f.FieldType;
                 if (ft == typeof(Material))
                 {
@@ -252,45 +232,7 @@ namespace UnityEngine
                         }
                     }
                 }
-                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsFillable(ft.GetGenericArguments()[0]))
-                {
-                    Type et = ft.GetGenericArguments()[0];
-                    IList list = (IList)f.GetValue(component);
-                    if (list == null)
-                    {
-                        list = (IList)Activator.CreateInstance(ft);
-                        f.SetValue(component, list);
-                    }
-                    if (list.Count == 0)
-                    {
-                        for (int i = 0; i < arrayLength; i++)
-                        {
-                            list.Add(null);
-                        }
-                    }
-                    for (int i = 0; i < list.Count; i++)
-                    {
-                        if ((Object)list[i] == null)
-                        {
-                            list[i] = MakeChild(component, name + i, et);
-                        }
-                    }
-                }
             }
-        }
-
-        private static string FieldLabel(string fieldName)
-        {
-            // An auto-property's backing field "<Name>k__BackingField" stands for "Name".
-            if (fieldName.StartsWith("<", StringComparison.Ordinal))
-            {
-                int end = fieldName.IndexOf('>');
-                if (end > 1)
-                {
-                    return fieldName.Substring(1, end - 1);
-                }
-            }
-            return fieldName;
         }
 
         private static bool IsFillable(Type t)
@@ -488,30 +430,20 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        private sealed class DestroyEntry
+        internal static void QueueDestroy(Object obj)
         {
-            internal Object obj;
-            internal double due;
-        }
-
-        internal static void QueueDestroy(Object obj, float t)
-        {
-            s_Destroys.Add(new DestroyEntry { obj = obj, due = t > 0f ? Time.s_Time + t : double.NegativeInfinity });
+            s_Destroys.Add(obj);
         }
 
         private static void RunDestroys()
         {
-            for (int pass = 0; pass < 100; pass++)
+            for (int pass = 0; pass < 100 && s_Destroys.Count > 0; pass++)
             {
-                List<DestroyEntry> due = s_Destroys.FindAll(e => e.due <= Time.s_Time + Epsilon);
-                if (due.Count == 0)
+                Object[] due = s_Destroys.ToArray();
+                s_Destroys.Clear();
+                foreach (Object obj in due)
                 {
-                    break;
-                }
-                s_Destroys.RemoveAll(e => due.Contains(e));
-                foreach (DestroyEntry e in due)
-                {
-                    DestroyNow(e.obj);
+                    DestroyNow(obj);
                 }
             }
         }
@@ -692,11 +624,6 @@ namespace UnityEngine
                     co.m_WakeTime = Time.s_Time + w.m_Seconds;
                     return;
                 }
-                if (y is WaitForEndOfFrame)
-                {
-                    co.m_Wait = Coroutine.Wait.EndOfFrame;
-                    return;
-                }
                 if (y is Coroutine other)
                 {
                     if (other.m_Done)
@@ -730,7 +657,7 @@ namespace UnityEngine
             }
         }
 
-        private static void RunCoroutines(bool endOfFrame)
+        private static void RunCoroutines()
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
@@ -747,16 +674,13 @@ namespace UnityEngine
                 switch (co.m_Wait)
                 {
                     case Coroutine.Wait.NextFrame:
-                        resume = !endOfFrame && Time.s_FrameCount > co.m_YieldFrame;
+                        resume = Time.s_FrameCount > co.m_YieldFrame;
                         break;
                     case Coroutine.Wait.Seconds:
-                        resume = !endOfFrame && Time.s_FrameCount > co.m_YieldFrame && Time.s_Time + Epsilon >= co.m_WakeTime;
+                        resume = Time.s_FrameCount > co.m_YieldFrame && Time.s_Time + Epsilon >= co.m_WakeTime;
                         break;
                     case Coroutine.Wait.Coroutine:
-                        resume = !endOfFrame && (co.m_WaitFor.m_Done);
-                        break;
-                    case Coroutine.Wait.EndOfFrame:
-                        resume = endOfFrame;
+                        resume = co.m_WaitFor.m_Done;
                         break;
                     default:
                         resume = false;
@@ -777,12 +701,10 @@ namespace UnityEngine
             internal string name;
             internal MethodInfo method;
             internal double due;
-            internal double rate;
-            internal bool repeating;
             internal bool cancelled;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
         {
             MethodInfo m = methodName == null ? null : Messages.FindMethod(owner.GetType(), methodName, Type.EmptyTypes);
             if (m == null)
@@ -796,8 +718,6 @@ namespace UnityEngine
                 name = methodName,
                 method = m,
                 due = Time.s_Time + Math.Max(0f, time),
-                rate = repeatRate,
-                repeating = repeatRate > 0f,
             });
         }
 
@@ -812,18 +732,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-            {
-                if (!e.cancelled && ReferenceEquals(e.owner, owner) && (methodName == null || e.name == methodName))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         private static void RunInvokes()
         {
             List<InvokeEntry> due = s_Invokes.FindAll(e => !e.cancelled && e.due <= Time.s_Time + Epsilon);
@@ -832,21 +740,9 @@ namespace UnityEngine
             ordered.Sort((a, b) => a.due != b.due ? a.due.CompareTo(b.due) : due.IndexOf(a).CompareTo(due.IndexOf(b)));
             foreach (InvokeEntry e in ordered)
             {
-                for (int guard = 0; guard < 10000 && !e.cancelled && e.due <= Time.s_Time + Epsilon; guard++)
+                if (!e.cancelled && !e.owner.m_Destroyed)
                 {
-                    if (e.owner.m_Destroyed)
-                    {
-                        e.cancelled = true;
-                        break;
-                    }
-                    if (!e.repeating)
-                    {
-                        e.cancelled = true;
-                    }
-                    else
-                    {
-                        e.due += e.rate;
-                    }
+                    e.cancelled = true;
                     Send(e.owner, e.method);
                 }
             }
@@ -859,7 +755,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<Type, Messages> s_Cache = new Dictionary<Type, Messages>();
 
-        internal MethodInfo Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy, OnApplicationFocus, OnApplicationPause;
+        internal MethodInfo Awake, Start, Update, OnEnable, OnDisable, OnDestroy, OnApplicationFocus;
 
         internal static Messages Of(MonoBehaviour mb)
         {
@@ -877,12 +773,10 @@ namespace UnityEngine
                     Awake = FindMethod(t, "Awake", none),
                     Start = FindMethod(t, "Start", none),
                     Update = FindMethod(t, "Update", none),
-                    LateUpdate = FindMethod(t, "LateUpdate", none),
                     OnEnable = FindMethod(t, "OnEnable", none),
                     OnDisable = FindMethod(t, "OnDisable", none),
                     OnDestroy = FindMethod(t, "OnDestroy", none),
                     OnApplicationFocus = FindMethod(t, "OnApplicationFocus", oneBool),
-                    OnApplicationPause = FindMethod(t, "OnApplicationPause", oneBool),
                 };
                 s_Cache[t] = m;
             }
@@ -932,11 +826,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_Time;
-        internal static double s_UnscaledTime;
-        internal static double s_Realtime;
         internal static float s_DeltaTime;
-        internal static float s_UnscaledDeltaTime;
-        internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
 
         public static float time
@@ -949,40 +839,15 @@ namespace UnityEngine
             get { return s_DeltaTime; }
         }
 
-        public static float unscaledTime
-        {
-            get { return (float)s_UnscaledTime; }
-        }
-
-        public static float unscaledDeltaTime
-        {
-            get { return s_UnscaledDeltaTime; }
-        }
-
         public static float realtimeSinceStartup
         {
-            get { return (float)s_Realtime; }
-        }
-
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value < 0f ? 0f : value; }
-        }
-
-        public static int frameCount
-        {
-            get { return s_FrameCount; }
+            get { return (float)s_Time; }
         }
 
         internal static void Reset()
         {
             s_Time = 0;
-            s_UnscaledTime = 0;
-            s_Realtime = 0;
             s_DeltaTime = 0f;
-            s_UnscaledDeltaTime = 0f;
-            s_TimeScale = 1f;
             s_FrameCount = 0;
         }
     }
@@ -998,7 +863,6 @@ namespace UnityEngine
         {
             NextFrame,
             Seconds,
-            EndOfFrame,
             Coroutine,
         }
 
@@ -1036,10 +900,5 @@ namespace UnityEngine
         {
             m_Seconds = seconds;
         }
-    }
-
-    /// <summary>Waits until the end of the frame, after LateUpdate.</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     /// <summary>The base of the events; a copy made by Instantiate gets a fresh one with no listeners.</summary>
     public abstract class UnityEventBase
     {
@@ -48,38 +46,6 @@ namespace UnityEngine.Events
             }
         }
     }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        private readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            if (call != null)
-            {
-                m_Calls.Add(call);
-            }
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Calls.RemoveAll(c => c.Equals(call));
-        }
-
-        public override void RemoveAllListeners()
-        {
-            m_Calls.Clear();
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in m_Calls.ToArray())
-            {
-                call(arg0);
-            }
-        }
-    }
 }
 
 namespace UnityEngine.EventSystems
@@ -103,11 +69,6 @@ namespace UnityEngine.EventSystems
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IBeginDragHandler : IEventSystemHandler
-    {
-        void OnBeginDrag(PointerEventData eventData);
-    }
-
     public interface IDragHandler : IEventSystemHandler
     {
         void OnDrag(PointerEventData eventData);
@@ -118,35 +79,20 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 
-    /// <summary>The scene's event system; the host may make one and set it as current.</summary>
+    /// <summary>The scene's event system, which a pointer event names.</summary>
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
-    }
-
-    public class BaseEventData
-    {
-        private readonly EventSystem m_EventSystem;
-
-        public BaseEventData(EventSystem eventSystem)
-        {
-            m_EventSystem = eventSystem;
-        }
     }
 
     /// <summary>What a pointer event carries: the host fills the fields it needs.</summary>
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        public PointerEventData(EventSystem eventSystem)
         {
         }
 
         public GameObject pointerEnter { get; set; }
 
-        public Vector2 position { get; set; }
-
         public Vector2 delta { get; set; }
-
-        public Vector2 pressPosition { get; set; }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
         [NonSerialized] internal Transform m_Transform;
         [NonSerialized] internal readonly List<Component> m_Components = new List<Component>();
         [NonSerialized] internal bool m_ActiveSelf = true;
-        [NonSerialized] internal string m_Tag = "Untagged";
         // Set on a root object that is an asset (a prefab registered with Engine.AddResource, or a
         // copy being built): it and its children are outside the scene.
         [NonSerialized] internal bool m_IsAsset;
@@ -59,12 +58,6 @@ namespace UnityEngine
         public GameObject gameObject
         {
             get { return this; }
-        }
-
-        public string tag
-        {
-            get { return m_Tag; }
-            set { m_Tag = value ?? "Untagged"; }
         }
 
         public bool activeSelf
@@ -146,12 +139,9 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in (RequireComponent[])componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponent(req.m_Type0) == null)
                 {
-                    if (need != null && GetComponent(need) == null)
-                    {
-                        AddComponent(need);
-                    }
+                    AddComponent(req.m_Type0);
                 }
             }
             Component c = AddComponentRaw(componentType);
@@ -219,13 +209,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            List<Component> found = new List<Component>();
-            Collect(this, typeof(T), includeInactive, found, true);
-            return found.Count > 0 ? (T)(object)found[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<Component> found = new List<Component>();
@@ -238,34 +221,7 @@ namespace UnityEngine
             return result;
         }
 
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInParent<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                GameObject go = t.m_GameObject;
-                if (!includeInactive && !go.activeInTree)
-                {
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (!c.m_Destroyed && c is T tc)
-                    {
-                        found.Add(tc);
-                    }
-                }
-            }
-            return found.ToArray();
-        }
-
-        private static bool Collect(GameObject go, Type type, bool includeInactive, List<Component> found, bool firstOnly)
+        internal static bool Collect(GameObject go, Type type, bool includeInactive, List<Component> found, bool firstOnly)
         {
             if (!includeInactive && !go.activeInTree)
             {

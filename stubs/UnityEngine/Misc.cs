@@ -15,11 +15,6 @@ namespace UnityEngine
             Console.WriteLine(Text(message));
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine(Text(message));
-        }
-
         public static void LogError(object message)
         {
             Console.WriteLine(Text(message));
@@ -40,8 +35,6 @@ namespace UnityEngine
     {
         WindowsPlayer = 2,
         WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
         LinuxPlayer = 13,
     }
 
@@ -51,11 +44,6 @@ namespace UnityEngine
         public static string identifier { get; set; } = "com.DefaultCompany.Game";
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-
-        public static bool isEditor
-        {
-            get { return platform == RuntimePlatform.WindowsEditor; }
-        }
 
         /// <summary>Nothing is opened: the address is printed.</summary>
         public static void OpenURL(string url)
@@ -67,9 +55,7 @@ namespace UnityEngine
     public enum ScreenOrientation
     {
         Portrait = 1,
-        PortraitUpsideDown = 2,
         LandscapeLeft = 3,
-        LandscapeRight = 4,
         AutoRotation = 5,
     }
 
@@ -106,13 +92,10 @@ namespace UnityEngine
         Unknown = 0,
         Portrait = 1,
         PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
     }
 
@@ -157,23 +140,14 @@ namespace UnityEngine
         private static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
 
         public static void SetInt(string key, int value) => s_Values[key] = value;
-        public static void SetFloat(string key, float value) => s_Values[key] = value;
         public static void SetString(string key, string value) => s_Values[key] = value ?? string.Empty;
 
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key) => GetString(key, string.Empty);
         public static string GetString(string key, string defaultValue) => s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
-        public static bool HasKey(string key) => s_Values.ContainsKey(key);
-        public static void DeleteKey(string key) => s_Values.Remove(key);
         public static void DeleteAll() => s_Values.Clear();
-
-        public static void Save()
-        {
-        }
     }
 
     /// <summary>
@@ -281,12 +255,6 @@ namespace UnityEngine
         internal AudioClip()
         {
         }
-
-        /// <summary>The clip's length in seconds: no sound is loaded here, so 0.</summary>
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     public class Material : Object
@@ -320,7 +288,6 @@ namespace UnityEngine
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private bool m_Mute;
         [SerializeField] private bool m_Loop;
-        [SerializeField] private float m_Volume = 1f;
         private bool m_Playing;
 
         public AudioClip clip
@@ -339,12 +306,6 @@ namespace UnityEngine
         {
             get { return m_Loop; }
             set { m_Loop = value; }
-        }
-
-        public float volume
-        {
-            get { return m_Volume; }
-            set { m_Volume = Mathf.Clamp01(value); }
         }
 
         public bool isPlaying
@@ -370,53 +331,22 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
         }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-        }
     }
 
-    /// <summary>Keeps the state it is told (the state played, triggers, bools, speed); nothing animates.</summary>
+    /// <summary>Nothing animates here.</summary>
     public sealed class Animator : Behaviour
     {
-        private readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        private readonly HashSet<string> m_Triggers = new HashSet<string>();
-        private string m_State;
-
-        public float speed { get; set; } = 1f;
-
-        public void Play(string stateName)
-        {
-            m_State = stateName;
-        }
-
-        public void SetTrigger(string name)
-        {
-            m_Triggers.Add(name);
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            m_Bools[name] = value;
-        }
     }
 
-    /// <summary>3D text: holds its text and colour.</summary>
+    /// <summary>3D text: holds its text.</summary>
     public sealed class TextMesh : Component
     {
         [SerializeField] private string m_Text = string.Empty;
-        [SerializeField] private Color m_Color = Color.white;
 
         public string text
         {
             get { return m_Text; }
             set { m_Text = value; }
-        }
-
-        public Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
         }
     }
 
@@ -464,25 +394,10 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         internal readonly Type m_Type0;
-        internal readonly Type m_Type1;
-        internal readonly Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
         }
     }
 }

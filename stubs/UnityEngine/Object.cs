@@ -43,11 +43,6 @@ namespace UnityEngine
             m_Name = value;
         }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
-        }
-
         public override bool Equals(object other)
         {
             Object o = other as Object;
@@ -103,26 +98,11 @@ namespace UnityEngine
         /// <summary>Destroys the object at the end of the current frame (or of the next Engine.Step).</summary>
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        /// <summary>Destroys the object at the end of the first frame at least t seconds from now.</summary>
-        public static void Destroy(Object obj, float t)
-        {
             if (obj == null)
             {
                 return;
             }
-            Engine.QueueDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj == null)
-            {
-                return;
-            }
-            Engine.DestroyNow(obj);
+            Engine.QueueDestroy(obj);
         }
 
         /// <summary>There are no scene loads here, so this does nothing.</summary>
@@ -163,54 +143,14 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, false, default(Vector3), default(Quaternion));
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, false, default(Vector3), default(Quaternion));
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Instantiate((Object)original);
+            return (T)Cloner.Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Instantiate((Object)original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
+            return (T)Cloner.Clone(original, parent);
         }
 
         internal Object CloneShallow()
@@ -238,8 +178,13 @@ namespace UnityEngine
 #pragma warning restore SYSLIB0050
         }
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays,
-            bool placed, Vector3 position, Quaternion rotation)
+        /// <summary>A script saves the field: it is public or [SerializeField], and not [NonSerialized].</summary>
+        internal static bool IsSerialized(FieldInfo field)
+        {
+            return !IsNonSerialized(field) && (field.IsPublic || field.IsDefined(typeof(SerializeField), true));
+        }
+
+        internal static Object Clone(Object original, Transform parent)
         {
             if (original == null)
             {
@@ -270,26 +215,9 @@ namespace UnityEngine
 
             Transform src = sourceRoot.transform;
             Transform dst = root.transform;
-            if (placed)
+            if (parent != null)
             {
                 dst.SetParentRaw(parent, false);
-                dst.position = position;
-                dst.rotation = rotation;
-            }
-            else if (parent != null)
-            {
-                if (worldPositionStays)
-                {
-                    Vector3 p = src.position;
-                    Quaternion r = src.rotation;
-                    dst.SetParentRaw(parent, false);
-                    dst.position = p;
-                    dst.rotation = r;
-                }
-                else
-                {
-                    dst.SetParentRaw(parent, false);
-                }
             }
             else
             {
@@ -309,7 +237,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name, source.transform.GetType(), isRoot);
             copy.m_ActiveSelf = source.m_ActiveSelf;
-            copy.m_Tag = source.m_Tag;
             map[source] = copy;
             map[source.transform] = copy.transform;
             pairs.Add(new KeyValuePair<Component, Component>(source.transform, copy.transform));
@@ -336,17 +263,19 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies the fields the engine would serialize: not [NonSerialized], not readonly, not
-        /// delegates; fields whose values cannot be copied (dictionaries, tasks...) keep the value
-        /// the constructor gave the copy.
+        /// delegates, and of a script only the public or [SerializeField] ones (the engine's own
+        /// components copy all their state); fields whose values cannot be copied (dictionaries,
+        /// tasks...) keep the value the constructor gave the copy.
         /// </summary>
         private static void CopyFields(object source, object target, Dictionary<object, object> map, int depth)
         {
             for (Type t = source.GetType(); t != null && t != typeof(object); t = t.BaseType)
             {
+                bool script = t.Assembly != typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public |
                     BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (Cloner.IsNonSerialized(f) || f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if ((script ? !IsSerialized(f) : IsNonSerialized(f)) || f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType))
                     {
                         continue;
                     }

@@ -1,12 +1,11 @@
 // Part of the plain stand-in for the Unity engine, not the engine itself: Transform (the hierarchy,
 // local and world position, rotation and scale) and RectTransform.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 m_LocalPosition = Vector3.zero;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -23,20 +22,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                {
-                    t = t.m_Parent;
-                }
-                return t;
-            }
         }
 
         public int childCount
@@ -161,11 +146,6 @@ namespace UnityEngine
             return false;
         }
 
-        public int GetSiblingIndex()
-        {
-            return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if ((object)m_Parent == null)
@@ -175,21 +155,6 @@ namespace UnityEngine
             List<Transform> list = m_Parent.m_Children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
         }
 
         // ---- local values ----
@@ -210,12 +175,6 @@ namespace UnityEngine
         {
             get { return m_LocalScale; }
             set { m_LocalScale = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
         }
 
         // ---- world values: scale, then rotation, then translation, up the parents ----
