@@ -40,11 +40,6 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             List<Component> found = new List<Component>();
@@ -130,7 +125,7 @@ namespace UnityEngine
                 Debug.LogError("StartCoroutine: the routine is null.");
                 return null;
             }
-            return Engine.StartCoroutine(this, routine, null);
+            return Engine.StartCoroutine(this, routine);
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -141,28 +136,10 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (routine != null)
-            {
-                Engine.StopCoroutines(this, c => ReferenceEquals(c.m_Root, routine));
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Engine.StopCoroutines(this, c => c.m_MethodName != null && c.m_MethodName == methodName);
-        }
-
         /// <summary>Calls the method by name after time seconds of game time.</summary>
         public void Invoke(string methodName, float time)
         {
             Engine.AddInvoke(this, methodName, time);
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvokes(this, null);
         }
 
         public void CancelInvoke(string methodName)

@@ -417,7 +417,7 @@ namespace UnityEngine
                         object r = Send(mb, start);
                         if (r is IEnumerator routine && mb.isActiveAndEnabled)
                         {
-                            StartCoroutine(mb, routine, "Start");
+                            StartCoroutine(mb, routine);
                         }
                     }
                 }
@@ -559,14 +559,14 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (owner.m_Destroyed || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(owner, routine, methodName);
+            var co = new Coroutine(owner, routine);
             s_Coroutines.Add(co);
             Advance(co);
             return co;
@@ -784,7 +784,7 @@ namespace UnityEngine
         }
 
         /// <summary>The instance method of that name and parameter types on the type or its bases (private ones too).</summary>
-        internal static MethodInfo FindMethod(Type t, string name, Type[] parameters = null)
+        internal static MethodInfo FindMethod(Type t, string name, Type[] parameters)
         {
             for (; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
@@ -795,14 +795,6 @@ namespace UnityEngine
                         continue;
                     }
                     ParameterInfo[] ps = m.GetParameters();
-                    if (parameters == null)
-                    {
-                        if (ps.Length == 0)
-                        {
-                            return m;
-                        }
-                        continue;
-                    }
                     if (ps.Length != parameters.Length)
                     {
                         continue;
@@ -867,8 +859,6 @@ namespace UnityEngine
         }
 
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
-        internal readonly string m_MethodName;
         internal readonly List<IEnumerator> m_Stack = new List<IEnumerator>();
         internal bool m_Done;
         internal Wait m_Wait;
@@ -876,11 +866,9 @@ namespace UnityEngine
         internal double m_WakeTime;
         internal Coroutine m_WaitFor;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Root = routine;
-            m_MethodName = methodName;
             m_Stack.Add(routine);
         }
 

@@ -15,10 +15,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_IsAsset;
         [NonSerialized] internal bool m_Destroying;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, typeof(Transform), false)
         {
         }

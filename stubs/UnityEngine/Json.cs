@@ -11,18 +11,15 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        private static readonly JsonSerializerOptions s_Compact = MakeOptions(false);
-        private static readonly JsonSerializerOptions s_Pretty = MakeOptions(true);
+        private static readonly JsonSerializerOptions s_Compact = MakeOptions();
 
-        private static JsonSerializerOptions MakeOptions(bool indented)
+        private static JsonSerializerOptions MakeOptions()
         {
             var resolver = new DefaultJsonTypeInfoResolver();
             resolver.Modifiers.Add(PublicFieldsOnly);
             return new JsonSerializerOptions
             {
                 IncludeFields = true,
-                WriteIndented = indented,
-                IndentSize = 4,
                 NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals,
                 TypeInfoResolver = resolver,
             };
@@ -45,38 +42,24 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null)
             {
                 return string.Empty;
             }
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Compact);
+            return JsonSerializer.Serialize(obj, obj.GetType(), s_Compact);
         }
 
+        /// <summary>A new object of the type with the JSON's fields; the default for an empty string.</summary>
         public static T FromJson<T>(string json)
-        {
-            object o = FromJson(json, typeof(T));
-            return o == null ? default(T) : (T)o;
-        }
-
-        /// <summary>A new object of the type with the JSON's fields; null for an empty string.</summary>
-        public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json))
             {
-                return null;
-            }
-            if (type == null)
-            {
-                throw new ArgumentNullException(nameof(type));
+                return default(T);
             }
             try
             {
-                return JsonSerializer.Deserialize(json, type, s_Compact);
+                object o = JsonSerializer.Deserialize(json, typeof(T), s_Compact);
+                return o == null ? default(T) : (T)o;
             }
             catch (JsonException e)
             {

@@ -157,11 +157,6 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -199,9 +194,9 @@ namespace UnityEngine
             {
                 made = typeof(Sprite);
             }
-            else if (type == typeof(Texture) || type == typeof(Texture2D))
+            else if (type == typeof(Texture))
             {
-                made = typeof(Texture2D);
+                made = typeof(Texture);
             }
             else if (type == typeof(AudioClip))
             {
@@ -236,16 +231,9 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
+    public sealed class Texture : Object
     {
         internal Texture()
-        {
-        }
-    }
-
-    public sealed class Texture2D : Texture
-    {
-        internal Texture2D()
         {
         }
     }
@@ -365,27 +353,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = true)]
     public class SpaceAttribute : Attribute
     {
-        public readonly float height;
-
-        public SpaceAttribute()
-        {
-            height = 8f;
-        }
-
         public SpaceAttribute(float height)
         {
-            this.height = height;
         }
     }
 

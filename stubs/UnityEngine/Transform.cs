@@ -221,7 +221,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The Transform of a UI object: a size and an anchored position (the xy of localPosition).</summary>
+    /// <summary>The Transform of a UI object: it adds a size.</summary>
     public sealed class RectTransform : Transform
     {
         internal Vector2 m_SizeDelta = new Vector2(100f, 100f);
@@ -234,12 +234,6 @@ namespace UnityEngine
         {
             get { return m_SizeDelta; }
             set { m_SizeDelta = value; }
-        }
-
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
-            set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
         }
     }
 }

@@ -114,7 +114,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
         }
 
         /// <summary>A click: onClick runs if the button is active, enabled and interactable.</summary>
