@@ -30,7 +30,8 @@ public class UIMessageBoxPage : MonoBehaviour
 	public void ccp(nf type, string title, string text, nh callback)
 	{
 		this.mTitleText.text = title;
-		this.mContentText.text = text;
+		// The phrases mark their line breaks with <br>, as the labels read them.
+		this.mContentText.text = text == null ? string.Empty : text.Replace("<br>", "\n");
 		this.mCancelButton.gameObject.SetActive(type == nf.enMessageBoxType_OK_CACNEL);
 		this.mCallback = callback;
 	}

@@ -179,7 +179,7 @@ namespace Game.Tests
 			this.Start();
 			Reply("{\"cmd\":1,\"body\":{\"result\":false,\"errmsg\":\"329\",\"updateUrl\":\"http://update/new\"}}");
 			Assert.Equal("Notice", Text(UIManager.zt() + "/mTitleText"));
-			Assert.StartsWith("Your version is too old.", Text(UIManager.zt() + "/mContentText"));
+			Assert.Equal("Your version is too old.\nPlease update to the new version.", Text(UIManager.zt() + "/mContentText"));
 			Assert.Contains("OpenURL http://update/new", Printed(() => Click(UIManager.zt() + "/mOkButton")));
 			Assert.False(Showing(UIManager.zt()));
 		}
