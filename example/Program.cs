@@ -3,9 +3,12 @@
 // screen shows whenever it changes, and passes the user's commands to the login flow.
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program
@@ -16,11 +19,11 @@ public static class Program
 	private static readonly string[] mPages =
 	{
 		"UILogin", UIManager.UI_LOGIN_BTN, UIManager.si, UIManager.sn, UIManager.UI_WAIT_MASK, UIManager.zt(),
-		UIManager.zx(), UIManager.UI_ANNOUNCEMENT, UIManager.sy, UIManager.UI_PAGE
+		UIManager.zx(), UIManager.UI_ANNOUNCEMENT, UIManager.sy, UIManager.UI_PAGE, UIManager.UI_LOBBY
 	};
 
 	private const string HELP = "commands: login <account> <password> | register <account> <password> [email] [phone] | " +
-		"urlad | language | open <page id> | click <button path> | wait <seconds> | quit";
+		"urlad | language | open <page id> | click <button path> | drag <icon path> <dx> | wait <seconds> | quit";
 
 	public static void Main(string[] args)
 	{
@@ -33,6 +36,7 @@ public static class Program
 		Page<UIAnnouncementPage>(UIManager.UI_ANNOUNCEMENT);
 		Page<UIUrlAds>(UIManager.sy);
 		Page<UITutorialPage>(UIManager.UI_PAGE);
+		Lobby("4", "6", "7", "21", "30");
 		Boot.GetInstance();
 		Engine.FillSerializedFields(new GameObject("UILogin").AddComponent<UILogin>());
 		Console.WriteLine(HELP);
@@ -97,6 +101,34 @@ public static class Program
 		Engine.AddResource(id, page);
 	}
 
+	/// <summary>
+	/// Registers the lobby page as the scene gives it: the carousel of the game icons, each named
+	/// by its game id, with the turn buttons, and with curves that loop.
+	/// </summary>
+	private static void Lobby(params string[] icons)
+	{
+		GameObject page = new GameObject(UIManager.UI_LOBBY);
+		page.SetActive(false);
+		page.AddComponent<UILobby>();
+		InfiniteLoopView view = page.AddComponent<InfiniteLoopView>();
+		Engine.FillSerializedFields(view);
+		foreach (string id in icons)
+		{
+			GameObject icon = new GameObject(id);
+			icon.transform.SetParent(page.transform, false);
+			Engine.FillSerializedFields(icon.AddComponent<InfiniteLoopViewItem>());
+		}
+		FieldInfo scale = typeof(InfiniteLoopView).GetField("m_ScaleCurve", BindingFlags.Instance | BindingFlags.NonPublic);
+		scale.SetValue(view, new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(0.5f, 1), new Keyframe(1, 0.5f)));
+		foreach (string name in new[] { "m_PositionCurve", "m_ScaleCurve", "m_DepthCurve" })
+		{
+			AnimationCurve curve = (AnimationCurve)typeof(InfiniteLoopView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+			curve.preWrapMode = WrapMode.Loop;
+			curve.postWrapMode = WrapMode.Loop;
+		}
+		Engine.AddResource(UIManager.UI_LOBBY, page);
+	}
+
 	private static void Command(string[] word)
 	{
 		string Arg(int i) => i < word.Length ? word[i] : string.Empty;
@@ -126,6 +158,20 @@ public static class Program
 				else
 				{
 					button.GetComponent<Button>().OnPointerClick(null);
+				}
+				break;
+			case "drag":
+				GameObject item = GameObject.Find(Arg(1));
+				if (item == null || item.GetComponent<IDragHandler>() == null)
+				{
+					Console.WriteLine("no icon showing at " + Arg(1));
+				}
+				else
+				{
+					PointerEventData drag = new PointerEventData(null);
+					drag.delta = new Vector2(float.Parse(Arg(2)), 0f);
+					item.GetComponent<IDragHandler>().OnDrag(drag);
+					item.GetComponent<IEndDragHandler>().OnEndDrag(drag);
 				}
 				break;
 			default:
@@ -162,7 +208,16 @@ public static class Program
 			}
 			foreach (Button button in page.GetComponentsInChildren<Button>())
 			{
-				text.Append(" <" + id + "/" + button.name + ">");
+				text.Append(" <" + Path(button.transform) + ">");
+			}
+			if (page.GetComponent<InfiniteLoopView>() != null)
+			{
+				// The icons from left to right, the centred one in brackets.
+				text.Append(" icons:");
+				foreach (InfiniteLoopViewItem icon in page.GetComponentsInChildren<InfiniteLoopViewItem>().OrderBy(i => i.transform.localPosition.x))
+				{
+					text.Append(Mathf.Abs(icon.transform.localPosition.x) < 0.5f ? " [" + icon.name + "]" : " " + icon.name);
+				}
 			}
 			if (page.GetComponent<UIUrlAds>() != null)
 			{
@@ -171,5 +226,13 @@ public static class Program
 			text.Append("\n");
 		}
 		return text.ToString();
+	}
+
+	/// <summary>
+	/// The object's path from its page.
+	/// </summary>
+	private static string Path(Transform node)
+	{
+		return node.parent == null ? node.name : Path(node.parent) + "/" + node.name;
 	}
 }

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The program's state: "CStateLogin", "CStateHome" or "CStateGame". Entering "CStateGame" shows
-/// the table of the selected game (page "Game" + its id) and starts it; leaving it removes the
-/// table and clears the room entered.
+/// The program's state: "CStateLogin", "CStateHome" or "CStateGame". Entering "CStateHome" shows
+/// the lobby page and leaving it closes the page. Entering "CStateGame" shows the table of the
+/// selected game (page "Game" + its id) and starts it; leaving it removes the table and clears the
+/// room entered.
 /// </summary>
 public class GameStateManager : LMMonoSingleton<GameStateManager>
 {
@@ -23,6 +24,14 @@ public class GameStateManager : LMMonoSingleton<GameStateManager>
 			instance.mTable = null;
 		}
 		instance.mCurState = state;
+		if (state == "CStateHome")
+		{
+			UIManager.Show(UIManager.UI_LOBBY, false);
+		}
+		else
+		{
+			UIManager.Close(UIManager.UI_LOBBY);
+		}
 		if (state != "CStateGame")
 		{
 			// Out of the game the player sits in no room any more.

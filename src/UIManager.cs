@@ -16,6 +16,11 @@ public static class UIManager
 	public const string UI_WAIT_MASK = "UIWaitMask";
 
 	/// <summary>
+	/// The lobby page, shown in the home state.
+	/// </summary>
+	public const string UI_LOBBY = "UILobby";
+
+	/// <summary>
 	/// The lock page shown while a request waits for its reply.
 	/// </summary>
 	public const string sn = "UILockPage";

@@ -278,11 +278,25 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A curve through keys: Hermite between neighbouring keys, the end values outside them.</summary>
+    /// <summary>How a curve is read outside its keys: the end value, or the keys over again.</summary>
+    public enum WrapMode
+    {
+        Clamp,
+        Loop
+    }
+
+    /// <summary>
+    /// A curve through keys: Hermite between neighbouring keys; outside them the end values, or the
+    /// keys repeated when that side's wrap mode is Loop.
+    /// </summary>
     [Serializable]
     public class AnimationCurve
     {
         private Keyframe[] m_Keys;
+
+        public WrapMode preWrapMode { get; set; }
+
+        public WrapMode postWrapMode { get; set; }
 
         public AnimationCurve(params Keyframe[] keys)
         {
@@ -296,6 +310,11 @@ namespace UnityEngine
             if (k.Length == 0)
             {
                 return 0f;
+            }
+            float span = k[k.Length - 1].time - k[0].time;
+            if (span > 0f && (time < k[0].time && preWrapMode == WrapMode.Loop || time > k[k.Length - 1].time && postWrapMode == WrapMode.Loop))
+            {
+                time -= Mathf.Floor((time - k[0].time) / span) * span;
             }
             if (time <= k[0].time)
             {

@@ -11,13 +11,18 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Logs in with the login reply's game list, favourites and event game, then starts a
-		/// carousel of the icons named.
+		/// carousel of the icons named, its curves looping as the scene sets them.
 		/// </summary>
 		private static InfiniteLoopView Carousel(string loginBody, params string[] icons)
 		{
 			LoginManager.GetInstance().Init();
 			Reply("{\"cmd\":1,\"body\":{\"result\":true" + loginBody + "}}");
 			InfiniteLoopView view = Make<InfiniteLoopView>("carousel");
+			foreach (string name in new[] { "m_PositionCurve", "m_ScaleCurve", "m_DepthCurve" })
+			{
+				Get<AnimationCurve>(view, name).preWrapMode = WrapMode.Loop;
+				Get<AnimationCurve>(view, name).postWrapMode = WrapMode.Loop;
+			}
 			foreach (string name in icons)
 			{
 				GameObject icon = new GameObject(name);
@@ -151,7 +156,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DragMovesAtOnceAndTheReleaseSnapsToTheNearestIcon()
+		public void DragMovesAtOnceAndTheReleaseSnapsToTheNearestIconAlsoPastTheEnd()
 		{
 			InfiniteLoopView view = Carousel(",\"gameId\":[9,12,17],\"centerGameId\":12", "4", "9", "12", "17", "x_dontdestroy");
 			InfiniteLoopViewItem item = Icon(view, "12").GetComponent<InfiniteLoopViewItem>();
@@ -172,6 +177,13 @@ namespace Game.Tests
 			item.OnEndDrag(drag);
 			Engine.Run(0.2f);
 			Assert.Equal("17", Centred(view));
+
+			// Past the last icon the first comes round again.
+			drag.delta = new Vector2(-350f, 0f);
+			item.OnDrag(drag);
+			item.OnEndDrag(drag);
+			Engine.Run(0.2f);
+			Assert.Equal("4", Centred(view));
 		}
 
 		[Fact]

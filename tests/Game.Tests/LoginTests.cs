@@ -31,6 +31,7 @@ namespace Game.Tests
 			Page<Transform>(UIManager.sn);
 			Page<Transform>(UIManager.si);
 			Page<Transform>(UIManager.UI_WAIT_MASK);
+			Page<UILobby>(UIManager.UI_LOBBY);
 		}
 
 		public new void Dispose()
@@ -185,13 +186,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GameListWithoutCashierEntersHomeWhoseRoomReplyAsksToEnterTheRoom()
+		public void GameListWithoutCashierShowsTheLobbyWhoseRoomReplyEntersTheRoomAndClosesIt()
 		{
 			this.Start();
 			LoggedIn(false, false);
 			Reply(GAME_LIST);
 			Assert.Equal("Game4", LoginManager.GetInstance().GetGameListBody().gamelist[0].name);
 			Assert.Equal("CStateHome", GameStateManager.yw());
+			Assert.True(Showing(UIManager.UI_LOBBY));
 			Assert.True(Showing(UIManager.sn));
 			Assert.Equal("4", this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().body.gameid);
 
@@ -201,6 +203,10 @@ namespace Game.Tests
 			Assert.Equal((int)MsgDef.CMD_ROOM_ENTER, enter.cmd);
 			Assert.Equal("12", enter.body.roomid);
 			Assert.Equal(-1L, enter.body.coin);
+
+			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"4\",\"roomid\":\"12\"}}");
+			Assert.Equal("CStateGame", GameStateManager.yw());
+			Assert.False(Showing(UIManager.UI_LOBBY));
 		}
 
 		[Fact]
