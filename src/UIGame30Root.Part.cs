@@ -17,7 +17,7 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// The hand's state: Gaming while a hand is played, 0 before.
+    /// The hand's state: Gaming while a hand is played, 0 otherwise.
     /// </summary>
     public enum b
     {
@@ -160,11 +160,32 @@ public partial class UIGame30Root
 
     [SerializeField]
     private Text onlineJackpotS;
+
+    /// <summary>
+    /// The start and save buttons, the back buttons of the portrait and landscape layouts, and
+    /// the cash button.
+    /// </summary>
+    [SerializeField]
+    private Button startBtn;
+
+    [SerializeField]
+    private Button saveBtn;
+
+    [SerializeField]
+    private Button backBtn;
+
+    [SerializeField]
+    private Button backBtnS;
+
+    [SerializeField]
+    private Button cashBtn;
     #endregion
 
     /// <summary>
     /// Starts the table once the game state shows it: registers the room-data and game-message
-    /// handlers, reads the room and lets the odds buttons listen.
+    /// handlers, reads the room, lets the odds buttons listen and joins the other buttons: the
+    /// cards' hold or release their card (wsw), the landscape odds one opens its dropdown (cmd),
+    /// start and save send their requests (clk, ckz), back leaves (ckk, wsi), cash banks (ckn).
     /// </summary>
     internal void MyStart()
     {
@@ -174,6 +195,19 @@ public partial class UIGame30Root
         cje();
         clo();
         ckv(true);
+        for (int i = 0; i < 5; i++)
+        {
+            int index = i;
+            fiveHoldBtn[i].onClick.AddListener(() => wsw(index));
+            fiveHoldBtnS[i].onClick.AddListener(() => wsw(index));
+            fiveHoldS[i].transform.Find("Button").GetComponent<Button>().onClick.AddListener(() => wsw(index));
+        }
+        changeOddsS.onClick.AddListener(cmd);
+        startBtn.onClick.AddListener(clk);
+        saveBtn.onClick.AddListener(ckz);
+        backBtn.onClick.AddListener(ckk);
+        backBtnS.onClick.AddListener(wsi);
+        cashBtn.onClick.AddListener(ckn);
     }
 
     private void OnDestroy()
@@ -186,7 +220,9 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// 游戏消息: the jackpot query's reply refreshes the jackpots.
+    /// 游戏消息: each message of the table passes the logic-sequence check (clb) first, and one out
+    /// of step is dropped. The jackpot query's reply refreshes the jackpots; the save's reply (17)
+    /// brings the coins won, the start's (18) the hand (OnGameStart).
     /// </summary>
     private void OnCommonMessage(int eventId, object data)
     {
@@ -197,7 +233,46 @@ public partial class UIGame30Root
         }
         if (msg.subcmd == SUBS_QUERY_JACKPOT)
         {
-            wse(JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata));
+            var jackpot = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata);
+            if (!clb(jackpot.logicSeq))
+            {
+                wse(jackpot);
+            }
+            return;
+        }
+        var reply = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
+        if (clb(reply.logicSeq))
+        {
+            return;
+        }
+        if (msg.subcmd == 17)
+        {
+            myWinCoin = reply.winCoin;
+        }
+        else if (msg.subcmd == 18)
+        {
+            OnGameStart(reply);
+        }
+    }
+
+    /// <summary>
+    /// 游戏开始: closes the wait mask that clk shows and takes the hand: a hand runs (Gaming) from
+    /// its deal until its result. The win type shows on both layouts, its odds row lit once the
+    /// hand is over, and a jackpot reward (1 big, 2 small) shows the banner.
+    /// </summary>
+    private void OnGameStart(JokerPokerProto.SC_SUBS_GAME_START reply)
+    {
+        UIManager.Close(UIManager.UI_WAIT_MASK);
+        isDeal = reply.isDeal;
+        cardWinType = reply.cardWinType;
+        myWinCoin = reply.winCoin;
+        mGameState = isDeal ? b.Gaming : default(b);
+        wru();
+        cmb();
+        if (reply.rewardType != 0)
+        {
+            clz(reply.rewardType, myWinCoin, 0, 0);
+            StartCoroutine(clu(reply.rewardType == 1, null));
         }
     }
 

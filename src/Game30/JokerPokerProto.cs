@@ -27,11 +27,32 @@ namespace JokerPokerProto
 	}
 
 	/// <summary>
-	/// The jackpot query's reply: the local and the online jackpot.
+	/// The reply to both coin requests: the logic sequence and the coins won; the start's reply
+	/// also brings the hand: whether it is dealt and not yet over, its win type (0 none) and its
+	/// jackpot reward (0 none, 1 big, 2 small).
+	/// </summary>
+	[Serializable]
+	public class SC_SUBS_GAME_START
+	{
+		public int logicSeq;
+
+		public bool isDeal;
+
+		public int cardWinType;
+
+		public long winCoin;
+
+		public int rewardType;
+	}
+
+	/// <summary>
+	/// The jackpot query's reply: the logic sequence, the local and the online jackpot.
 	/// </summary>
 	[Serializable]
 	public class SC_SUBS_QUERY_JACKPOT
 	{
+		public int logicSeq;
+
 		public long localJackpotScore;
 
 		public long onlineJackpotScore;

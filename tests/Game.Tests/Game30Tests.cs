@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using ClientProto;
 using JokerPokerProto;
 using UnityEngine;
@@ -11,8 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The joker poker table, entered through the room-enter reply, its requests read on a local
-	/// socket. Its steps that nothing calls yet (win display, card tap, exit) are called directly.
+	/// The joker poker table, entered through the room-enter reply, driven by clicks on its buttons
+	/// and the server's lines, its requests read on a local socket.
 	/// </summary>
 	public class Game30Tests : EngineTest, IDisposable
 	{
@@ -84,7 +82,7 @@ namespace Game.Tests
 				Node(t.Find("fiveHold" + i), "ImageC");
 				Node(t.Find("fiveHold" + i), "Card_back");
 				Node(t.Find("fiveHoldS" + i), "ImageC");
-				Node(t.Find("fiveHoldS" + i), "Button");
+				Node(t.Find("fiveHoldS" + i), "Button").AddComponent<Button>();
 			}
 			OddsButton(t, "changeOdds");
 			OddsButton(t, "changeOddsS");
@@ -116,7 +114,7 @@ namespace Game.Tests
 			return sprites;
 		}
 
-		// ---- the server's side and the table's insides ----
+		// ---- the server's side ----
 
 		private static string Room(params int[] odds)
 		{
@@ -128,85 +126,66 @@ namespace Game.Tests
 			get { return UIGame30Root.wqn(); }
 		}
 
-		private object Call(string method, params object[] args)
+		/// <summary>
+		/// The start's reply, at the room's logic sequence.
+		/// </summary>
+		private static void Hand(bool isDeal, int cardWinType, long winCoin, int rewardType = 0)
 		{
-			return typeof(UIGame30Root).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Root, args);
+			Reply("30", 18, new SC_SUBS_GAME_START { logicSeq = 3, isDeal = isDeal, cardWinType = cardWinType, winCoin = winCoin, rewardType = rewardType });
 		}
 
 		// ---- the jobs ----
 
 		[Fact]
-		public void AWinShowsTheHandTypeArtAndHighlightsItsOddsRowInBothLayouts()
+		public void TheCardButtonsOfBothLayoutsHoldAndReleaseTheCard()
 		{
-			Set(Root, "cardWinType", 3);
-			Call("wru");
-			Call("wua");
-			Assert.Equal("type3", Find<Image>("winCardType/WIN").sprite.name);
-			Assert.Equal("type3", Find<Image>("winCardTypeS/WIN").sprite.name);
-			Assert.True(Find<Image>("winCardType").enabled && Find<Image>("winCardTypeS").enabled);
-			Assert.Equal(new Vector2(593f, 78f), Find<RectTransform>("winCardType/WIN").sizeDelta);
-			Assert.Equal(new Vector2(1043f, 133f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
-			Assert.True(Find<Outline>("cardTypeOdds2/name").enabled && Find<Outline>("cardTypeOddsS2/num").enabled);
-			Assert.True(Shown("cardTypeOdds2/Image") && Shown("cardTypeOddsS2/Image"));
-
-			// Type 12 shows its art alone and larger; while dealing no row is highlighted.
-			Set(Root, "cardWinType", 12);
-			Set(Root, "isDeal", true);
-			Call("wru");
-			Call("cmb");
-			Assert.False(Find<Image>("winCardType").enabled || Find<Image>("winCardTypeS").enabled);
-			Assert.Equal(new Vector2(805f, 212f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
-			Assert.False(Find<Outline>("cardTypeOdds11/name").enabled || Shown("cardTypeOddsS11/Image"));
-		}
-
-		[Fact]
-		public void TappingACardHoldsItAndTappingAgainReleasesItInBothLayouts()
-		{
-			Call("wsw", 1);
+			Click("fiveHoldBtn1");
 			Engine.Run(0.2f, 0.05f);
-			Assert.Contains(1, Get<List<int>>(Root, "myCard"));
 			Assert.True(Shown("fiveHold1/ImageC") && Find<Image>("fiveHoldS1").enabled);
 			Assert.Equal(-10f, Find<Transform>("fiveHold1").localPosition.y, 3);
 			Assert.Equal(-10f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
 			Assert.False(Shown("fiveHoldBtn1") || Shown("fiveHoldBtnS1"));
 
-			Call("wsw", 1);
+			Click("fiveHoldS1/Button");
 			Engine.Run(0.2f, 0.05f);
-			Assert.Empty(Get<List<int>>(Root, "myCard"));
 			Assert.False(Shown("fiveHoldS1/ImageC") || Find<Image>("fiveHold1").enabled);
 			Assert.Equal(-26f, Find<Transform>("fiveHoldS1").localPosition.y, 3);
 			Assert.True(Shown("fiveHoldBtn1") && Shown("fiveHoldBtnS1"));
+
+			Click("fiveHoldBtnS1");
+			Assert.True(Shown("fiveHold1/ImageC") && Shown("fiveHoldS1/ImageC"));
 		}
 
 		[Fact]
 		public void ChoosingOddsFromTheListSetsTheBetAndClosesTheList()
 		{
-			Assert.Equal("20", Find<Text>("oddsScroll/row4/label").text);
+			Assert.Equal("20", Text("oddsScroll/row4/label"));
 			Assert.False(Shown("oddsScroll/row7"));
-			Invoke("changeOddsBox/changeOdds");
+			Click("changeOddsBox/changeOdds");
 			Assert.True(Shown("oddsScroll"));
-			Invoke("oddsScroll/row3");
-			Assert.Equal(10, Get<int>(Root, "myOdds"));
-			Assert.Equal("10", Find<Text>("changeOddsBox/TextNum").text);
-			Assert.Equal("10", Find<Text>("changeOddsSBox/TextNum").text);
-			Assert.False(Shown("oddsScroll") || Get<bool>(Root, "openOdd"));
-			Invoke("maxOdds");
-			Assert.Equal("100", Find<Text>("changeOddsSBox/TextNum").text);
+			Click("oddsScroll/row3");
+			Assert.Equal("10", Text("changeOddsBox/TextNum"));
+			Assert.Equal("10", Text("changeOddsSBox/TextNum"));
 			Assert.False(Shown("oddsScroll"));
+			Click("maxOdds");
+			Assert.Equal("100", Text("changeOddsSBox/TextNum"));
+			Assert.False(Shown("oddsScroll"));
+			Click("changeOddsBox/changeOdds");
+			Assert.True(Shown("oddsScroll"));
 		}
 
 		[Fact]
 		public void TheLandscapeDropdownGrowsToItsCappedHeightAndFoldsAwayOnAChoice()
 		{
 			RectTransform list = Find<RectTransform>("oddsScrollS");
-			Call("cmd");
+			Click("changeOddsSBox/changeOddsS");
 			Engine.Run(0.3f, 0.05f);
 			// Seven odds of 90 each pass the 565 cap.
 			Assert.Equal(new Vector2(200, 565), list.sizeDelta);
 			Assert.Equal(180f, Find<Transform>("changeOddsSBox/changeOddsS/UIarrow").localRotation.eulerAngles.z, 3);
 
-			Invoke("oddsScrollS/row0");
-			Assert.Equal("1", Find<Text>("changeOddsBox/TextNum").text);
+			Click("oddsScrollS/row0");
+			Assert.Equal("1", Text("changeOddsBox/TextNum"));
 			Assert.True(Shown("oddsScrollS"));
 			Engine.Run(0.3f, 0.05f);
 			Assert.Equal(new Vector2(200, 0), list.sizeDelta);
@@ -217,7 +196,7 @@ namespace Game.Tests
 			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(2, 4, 6, 8, 10) } });
 			Assert.True(Shown("oddsScrollS/row4"));
 			Assert.False(Shown("oddsScrollS/row5"));
-			Call("cmd");
+			Click("changeOddsSBox/changeOddsS");
 			Engine.Run(0.3f, 0.05f);
 			Assert.Equal(new Vector2(200, 450), list.sizeDelta);
 
@@ -228,68 +207,101 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CoinRequestsAreSentAndTheJackpotIsShownAndItsBannerPlaysAndHides()
+		public void StartSendsSub18AndItsReplyShowsTheWinTypeLightsItsRowOnceOverAndAJackpotShowsTheBanner()
 		{
-			Set(Root, "myWinCoin", 250L);
-			Call("clk");
+			Click("startBtn");
+			AssertSent("30", 18, "{\"iBet\":0}");
+			Assert.NotNull(GameObject.Find(UIManager.UI_WAIT_MASK));
+
+			// The deal: the win type shows in both layouts, its row unlit while the hand runs.
+			Hand(true, 3, 250);
+			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
+			Assert.Equal("type3", Find<Image>("winCardType/WIN").sprite.name);
+			Assert.Equal("type3", Find<Image>("winCardTypeS/WIN").sprite.name);
+			Assert.True(Find<Image>("winCardType").enabled && Find<Image>("winCardTypeS").enabled);
+			Assert.Equal(new Vector2(593f, 78f), Find<RectTransform>("winCardType/WIN").sizeDelta);
+			Assert.Equal(new Vector2(1043f, 133f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
+			Assert.False(Find<Outline>("cardTypeOdds2/name").enabled || Shown("cardTypeOddsS2/Image"));
+
+			// The result: type 12 shows its art alone and larger, its row lit; a small jackpot
+			// (none shown yet) puts the jackpot phrase's amount on the banner.
+			Click("startBtn");
 			AssertSent("30", 18, "{\"iBet\":250}");
-			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
-			Call("ckz");
-			AssertSent("30", 17, "{\"iBet\":250}");
-
-			Reply("30", 19, new SC_SUBS_QUERY_JACKPOT { localJackpotScore = 1234, onlineJackpotScore = 56789 });
-			Assert.Equal("000001234", Find<Text>("localJackpot").text);
-			Assert.Equal("000056789", Find<Text>("onlineJackpotS").text);
-			Find<Text>("localJackpotS").text = "";
-			Call("cjw");
-			Assert.Equal("000001234", Find<Text>("localJackpotS").text);
-
-			Root.StartCoroutine((IEnumerator)Call("clu", true, new int[0]));
+			Hand(false, 12, 400, 2);
+			Assert.False(Find<Image>("winCardType").enabled || Find<Image>("winCardTypeS").enabled);
+			Assert.Equal(new Vector2(805f, 212f), Find<RectTransform>("winCardTypeS/WIN").sizeDelta);
+			Assert.True(Find<Outline>("cardTypeOdds11/name").enabled && Find<Outline>("cardTypeOddsS11/num").enabled);
+			Assert.True(Shown("cardTypeOdds11/Image") && Shown("cardTypeOddsS11/Image"));
 			Engine.Run(0.1f, 0.05f);
 			Assert.True(Shown("BigBounsS"));
-			Assert.Equal("bouns1", Find<Image>("BigBounsS/Image_Local").sprite.name);
-			Assert.Equal("1,234", Find<Text>("BigBounsS/Text_Local").text);
+			Assert.Equal("bouns0", Find<Image>("BigBounsS/Image_Local").sprite.name);
+			Assert.Equal("1,000,000", Text("BigBounsS/Text_Local"));
 			Assert.False(Root.ciu());
 			Engine.Run(16f, 0.5f);
 			Assert.False(Shown("BigBounsS"));
 			Assert.True(Root.ciu());
-
-			// With no jackpot yet, the banner shows the amount of the jackpot phrase.
-			Set(Root, "localStart", 0);
-			Root.StartCoroutine((IEnumerator)Call("clu", false, new int[0]));
-			Engine.Run(0.1f, 0.05f);
-			Assert.Equal("bouns0", Find<Image>("BigBounsS/Image_Local").sprite.name);
-			Assert.Equal("1,000,000", Find<Text>("BigBounsS/Text_Local").text);
 		}
 
 		[Fact]
-		public void ExitDuringAHandShowsTheTipOtherwiseTheBoxWhoseOkGoesBackToTheLobby()
+		public void TheJackpotReplyShowsTheCountersAndABigJackpotShowsItOnTheBigBanner()
 		{
-			Set(Root, "mGameState", UIGame30Root.b.Gaming);
-			Call("ckk");
+			Reply("30", 19, new SC_SUBS_QUERY_JACKPOT { logicSeq = 3, localJackpotScore = 1234, onlineJackpotScore = 56789 });
+			Assert.Equal("000001234", Text("localJackpot"));
+			Assert.Equal("000056789", Text("onlineJackpotS"));
+			Hand(false, 11, 0, 1);
+			Engine.Run(0.1f, 0.05f);
+			Assert.Equal("bouns1", Find<Image>("BigBounsS/Image_Local").sprite.name);
+			Assert.Equal("1,234", Text("BigBounsS/Text_Local"));
+		}
+
+		[Fact]
+		public void AMessageOutOfSequenceIsDroppedWithTheConnection()
+		{
+			Reply("30", 19, new SC_SUBS_QUERY_JACKPOT { logicSeq = 9, localJackpotScore = 1234 });
+			Hand(true, 3, 250);
+			Assert.Equal("", Text("localJackpot"));
+			Assert.Null(Find<Image>("winCardType/WIN").sprite);
+			Assert.Null(Sent());
+		}
+
+		[Fact]
+		public void SaveSendsSub17AndItsReplyUpdatesTheCoinsWon()
+		{
+			Click("saveBtn");
+			AssertSent("30", 17, "{\"iBet\":0}");
+			Reply("30", 17, new SC_SUBS_GAME_START { logicSeq = 3, winCoin = 300 });
+			Click("saveBtn");
+			AssertSent("30", 17, "{\"iBet\":300}");
+		}
+
+		[Fact]
+		public void BackDuringAHandShowsTheTipOtherwiseTheBoxWhoseOkGoesBackToTheLobby()
+		{
+			Hand(true, 0, 0);
+			Click("backBtn");
 			Assert.Equal("The game is not over yet, you cannot leave.", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
 			Assert.Null(GameObject.Find(UIManager.zt()));
 
-			Set(Root, "mGameState", default(UIGame30Root.b));
-			Call("wsi");
+			Hand(false, 0, 0);
+			Click("backBtnS");
 			GameObject box = UIManager.Show(UIManager.zt(), false);
 			Assert.Equal("Are you sure you want to leave?", box.transform.Find("mContentText").GetComponent<Text>().text);
 			box.transform.Find("mCancelButton").GetComponent<Button>().onClick.Invoke();
 			Assert.False(box.activeSelf);
-			Call("ckk");
+			Click("backBtn");
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
 			Assert.Equal("{\"cmd\":32}", Sent());
-			Assert.True(UIManager.Show(UIManager.UI_WAIT_MASK, false).activeSelf);
+			Assert.NotNull(GameObject.Find(UIManager.UI_WAIT_MASK));
 		}
 
 		[Fact]
 		public void TheCashButtonOpensTheBankPageOfTheAppAndRule()
 		{
-			Call("ckn");
+			Click("cashBtn");
 			Assert.Equal("30", UIManager.Show(UIManager.baf(), false).GetComponent<UIBankPageForVertical>().mRoomId);
 
 			Application.identifier = LoginManager.NORMAL_APP_LIVE_ID;
-			Call("ckn");
+			Click("cashBtn");
 			Assert.Equal("30", UIManager.Show(UIManager.bae(), false).GetComponent<UIBankGartaroPage>().mRoomId);
 		}
 	}
