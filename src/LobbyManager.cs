@@ -76,9 +76,10 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 	/// <summary>
-	/// Asks to enter the room with the coins taken to the table (-1 when none are chosen).
+	/// Asks to enter the room with the coins taken to the table (-1 when none are chosen), at the
+	/// chair asked for (-1 when none is).
 	/// </summary>
-	public void bpm(string gameid, string roomid, long coin)
+	public void bpm(string gameid, string roomid, long coin, int chair = -1)
 	{
 		ClientProto.CS_CMD_ROOM_ENTER request = new ClientProto.CS_CMD_ROOM_ENTER();
 		request.cmd = (int)MsgDef.CMD_ROOM_ENTER;
@@ -86,6 +87,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 		request.body.gameid = gameid;
 		request.body.roomid = roomid;
 		request.body.coin = coin;
+		request.body.chair = chair;
 		NetworkManager.Send(JsonUtility.ToJson(request), false);
 	}
 

@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The page that takes coins to a table seat: it opens on the player's balance, the room's
-/// minimum and maximum buy-in, and the game, room and chair the coins go to.
+/// minimum and maximum buy-in, and the game, room and chair the coins go to. Its confirm button
+/// asks for that seat with the coins and closes the page.
 /// </summary>
 public class UITakeCoinPage : MonoBehaviour
 {
@@ -16,6 +17,9 @@ public class UITakeCoinPage : MonoBehaviour
 	[SerializeField]
 	private Text mMaxCoinText;
 
+	[SerializeField]
+	private Button mConfirmButton;
+
 	/// <summary>
 	/// The coins to take, the game, the room and the chair of the seat asked for.
 	/// </summary>
@@ -26,6 +30,11 @@ public class UITakeCoinPage : MonoBehaviour
 	internal string mRoomId;
 
 	internal int mChairId;
+
+	private void Awake()
+	{
+		this.mConfirmButton.onClick.AddListener(this.OnConfirmClick);
+	}
 
 	/// <summary>
 	/// Opens on the full balance, bounded by the room's minimum and maximum. The type, the sit-down
@@ -40,5 +49,14 @@ public class UITakeCoinPage : MonoBehaviour
 		this.mTakeCoinText.text = mp.bds(this.mTakeCoin);
 		this.mMinCoinText.text = mp.bds(minGold);
 		this.mMaxCoinText.text = mp.bds(maxGold);
+	}
+
+	/// <summary>
+	/// Enters the room at the seat's chair with the coins taken, then closes the page.
+	/// </summary>
+	private void OnConfirmClick()
+	{
+		LMMonoSingleton<LobbyManager>.GetInstance().bpm(this.mGameId, this.mRoomId, this.mTakeCoin, this.mChairId);
+		UIManager.Close(UIManager.GetTakeCoinPanelName());
 	}
 }

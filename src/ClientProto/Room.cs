@@ -18,6 +18,8 @@ namespace ClientProto
 		public string roomid;
 
 		public long coin;
+
+		public int chair;
 	}
 
 	[Serializable]

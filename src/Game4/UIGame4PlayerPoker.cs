@@ -126,7 +126,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	/// Clears the hand: the cards go back to their place hidden, and the result and winning marks
 	/// hide.
 	/// </summary>
-	public void ResetView()
+	public virtual void ResetView()
 	{
 		this.ShowHandCards(new int[0]);
 		this.ShowShowAllCardStart(false, null, false);

@@ -23,11 +23,12 @@ public static class UIPageHelper
 	}
 
 	/// <summary>
-	/// The info-detail page when it is shown, else null.
+	/// The object of the info-detail controller, which stays active, else null.
 	/// </summary>
 	public static GameObject GetInfoDetailUI()
 	{
-		return GameObject.Find(GetInfoDetailUIName());
+		PointGame.InfoDetailForPointGame detail = Object.FindObjectOfType<PointGame.InfoDetailForPointGame>();
+		return detail != null ? detail.gameObject : null;
 	}
 }
 
@@ -40,11 +41,16 @@ public class UGUIHelper : LMMonoSingleton<UGUIHelper>
 	private Transform mUIRoot;
 
 	/// <summary>
-	/// The page drawn in front: the last one under the UI root.
+	/// The page drawn in front: the last shown one under the UI root.
 	/// </summary>
 	public GameObject GetBehindRootForUI()
 	{
-		return this.mUIRoot.GetChild(this.mUIRoot.childCount - 1).gameObject;
+		int index = this.mUIRoot.childCount - 1;
+		while (!this.mUIRoot.GetChild(index).gameObject.activeSelf)
+		{
+			index--;
+		}
+		return this.mUIRoot.GetChild(index).gameObject;
 	}
 
 	/// <summary>
@@ -232,10 +238,14 @@ namespace PointGame
 	}
 
 	/// <summary>
-	/// The panel with a player's details, opened from a 3D seat.
+	/// The controller of the panel with a player's details, opened from a 3D seat. It stays active
+	/// and shows or hides its panel, the info-detail page.
 	/// </summary>
 	public class InfoDetailForPointGame : MonoBehaviour
 	{
+		[SerializeField]
+		private GameObject mPanel;
+
 		[SerializeField]
 		private Text mNameText;
 
@@ -244,14 +254,14 @@ namespace PointGame
 
 		public void InitByMemberInfo(RoomMember member)
 		{
-			base.gameObject.SetActive(true);
+			this.mPanel.SetActive(true);
 			this.mNameText.text = member.name;
 			this.mCoinText.text = UtilityMethod.ProcessMoney(member.jetton);
 		}
 
 		public void OnBtnCloseClick()
 		{
-			base.gameObject.SetActive(false);
+			this.mPanel.SetActive(false);
 		}
 	}
 }

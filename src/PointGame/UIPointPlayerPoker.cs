@@ -42,6 +42,17 @@ namespace PointGame
 		}
 
 		/// <summary>
+		/// Clears the hand, the fold mark, the points and the result with it.
+		/// </summary>
+		public override void ResetView()
+		{
+			base.ResetView();
+			this.mFoldObj.SetActive(false);
+			this.mCardTypeText.gameObject.SetActive(false);
+			this.mResultObj.SetActive(false);
+		}
+
+		/// <summary>
 		/// A fold marks the seat and greys its cards.
 		/// </summary>
 		public void oju(bool isFold)

@@ -128,7 +128,7 @@ namespace Game.Tests
 			Assert.Equal("9", Centred(view));
 			string printed = Printed(() => Press(view, "9/m_Btn"));
 			Assert.Contains("sound CommonButton", printed);
-			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1,\"chair\":-1}}", this.Sent());
 
 			// Sitting in game 9, another game shows the box naming game 9 and sends nothing.
 			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"r1\"}}");
@@ -141,13 +141,13 @@ namespace Game.Tests
 			new GameObject("lobby").AddComponent<UILobby>();
 			Assert.Equal("9", Turn(view, "m_LeftButton"));
 			Press(view, "9/m_Btn");
-			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"\",\"coin\":-1,\"chair\":-1}}", this.Sent());
 
 			// Back in the lobby the player sits in no game any more, so another game goes through.
 			GameStateManager.ChangeState("CStateHome", false);
 			Assert.Equal("12", Turn(view, "m_RightButton"));
 			Press(view, "12/m_Btn");
-			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"12\",\"roomid\":\"\",\"coin\":-1}}", this.Sent());
+			Assert.Equal("{\"cmd\":31,\"body\":{\"gameid\":\"12\",\"roomid\":\"\",\"coin\":-1,\"chair\":-1}}", this.Sent());
 		}
 
 		[Fact]

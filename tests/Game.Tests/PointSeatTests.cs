@@ -133,6 +133,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ConfirmingTheTakeCoinPageEntersTheRoomAtTheSeatsChairAndClosesIt()
+		{
+			Server();
+			Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.GetTakeCoinPanelName());
+			EnterRoom(300, 100, 800);
+			Table();
+			Seat("PlayerInfo_0 (3)", EnPlayerMode.enPlayerMode_Watch).SetMember(null, 6, "r7");
+			this.Click("PlayerInfo_0 (3)/mSitdownButton");
+			this.Click(UIManager.GetTakeCoinPanelName() + "/mConfirmButton");
+			CS_CMD_ROOM_ENTER sent = this.Sent<CS_CMD_ROOM_ENTER>();
+			Assert.Equal((31, "4", "r7", 300L, 6), (sent.cmd, sent.body.gameid, sent.body.roomid, sent.body.coin, sent.body.chair));
+			Assert.Null(take());
+		}
+
+		[Fact]
 		public void FoldTurnCardsAndTheirTween()
 		{
 			Seat("PlayerInfo_0 (0)", EnPlayerMode.enPlayerMode_Game).SetMember(new RoomMember { name = "Hal" }, 0, "r1");
@@ -169,6 +184,17 @@ namespace Game.Tests
 			Seat("PlayerInfo_0 (4)", EnPlayerMode.enPlayerMode_Game).ShowPokerCards(3, 9);
 			this.mSeat.RevealSelfCards();
 			Assert.Equal("back", Part<Image>(this.Game, "mCards0").sprite.name);
+		}
+
+		[Fact]
+		public void ANewHandOnAFoldedSeatShowsNoFoldPointsOrResult()
+		{
+			Seat("PlayerInfo_0 (0)", EnPlayerMode.enPlayerMode_Game).SetMember(new RoomMember { name = "Hal" }, 0, "r1");
+			this.mSeat.ShowCardType(5);
+			this.mSeat.FoldCards();
+			this.mSeat.ShowSettlement();
+			this.mSeat.ResetPlayerView();
+			Assert.False(Obj(this.Game, "mFoldObj").activeSelf || Obj(this.Game, "mCardTypeText").activeSelf || Obj(this.Game, "mResultObj").activeSelf);
 		}
 
 		[Fact]
@@ -264,24 +290,24 @@ namespace Game.Tests
 		[Fact]
 		public void ClickingAnOccupied3DSeatOpensOrClosesItsDetails()
 		{
+			// The controller sits in the table's page; its panel is the detail page, hidden, above it.
 			UGUIHelper ui = Make<UGUIHelper>("ui");
 			Transform uiRoot = ui.transform.Find("mUIRoot");
-			ui.gameObject.SetActive(true);
 			InfoDetailForPointGame detail = Make<InfoDetailForPointGame>("detail");
-			detail.transform.SetParent(new GameObject("Game5").transform, false);
-			detail.transform.parent.SetParent(uiRoot, false);
+			detail.transform.SetParent(Node(uiRoot, "Game5").transform, false);
+			GameObject panel = Obj(detail, "mPanel");
+			panel.name = UIPageHelper.GetInfoDetailUIName();
+			panel.transform.SetParent(uiRoot, false);
+			panel.SetActive(false);
+			ui.gameObject.SetActive(true);
 			detail.gameObject.SetActive(true);
 			Point3DPlayerInfo seat = Seat3D("0");
 			seat.SetPlayerInfo(new RoomMember { name = "Ned", jetton = 70, bReady = true });
 			seat.OnInfoClick();
+			Assert.True(panel.activeSelf);
 			Assert.Equal(("Ned", "70"), (Part<Text>(detail, "mNameText").text, Part<Text>(detail, "mCoinText").text));
-
-			// The detail page in front: a click closes it.
-			InfoDetailForPointGame page = Make<InfoDetailForPointGame>(UIPageHelper.GetInfoDetailUIName());
-			page.transform.SetParent(uiRoot, false);
-			page.gameObject.SetActive(true);
 			seat.OnInfoClick();
-			Assert.False(page.gameObject.activeSelf);
+			Assert.False(panel.activeSelf);
 		}
 
 		[Fact]
