@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,9 +26,11 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// The game message that carries the jackpot query's reply.
+    /// The game messages that carry the jackpot query's reply and the answer to leaving the table.
     /// </summary>
     private const int SUBS_QUERY_JACKPOT = 19;
+
+    private const int SUBS_LEAVE = 3;
 
     private static UIGame30Root _instance;
 
@@ -220,9 +223,10 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// 游戏消息: each message of the table passes the logic-sequence check (clb) first, and one out
-    /// of step is dropped. The jackpot query's reply refreshes the jackpots; the save's reply (17)
-    /// brings the coins won, the start's (18) the hand (OnGameStart).
+    /// 游戏消息: the leave answer (OnLeave); the replies that carry a logic sequence pass its check
+    /// (clb) first, and one out of step is dropped: the jackpot query's reply refreshes the
+    /// jackpots, the save's reply (17) brings the coins won, the start's (18) the hand
+    /// (OnGameStart). Other messages are left alone.
     /// </summary>
     private void OnCommonMessage(int eventId, object data)
     {
@@ -231,38 +235,85 @@ public partial class UIGame30Root
         {
             return;
         }
-        if (msg.subcmd == SUBS_QUERY_JACKPOT)
+        if (msg.subcmd == SUBS_LEAVE)
+        {
+            OnLeave(JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(msg.body.privatedata));
+        }
+        else if (msg.subcmd == SUBS_QUERY_JACKPOT)
         {
             var jackpot = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata);
             if (!clb(jackpot.logicSeq))
             {
                 wse(jackpot);
             }
-            return;
         }
-        var reply = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
-        if (clb(reply.logicSeq))
+        else if (msg.subcmd == 17 || msg.subcmd == 18)
         {
-            return;
-        }
-        if (msg.subcmd == 17)
-        {
-            myWinCoin = reply.winCoin;
-        }
-        else if (msg.subcmd == 18)
-        {
-            OnGameStart(reply);
+            var reply = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
+            if (clb(reply.logicSeq))
+            {
+                return;
+            }
+            if (msg.subcmd == 17)
+            {
+                myWinCoin = reply.winCoin;
+            }
+            else
+            {
+                OnGameStart(reply);
+            }
         }
     }
 
     /// <summary>
+    /// 退出游戏回调: another player's leave changes nothing here. For the player's own, the wait
+    /// mask closes; a refusal shows its reason, a granted leave sets the coins (-999999999 marks
+    /// none) and goes home.
+    /// </summary>
+    private void OnLeave(JokerPokerProto.SC_SUBS_LEAVE reply)
+    {
+        if (reply.levelPlayerId != LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+        {
+            return;
+        }
+        UIManager.Close(UIManager.UI_WAIT_MASK);
+        if (!reply.result)
+        {
+            GameManager.ShowMessageTips(reply.reason, GameManager.MessageType.enType_Tip, string.Empty);
+            return;
+        }
+        if (reply.jetton > -999999999L)
+        {
+            LMMonoSingleton<LoginManager>.GetInstance().SetAllCoin(reply.jetton);
+        }
+        GameStateManager.ChangeState("CStateHome", false);
+    }
+
+    /// <summary>
     /// 游戏开始: closes the wait mask that clk shows and takes the hand: a hand runs (Gaming) from
-    /// its deal until its result. The win type shows on both layouts, its odds row lit once the
-    /// hand is over, and a jackpot reward (1 big, 2 small) shows the banner.
+    /// its deal until its result. A deal starts clean: the last hand's holds released (wsw) and
+    /// every odds row unlit on both layouts. The win type shows on both layouts, none when it is 0,
+    /// its odds row lit once the hand is over, and a jackpot reward (1 big, 2 small) shows the
+    /// banner.
     /// </summary>
     private void OnGameStart(JokerPokerProto.SC_SUBS_GAME_START reply)
     {
         UIManager.Close(UIManager.UI_WAIT_MASK);
+        if (reply.isDeal)
+        {
+            foreach (int index in myCard.ToArray())
+            {
+                wsw(index);
+            }
+            foreach (GameObject row in cardTypeOdds.Concat(cardTypeOddsS))
+            {
+                row.transform.Find("name").GetComponent<Outline>().enabled = false;
+                row.transform.Find("num").GetComponent<Outline>().enabled = false;
+                row.transform.Find("Image").gameObject.SetActive(false);
+            }
+        }
+        winCardType.transform.Find("WIN").gameObject.SetActive(reply.cardWinType != 0);
+        winCardTypeS.transform.Find("WIN").gameObject.SetActive(reply.cardWinType != 0);
         isDeal = reply.isDeal;
         cardWinType = reply.cardWinType;
         myWinCoin = reply.winCoin;

@@ -57,4 +57,20 @@ namespace JokerPokerProto
 
 		public long onlineJackpotScore;
 	}
+
+	/// <summary>
+	/// The answer to leaving the table: whose leave, whether it is granted, its reason and the
+	/// player's coins (-999999999 for none).
+	/// </summary>
+	[Serializable]
+	public class SC_SUBS_LEAVE
+	{
+		public string levelPlayerId;
+
+		public bool result;
+
+		public string reason;
+
+		public long jetton;
+	}
 }

@@ -25,6 +25,8 @@ namespace Game.Tests
 			Page<UIBankGartaroPage>(UIManager.bae());
 			Page<Transform>(UIManager.UI_WAIT_MASK);
 			Page<Transform>(UIManager.sn);
+			Page<UILobby>(UIManager.UI_LOBBY);
+			LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { id = "me", coin = 100 };
 			Enter("30", Room(1, 2, 5, 10, 20, 50, 100));
 		}
 
@@ -243,6 +245,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheNextDealStartsWithNoHoldLitRowOrWinArtOfTheLastHand()
+		{
+			// A message the table does not take passes no sequence check.
+			Reply("30", 7, new SC_SUBS_GAME_START());
+			Hand(true, 4, 0);
+			Click("fiveHoldBtn3");
+			Click("fiveHoldBtnS0");
+			Hand(false, 4, 50);
+			Assert.True(Shown("cardTypeOdds3/Image") && Shown("fiveHoldS0/ImageC"));
+
+			Hand(true, 0, 0);
+			Engine.Run(0.2f, 0.05f);
+			foreach (int i in new[] { 0, 3 })
+			{
+				Assert.False(Shown("fiveHold" + i + "/ImageC") || Find<Image>("fiveHoldS" + i).enabled);
+				Assert.True(Shown("fiveHoldBtn" + i) && Shown("fiveHoldBtnS" + i));
+				Assert.Equal(-26f, Find<Transform>("fiveHold" + i).localPosition.y, 3);
+			}
+			Assert.False(Shown("cardTypeOdds3/Image") || Shown("cardTypeOddsS3/Image") || Find<Outline>("cardTypeOddsS3/num").enabled);
+			Assert.False(Shown("winCardType/WIN") || Shown("winCardTypeS/WIN"));
+
+			Hand(false, 12, 0);
+			Assert.True(Shown("winCardType/WIN") && Shown("cardTypeOddsS11/Image"));
+			Assert.False(Shown("cardTypeOdds3/Image"));
+		}
+
+		[Fact]
 		public void TheJackpotReplyShowsTheCountersAndABigJackpotShowsItOnTheBigBanner()
 		{
 			Reply("30", 19, new SC_SUBS_QUERY_JACKPOT { logicSeq = 3, localJackpotScore = 1234, onlineJackpotScore = 56789 });
@@ -292,6 +321,21 @@ namespace Game.Tests
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
 			Assert.Equal("{\"cmd\":32}", Sent());
 			Assert.NotNull(GameObject.Find(UIManager.UI_WAIT_MASK));
+
+			// The leave answer: another player's changes nothing, a refusal shows its reason and
+			// keeps the table, a granted one brings its coins home.
+			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "other", result = true, jetton = 5 });
+			Assert.NotNull(GameObject.Find(UIManager.UI_WAIT_MASK));
+			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
+			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
+			Assert.Equal("not now", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
+			Assert.Equal(new object[] { "CStateGame", 100L }, new object[] { GameStateManager.yw(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Click("backBtn");
+			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900 });
+			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
+			Assert.Equal(new object[] { "CStateHome", 900L }, new object[] { GameStateManager.yw(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Assert.NotNull(GameObject.Find(UIManager.UI_LOBBY));
 		}
 
 		[Fact]
