@@ -298,7 +298,11 @@ class InfiniteLoopView : MonoBehaviour
         }
 
         string newEventGameId = LMMonoSingleton<LoginManager>.GetInstance().CenterGameId.ToString();
-        m_iStartIndex = m_ItemLst.FindIndex(p => p.name.CompareTo(newEventGameId) == 0);
+        int eventIndex = m_ItemLst.FindIndex(p => p.name.CompareTo(newEventGameId) == 0);
+        if (eventIndex >= 0)
+        {
+            m_iStartIndex = eventIndex;
+        }
     }
 
     protected void LerpValue(float originValue, float targetValue, bool lerpMove = false)
@@ -547,8 +551,8 @@ class InfiniteLoopView : MonoBehaviour
         m_ItemLst.AddRange(GetComponentsInChildren<InfiniteLoopViewItem>());
         if (m_ItemLst.Count > 0)
         {
-            // Can overwrite m_iStartIndex with the event game's index. FindIndex returns -1 when
-            // there is none, and the Clamp further down maps that to 0.
+            // Overwrites m_iStartIndex with the event game's index when there is one; otherwise
+            // the inspector's start index stays.
             SetGameIconPriority();
         }
         int count = m_ItemLst.Count;

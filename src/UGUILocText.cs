@@ -63,7 +63,8 @@ public class UGUILocText : MonoBehaviour
 	public void SetLocType(a type)
 	{
 		// Storing the enum's integer means a positive value here overrides locType on later
-		// refreshes.
+		// refreshes; locType takes the key too, for the zero value.
+		this.locType = type;
 		this.locID = (int)type;
 		this.UpdateText();
 	}

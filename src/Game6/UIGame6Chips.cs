@@ -180,14 +180,14 @@ namespace Game6
 
         private void PriSetShadowBonusValue(long value)
         {
-            // Zero clears the text and stops its endless flash. Any other value restarts the
-            // flash.
+            // The running endless flash is stopped first. Zero clears the text; any other value
+            // restarts the flash.
+            if (mFullWinTween != null)
+            {
+                mFullWinTween.Kill(false);
+            }
             if (value == 0)
             {
-                if (mFullWinTween != null)
-                {
-                    mFullWinTween.Kill(false);
-                }
                 mBonusShadowText.text = string.Empty;
                 return;
             }
@@ -661,7 +661,7 @@ namespace Game6
             Text curText = mJackPotRoot.transform.GetChild((int)startType).GetComponent<Text>();
             Text targetText = mJackPotRoot.transform.GetChild((int)jappyType).GetComponent<Text>();
             // The start row's label and value flash for the whole chase and are removed once it
-            // settles.
+            // settles, unless it is the winning row.
             mJappyTween[1] = ControlTextFlashing(curText, true);
             mJappyTween[2] = ControlTextFlashing(curText.transform.GetChild(0).GetComponent<Text>(), true);
             mJappyTween[3] = null;
@@ -691,11 +691,19 @@ namespace Game6
                             //固定閃亮
                             mJackPotRoot.transform.GetChild((int)curJappyType).transform.Find("Mask").GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
                             // When the winning row is the starting row, its text is already
-                            // flashing through tweens 1 and 2, so no second pair is started.
+                            // flashing through tweens 1 and 2, so no second pair is started: the
+                            // pair moves to slots 3 and 4 and is not removed when the chase settles.
                             if (curText != targetText)
                             {
                                 mJappyTween[3] = ControlTextFlashing(targetText, true);
                                 mJappyTween[4] = ControlTextFlashing(targetText.transform.GetChild(0).GetComponent<Text>(), true);
+                            }
+                            else
+                            {
+                                mJappyTween[3] = mJappyTween[1];
+                                mJappyTween[4] = mJappyTween[2];
+                                mJappyTween[1] = null;
+                                mJappyTween[2] = null;
                             }
                             break;
                         }

@@ -514,8 +514,8 @@ namespace Game6
         /// <param name="isShow"></param>
         public void ShowFulButton(bool isShow)
         {
-            // The sprite shows whether the full-house button is usable. The listener is attached
-            // only in the enabled state.
+            // The sprite shows whether the full-house button is usable. The listener is attached,
+            // once, only in the enabled state.
             if (!isShow)
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mGrayBtnSprite;
@@ -524,6 +524,7 @@ namespace Game6
             else
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mFULBtnSprite;
+                mFullHouseBtn.onClick.RemoveListener(HandleFullHouseOpenEvent);
                 mFullHouseBtn.onClick.AddListener(HandleFullHouseOpenEvent);
             }
             // This also toggles the coin-out button, overriding what ShowCoinButton last set for

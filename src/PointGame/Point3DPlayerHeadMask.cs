@@ -27,12 +27,11 @@ namespace PointGame
 		/// </summary>
 		public void UpdateMatColor()
 		{
-			if (m_HeadMaskMaterial != null)
+			if (m_HeadMaskMaterial == null)
 			{
-				m_HeadMaskMaterial.SetFloat("_Angle", _curFillAmount * 360f);
+				return;
 			}
-			// The color branch runs even when the material is unassigned, so a missing material
-			// throws here.
+			m_HeadMaskMaterial.SetFloat("_Angle", _curFillAmount * 360f);
 			if (_curFillAmount >= 0.75f)
 			{
 				m_HeadMaskMaterial.color = redColor;

@@ -192,7 +192,7 @@ namespace PointGame
                 if (information.feeJetton > 0)
                 {
                     _strBuilder.Append("\n");
-                    _strBuilder.Append(LocManager.GetInstance().GetString(Language.KEY_GAME5_FEE).Replace("{MONEY}",information.feeJetton.ToString()));
+                    _strBuilder.Append(LocManager.GetInstance().GetString(Language.KEY_GAME5_FEE).Replace("{MONEY}",UtilityMethod.ProcessMoney(information.feeJetton)));
                 }
                 m_ChipText.text = _strBuilder.ToString();
             }

@@ -1752,8 +1752,6 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.ShowPlayerInfo(member);
-                        // The fold flag is reset only in Game mode; a Watch-mode seat keeps
-                        // whatever fold state it had.
                         IsPlayerFold = false;
                     }
                 }
@@ -1768,6 +1766,7 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.ShowPlayerInfo(member);
+                        IsPlayerFold = false;
                     }
                 }
             }
@@ -1858,8 +1857,6 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
                         mUIGame4PlayerPokerGame.ShowPlayerInfo(member);
-                        // The fold flag is reset only in Game mode; a Watch-mode seat keeps
-                        // whatever fold state it had.
                         IsPlayerFold = false;
                     }
                 }
@@ -1874,6 +1871,7 @@ namespace PointGame
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         mUIGame4PlayerPokerWatch.ShowPlayerInfo(member);
+                        IsPlayerFold = false;
                     }
                 }
             }

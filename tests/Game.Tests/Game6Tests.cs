@@ -225,6 +225,8 @@ namespace Game.Tests
 		public void UserBarButtonsSendTheirRequestsAndBetNeedsTheBlind()
 		{
 			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_waitBet_1, "p1") } });
+			Assert.Equal(2, Printed(() => Invoke("mUserBar/mFullHouseBtn")).Split("sound SevenPoker_CLICK").Length);
 			Invoke("mUserBar/mBetButton");
 			AssertSent("6", 4, "{\"betType\":5}");
 			Reply("6", 6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3 } });
