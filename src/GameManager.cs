@@ -16,7 +16,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 
 	private JosnConfigData mJsonData;
 
-	private mw mCurFunc;
+	private FuncType mCurFunc;
 
 	private string mCurGameId;
 
@@ -32,7 +32,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 			GameObject page = UIManager.Show(UIManager.zt(), false);
 			if (page != null)
 			{
-				page.GetComponent<UIMessageBoxPage>().ccp(nf.enMessageBoxType_OK, title, message, null);
+				page.GetComponent<UIMessageBoxPage>().ccp(MessageBoxType.enMessageBoxType_OK, title, message, null);
 			}
 		}
 		else
@@ -56,7 +56,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 	/// <summary>
 	/// Sets the function page the player is on.
 	/// </summary>
-	public void bfo(mw func)
+	public void bfo(FuncType func)
 	{
 		this.mCurFunc = func;
 	}
@@ -107,7 +107,7 @@ public class IPData
 /// <summary>
 /// The function pages of the program.
 /// </summary>
-public enum mw
+public enum FuncType
 {
 	enFunc_Default,
 	enFunc_SevenPage,

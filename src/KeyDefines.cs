@@ -1,7 +1,7 @@
 /// <summary>
 /// The text keys of the lobby and the shared pages; their names are the keys of the phrase table.
 /// </summary>
-public enum a
+public enum LobbyTextKey
 {
 	KEY_REGISTER_SUCCESS = 1,
 	KEY_NOTICE_TITLE,
@@ -22,13 +22,13 @@ public enum LocType
 /// <summary>
 /// Game 19's text keys.
 /// </summary>
-public enum s
+public enum Game19TextKey
 {
 }
 
 /// <summary>
 /// The text kinds a game's LocManagerBase reads.
 /// </summary>
-public enum t
+public enum TextKind
 {
 }

@@ -29,7 +29,7 @@ public static class KeyWord
 
 	public const int xb = 0;
 
-	public enum a
+	public enum GameKind
 	{
 	}
 }

@@ -12,7 +12,7 @@ public class LocManager : LMMonoSingleton<LocManager>
 	/// <summary>
 	/// Game 4's text when the coins are short of the room's minimum to sit down.
 	/// </summary>
-	public const a KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH = a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH;
+	public const LobbyTextKey KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH = LobbyTextKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH;
 
 	private Dictionary<string, string> mPhrases;
 

@@ -3,9 +3,9 @@
 /// </summary>
 internal abstract class LocManagerBase
 {
-	internal abstract KeyWord.a GetGameName();
+	internal abstract KeyWord.GameKind GetGameName();
 	internal abstract void Init();
-	internal abstract string GetText(int a, t b);
+	internal abstract string GetText(int a, TextKind b);
 	internal abstract string GetSoundName(int a);
 	protected virtual void ReleaseResources()
 	{

@@ -382,7 +382,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                     UITipsPage component = gameObject.GetComponent<UITipsPage>();
                     if (component != null)
                     {
-                        component.ceo(LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_REGISTER_SUCCESS), 1f);
+                        component.ceo(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_REGISTER_SUCCESS), 1f);
                     }
                 }
                 //回到大厅
@@ -451,7 +451,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         {
                             UnityEngine.Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
                             this.updateUrl = sC_CMD_LOGIN.body.updateUrl;
-                            component.ccp(nf.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_VERSION_IS_OLD), new nh(this.OnUpdateConfirm));
+                            component.ccp(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_VERSION_IS_OLD), new MessageBoxCallback(this.OnUpdateConfirm));
                         }
                         else
                         {
@@ -470,7 +470,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
     }
 
-    private void OnUpdateConfirm(ng box)
+    private void OnUpdateConfirm(UIEventType box)
     {
         UIManager.Close(UIManager.zt());
         Application.OpenURL(this.updateUrl);
@@ -825,7 +825,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void EnterHome()
     {
         LMMonoSingleton<GameManager>.GetInstance().bfk(true);
-        LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_Default);
+        LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_Default);
         GameStateManager.ChangeState("CStateHome", false);
         LMMonoSingleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }

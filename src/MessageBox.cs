@@ -1,7 +1,7 @@
 /// <summary>
 /// The buttons a message box shows.
 /// </summary>
-public enum nf
+public enum MessageBoxType
 {
 	enMessageBoxType_OK,
 	enMessageBoxType_OK_CACNEL
@@ -10,7 +10,7 @@ public enum nf
 /// <summary>
 /// The button pressed on a message box.
 /// </summary>
-public enum ng
+public enum UIEventType
 {
 	enUIEventType_OK,
 	enUIEventType_CANCEL
@@ -19,4 +19,4 @@ public enum ng
 /// <summary>
 /// Told which button closed a message box.
 /// </summary>
-public delegate void nh(ng eventType);
+public delegate void MessageBoxCallback(UIEventType eventType);

@@ -133,7 +133,7 @@ public enum EAudioType
 /// <summary>
 /// The common sounds.
 /// </summary>
-public enum mt
+public enum CommonSound
 {
 	/// <summary>
 	/// The button click.

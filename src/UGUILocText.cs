@@ -5,7 +5,7 @@ public class UGUILocText : MonoBehaviour
 {
 	public int locID;
 
-	public a locType;
+	public LobbyTextKey locType;
 	/// <summary>
 	/// Refreshes on every enable, so a label shown again picks up the current language.
 	/// </summary>
@@ -21,7 +21,7 @@ public class UGUILocText : MonoBehaviour
 		// key.
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetString((a)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((LobbyTextKey)this.locID);
 		}
 		else
 		{
@@ -44,7 +44,7 @@ public class UGUILocText : MonoBehaviour
 		string text = "";
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetString((a)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((LobbyTextKey)this.locID);
 		}
 		else
 		{
@@ -60,7 +60,7 @@ public class UGUILocText : MonoBehaviour
 		}
 	}
 
-	public void SetLocType(a type)
+	public void SetLocType(LobbyTextKey type)
 	{
 		// Storing the enum's integer means a positive value here overrides locType on later
 		// refreshes; locType takes the key too, for the zero value.
@@ -96,7 +96,7 @@ public class UGUILocText : MonoBehaviour
 		this.UpdateText();
 	}
 
-	public void AssignLocType(a type)
+	public void AssignLocType(LobbyTextKey type)
 	{
 		this.locID = (int)type;
 		this.UpdateText();

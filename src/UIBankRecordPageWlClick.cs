@@ -15,7 +15,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 		if (eventData.pointerEnter != null)
 		{
 			string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mt.xs);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(CommonSound.xs);
 			text = text.Split(new char[]
 			{
 				' '
@@ -59,7 +59,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			// Requires a sibling named "time" with a Text component under the same parent; if it
 			// is missing, Find returns null and this line throws.
 			string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mt.xs);
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(CommonSound.xs);
 			// Only the part before the first space is kept, so a cell reading "date time" sends
 			// just the date. Text without a space is passed whole.
 			text = text.Split(new char[]

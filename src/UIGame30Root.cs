@@ -406,7 +406,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else if (useFormat)
         {
-            text = mp.bds(value);
+            text = NumberFormat.GroupThousands(value);
         }
         else
         {
@@ -455,7 +455,7 @@ public partial class UIGame30Root : MonoBehaviour
             // When no local jackpot value has arrived yet, it is taken from the digits of a
             // localized text with every non-digit stripped; Convert.ToInt32 throws if that text
             // holds no digits or too many.
-            localStart = Convert.ToInt32(Regex.Replace(LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.FIVE_JIANGONGSHI), "[^0-9]*", ""));
+            localStart = Convert.ToInt32(Regex.Replace(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.FIVE_JIANGONGSHI), "[^0-9]*", ""));
         }
 
         cln(isBig, localStart, onlineStart);
@@ -543,7 +543,7 @@ public partial class UIGame30Root : MonoBehaviour
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -551,15 +551,15 @@ public partial class UIGame30Root : MonoBehaviour
     /// 退出处理
     /// </summary>
     /// <param name="command"></param>
-    private void ckm(ng command)
+    private void ckm(UIEventType command)
     {
         // The box is closed for both answers; only OK leaves the room, tells the game manager, and
         // sends the back-to-lobby command 32.
         UIManager.Close(UIManager.zt());
-        if (command == ng.enUIEventType_OK)
+        if (command == UIEventType.enUIEventType_OK)
         {
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
-            LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_5Joker);
+            LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_5Joker);
             LMMonoSingleton<GameManager>.GetInstance().bfm("30");
             NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
         }
@@ -628,7 +628,7 @@ public partial class UIGame30Root : MonoBehaviour
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -637,7 +637,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckn()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mt.xs);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(CommonSound.xs);
         Debug.Log("现金兑换");
         // The live app outside Windows opens its own bank page; every other build chooses between
         // the vertical and standard bank page by the bank rule flag.

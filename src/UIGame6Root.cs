@@ -511,18 +511,18 @@ public class UIGame6Root : MonoBehaviour
 	private void OnExitClick()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
-		LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
+		LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_SevenPage);
 		LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
-		string title = LMMonoSingleton<LocManager>.GetInstance().GetString(a.KEY_NOTICE_TITLE);
-		string content = LMMonoSingleton<LocManager>.GetInstance().GetString(a.KEY_ESCAPE_TABLE);
-		ShowMessageBox(nf.enMessageBoxType_OK_CACNEL, title, content, OnExitConfirm);
+		string title = LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE);
+		string content = LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_ESCAPE_TABLE);
+		ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, title, content, OnExitConfirm);
 	}
-	private void OnExitConfirm(ng eventType)
+	private void OnExitConfirm(UIEventType eventType)
 	{
 		UIManager.Close(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
-		if (eventType == ng.enUIEventType_OK)
+		if (eventType == UIEventType.enUIEventType_OK)
 		{
-			LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_SevenPage);
+			LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_SevenPage);
 			LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
 			UIManager.Show(UIManager.UI_WAIT_MASK, false);
 			string text = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -979,7 +979,7 @@ public class UIGame6Root : MonoBehaviour
 	/// <summary>
 	/// The TISHI page is loaded without a null check, unlike the other page loaders here.
 	/// </summary>
-	private void ShowMessageBox(nf boxType, string title, string content, nh callback)
+	private void ShowMessageBox(MessageBoxType boxType, string title, string content, MessageBoxCallback callback)
 	{
 		GameObject page = UIManager.Show(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
 		Game6.UIGame6TishiPage tishiPage = page.GetComponent<Game6.UIGame6TishiPage>();

@@ -19,27 +19,27 @@ public class UIMessageBoxPage : MonoBehaviour
 	[SerializeField]
 	private Button mCancelButton;
 
-	private nh mCallback;
+	private MessageBoxCallback mCallback;
 
 	private void Awake()
 	{
-		this.mOkButton.onClick.AddListener(() => this.OnButtonClick(ng.enUIEventType_OK));
-		this.mCancelButton.onClick.AddListener(() => this.OnButtonClick(ng.enUIEventType_CANCEL));
+		this.mOkButton.onClick.AddListener(() => this.OnButtonClick(UIEventType.enUIEventType_OK));
+		this.mCancelButton.onClick.AddListener(() => this.OnButtonClick(UIEventType.enUIEventType_CANCEL));
 	}
 
-	public void ccp(nf type, string title, string text, nh callback)
+	public void ccp(MessageBoxType type, string title, string text, MessageBoxCallback callback)
 	{
 		this.mTitleText.text = title;
 		// The phrases mark their line breaks with <br>, as the labels read them.
 		this.mContentText.text = text == null ? string.Empty : text.Replace("<br>", "\n");
-		this.mCancelButton.gameObject.SetActive(type == nf.enMessageBoxType_OK_CACNEL);
+		this.mCancelButton.gameObject.SetActive(type == MessageBoxType.enMessageBoxType_OK_CACNEL);
 		this.mCallback = callback;
 	}
 
-	private void OnButtonClick(ng eventType)
+	private void OnButtonClick(UIEventType eventType)
 	{
 		UIManager.Close(UIManager.zt());
-		nh callback = this.mCallback;
+		MessageBoxCallback callback = this.mCallback;
 		this.mCallback = null;
 		if (callback != null)
 		{

@@ -46,9 +46,9 @@ public class UITakeCoinPage : MonoBehaviour
 		this.mGameId = gameId;
 		this.mRoomId = roomId;
 		this.mChairId = chairId;
-		this.mTakeCoinText.text = mp.bds(this.mTakeCoin);
-		this.mMinCoinText.text = mp.bds(minGold);
-		this.mMaxCoinText.text = mp.bds(maxGold);
+		this.mTakeCoinText.text = NumberFormat.GroupThousands(this.mTakeCoin);
+		this.mMinCoinText.text = NumberFormat.GroupThousands(minGold);
+		this.mMaxCoinText.text = NumberFormat.GroupThousands(maxGold);
 	}
 
 	/// <summary>

@@ -3,12 +3,12 @@ using System.Globalization;
 /// <summary>
 /// Number formats.
 /// </summary>
-public static class mp
+public static class NumberFormat
 {
 	/// <summary>
 	/// The number with thousands separators.
 	/// </summary>
-	public static string bds(long value)
+	public static string GroupThousands(long value)
 	{
 		return value.ToString("N0", CultureInfo.InvariantCulture);
 	}

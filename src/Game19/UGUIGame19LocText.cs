@@ -12,7 +12,7 @@ public class UGUIGame19LocText : MonoBehaviour {
 		string text = string.Empty;
 		// Zero or negative locID means no numeric id, so the named key locType is used instead.
 		if (this.locID > 0) {
-			text = LMMonoSingleton<LocManager>.GetInstance().GetString((s) this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((Game19TextKey) this.locID);
 		} else {
 			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
@@ -46,7 +46,7 @@ public class UGUIGame19LocText : MonoBehaviour {
 		this.Refresh();
 	}
 
-	public void SetLocId(s new_id) {
+	public void SetLocId(Game19TextKey new_id) {
 		this.locID = ( int ) new_id;
 		this.Refresh();
 	}
@@ -58,7 +58,7 @@ public class UGUIGame19LocText : MonoBehaviour {
 
 		string text = string.Empty;
 		if (this.locID > 0) {
-			text = LMMonoSingleton<LocManager>.GetInstance().GetString((s) this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetString((Game19TextKey) this.locID);
 		} else {
 			text = LMMonoSingleton<LocManager>.GetInstance().GetString(this.locType);
 		}
@@ -86,13 +86,13 @@ public class UGUIGame19LocText : MonoBehaviour {
 		this.Refresh();
 	}
 
-	public void SetTextLocId(s new_id) {
+	public void SetTextLocId(Game19TextKey new_id) {
 		this.locID = ( int ) new_id;
 		this.Refresh();
 	}
 
 	public int locID;
 
-	public s locType;
+	public Game19TextKey locType;
 }
 }

@@ -288,7 +288,7 @@ public class UIGame21ForUI : MonoBehaviour
 	public IEnumerator jlc(long totalWin)
 	{
 		this.m_CoinRain.SetActive(true);
-		this.m_CoinRainText.text = mp.bds(totalWin);
+		this.m_CoinRainText.text = NumberFormat.GroupThousands(totalWin);
 		yield return new WaitForSeconds(COIN_RAIN_TIME);
 		this.m_CoinRain.SetActive(false);
 	}
@@ -296,6 +296,6 @@ public class UIGame21ForUI : MonoBehaviour
 	private void SetShownWin(long win)
 	{
 		this.mShownWin = win;
-		this.m_WinText.text = mp.bds(win);
+		this.m_WinText.text = NumberFormat.GroupThousands(win);
 	}
 }

@@ -62,7 +62,7 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// </summary>
 	public void jnr(long win)
 	{
-		this.m_WinText.text = mp.bds(win);
+		this.m_WinText.text = NumberFormat.GroupThousands(win);
 	}
 
 	/// <summary>
@@ -70,7 +70,7 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// </summary>
 	public void jnq(long bet)
 	{
-		this.m_BetText.text = mp.bds(bet);
+		this.m_BetText.text = NumberFormat.GroupThousands(bet);
 	}
 
 	/// <summary>
@@ -107,6 +107,6 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	private void SetShownCoin(long coin)
 	{
 		this.mShownCoin = coin;
-		this.m_CoinText.text = mp.bds(coin);
+		this.m_CoinText.text = NumberFormat.GroupThousands(coin);
 	}
 }

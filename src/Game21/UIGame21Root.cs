@@ -559,7 +559,7 @@ namespace Game21
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
+                    messageBox.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
                 }
             }
         }
@@ -837,7 +837,7 @@ namespace Game21
         }
         internal void BackToLobby()
         {
-            LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_BirdParty);
+            LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_BirdParty);
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
@@ -845,9 +845,9 @@ namespace Game21
             string js = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
             NetworkManager.Send(js, false);
         }
-        private void OnLeaveConfirm(ng result)
+        private void OnLeaveConfirm(UIEventType result)
         {
-            if (result == ng.enUIEventType_OK)
+            if (result == UIEventType.enUIEventType_OK)
             {
                 BackToLobby();
             }

@@ -81,7 +81,7 @@ public class UIGame4PlayerChip : MonoBehaviour
 	{
 		this.Init();
 		base.gameObject.SetActive(true);
-		this.mChipText.text = mp.bds(chip);
+		this.mChipText.text = NumberFormat.GroupThousands(chip);
 		this.mTween = base.transform.DOScale(1f, CHIP_TIME);
 		if (isToPot)
 		{

@@ -144,7 +144,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	public void SetAllChips(long chip)
 	{
 		this.mCoin = chip;
-		this.mCoinText.text = mp.bds(chip);
+		this.mCoinText.text = NumberFormat.GroupThousands(chip);
 	}
 
 	/// <summary>
@@ -274,7 +274,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	protected void ShowBet(Enum betState, long turnChip)
 	{
 		this.mBetText.gameObject.SetActive(true);
-		this.mBetText.text = mp.bds(turnChip);
+		this.mBetText.text = NumberFormat.GroupThousands(turnChip);
 		this.mBetStateImage.gameObject.SetActive(true);
 		this.mBetStateImage.sprite = Resources.Load<Sprite>("BetState/" + betState.GetType().Name + betState);
 	}
@@ -422,6 +422,6 @@ public class UIGame4PlayerPoker : MonoBehaviour
 	protected void ShowResult(long chip)
 	{
 		this.mResultText.gameObject.SetActive(true);
-		this.mResultText.text = (chip > 0 ? "+" : string.Empty) + mp.bds(chip);
+		this.mResultText.text = (chip > 0 ? "+" : string.Empty) + NumberFormat.GroupThousands(chip);
 	}
 }

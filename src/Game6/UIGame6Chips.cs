@@ -104,7 +104,7 @@ namespace Game6
                 return;
             }
 
-            mCashText.text = "CASH: " + mp.bds(value);
+            mCashText.text = "CASH: " + NumberFormat.GroupThousands(value);
         }
 
         /// <summary>
@@ -341,16 +341,16 @@ namespace Game6
         {
             // The source array is read in reverse from index 10 down to 1. Index 0 is never shown,
             // so the array needs at least 11 entries, and text slot i maps to enJoppyType i.
-            mJappyValueTexts[0].text = mp.bds(jappyValue[10]);             // RoyalFlush
-            mJappyValueTexts[1].text = mp.bds(jappyValue[9]);                // FiveOfKind
-            mJappyValueTexts[2].text = mp.bds(jappyValue[8]);            // StraightFlush
-            mJappyValueTexts[3].text = mp.bds(jappyValue[7]);           // FourOfKind
-            mJappyValueTexts[4].text = mp.bds(jappyValue[6]);              // FullHouse
-            mJappyValueTexts[5].text = mp.bds(jappyValue[5]);                      // Flush
-            mJappyValueTexts[6].text = mp.bds(jappyValue[4]);                  // Straight
-            mJappyValueTexts[7].text = mp.bds(jappyValue[3]);            // ThreeOfKind
-            mJappyValueTexts[8].text = mp.bds(jappyValue[2]);                  // TwoPair
-            mJappyValueTexts[9].text = mp.bds(jappyValue[1]);                  // AcePair
+            mJappyValueTexts[0].text = NumberFormat.GroupThousands(jappyValue[10]);             // RoyalFlush
+            mJappyValueTexts[1].text = NumberFormat.GroupThousands(jappyValue[9]);                // FiveOfKind
+            mJappyValueTexts[2].text = NumberFormat.GroupThousands(jappyValue[8]);            // StraightFlush
+            mJappyValueTexts[3].text = NumberFormat.GroupThousands(jappyValue[7]);           // FourOfKind
+            mJappyValueTexts[4].text = NumberFormat.GroupThousands(jappyValue[6]);              // FullHouse
+            mJappyValueTexts[5].text = NumberFormat.GroupThousands(jappyValue[5]);                      // Flush
+            mJappyValueTexts[6].text = NumberFormat.GroupThousands(jappyValue[4]);                  // Straight
+            mJappyValueTexts[7].text = NumberFormat.GroupThousands(jappyValue[3]);            // ThreeOfKind
+            mJappyValueTexts[8].text = NumberFormat.GroupThousands(jappyValue[2]);                  // TwoPair
+            mJappyValueTexts[9].text = NumberFormat.GroupThousands(jappyValue[1]);                  // AcePair
             
             // Rows alternate colours: even rows are yellow and odd rows are white, for both the
             // label in mJackPotRoot and its value text.
@@ -988,7 +988,7 @@ namespace Game6
             }
             else if (isAddComma)
             {
-                str = mp.bds(inpValue);
+                str = NumberFormat.GroupThousands(inpValue);
             }
             else
             {

@@ -59,7 +59,7 @@ namespace Game6
 	/// </summary>
 	public class UIGame6TishiPage : UIMessageBoxPage
 	{
-		public void OpenMessageBox(nf type, string title, string content, nh callback)
+		public void OpenMessageBox(MessageBoxType type, string title, string content, MessageBoxCallback callback)
 		{
 			base.ccp(type, title, content, callback);
 		}

@@ -69,7 +69,7 @@ public static class UtilityMethod
 {
 	public static string ProcessMoney(long money)
 	{
-		return mp.bds(money);
+		return NumberFormat.GroupThousands(money);
 	}
 }
 

@@ -22,15 +22,15 @@ namespace Game.Tests
 		{
 			UGUILocText loc;
 			Text text = Label(out loc);
-			loc.locType = a.KEY_NOTICE_TITLE;
+			loc.locType = LobbyTextKey.KEY_NOTICE_TITLE;
 			loc.gameObject.SetActive(true);
 			Assert.Equal("Notice", text.text);
 
-			loc.SetLocId((int)a.KEY_VERSION_IS_OLD);
+			loc.SetLocId((int)LobbyTextKey.KEY_VERSION_IS_OLD);
 			Assert.Equal("Your version is too old.\nPlease update to the new version.", text.text);
 
-			loc.AssignLocType(a.KEY_REGISTER_SUCCESS);
-			loc.locType = a.KEY_NOTICE_TITLE;
+			loc.AssignLocType(LobbyTextKey.KEY_REGISTER_SUCCESS);
+			loc.locType = LobbyTextKey.KEY_NOTICE_TITLE;
 			loc.UpdateText();
 			Assert.Equal("Register success", text.text);
 
