@@ -186,7 +186,7 @@ public static class Program
 	private static string Screen()
 	{
 		LoginManager login = LoginManager.GetInstance();
-		StringBuilder text = new StringBuilder("---- screen, state " + GameStateManager.yw());
+		StringBuilder text = new StringBuilder("---- screen, state " + GameStateManager.GetCurState());
 		text.Append(", music " + (SoundManager.GetInstance().GetComponentsInChildren<AudioSource>()[0].mute ? "off" : "on"));
 		if (login.GetAccountBaseInfo() != null)
 		{

@@ -32,7 +32,7 @@ public class Boot : LMMonoSingleton<Boot>
 	/// <summary>
 	/// This device's token, made once and kept.
 	/// </summary>
-	public string rz()
+	public string GetDeviceToken()
 	{
 		string token = PlayerPrefs.GetString(DEVICE_TOKEN_KEY, string.Empty);
 		if (token == string.Empty)

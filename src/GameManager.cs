@@ -48,7 +48,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 	/// <summary>
 	/// The text the lobby shows for the reason the server gave for sending the player back.
 	/// </summary>
-	public static string bfz(string reason)
+	public static string GetBackReasonText(string reason)
 	{
 		return reason;
 	}
@@ -56,7 +56,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 	/// <summary>
 	/// Sets the function page the player is on.
 	/// </summary>
-	public void bfo(FuncType func)
+	public void SetCurFunc(FuncType func)
 	{
 		this.mCurFunc = func;
 	}
@@ -64,7 +64,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 	/// <summary>
 	/// Sets the game the player is in.
 	/// </summary>
-	public void bfm(string gameId)
+	public void SetCurGameId(string gameId)
 	{
 		this.mCurGameId = gameId;
 	}
@@ -72,7 +72,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 	/// <summary>
 	/// Sets whether the player is in the lobby.
 	/// </summary>
-	public void bfk(bool isInHome)
+	public void SetIsInHome(bool isInHome)
 	{
 		this.mIsInHome = isInHome;
 	}

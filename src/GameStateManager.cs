@@ -35,7 +35,7 @@ public class GameStateManager : LMMonoSingleton<GameStateManager>
 		if (state != "CStateGame")
 		{
 			// Out of the game the player sits in no room any more.
-			LobbyManager.GetInstance().bjz(null);
+			LobbyManager.GetInstance().SetSelectGame(null);
 		}
 		Debug.Log("state " + state);
 		ClientProto.SC_CMD_ROOM_ENTER_body room = LobbyManager.GetInstance().GetSelectGame();
@@ -52,7 +52,7 @@ public class GameStateManager : LMMonoSingleton<GameStateManager>
 	/// <summary>
 	/// The current state's name.
 	/// </summary>
-	public static string yw()
+	public static string GetCurState()
 	{
 		return GetInstance().mCurState;
 	}

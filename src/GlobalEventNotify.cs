@@ -12,7 +12,7 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 	/// <summary>
 	/// Adds a handler for the event.
 	/// </summary>
-	public void tc(int eventId, Action<int, object> handler)
+	public void AddEvent(int eventId, Action<int, object> handler)
 	{
 		Action<int, object> handlers;
 		this.mEvents.TryGetValue(eventId, out handlers);
@@ -22,7 +22,7 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 	/// <summary>
 	/// Removes a handler of the event.
 	/// </summary>
-	public void td(int eventId, Action<int, object> handler)
+	public void RemoveEvent(int eventId, Action<int, object> handler)
 	{
 		Action<int, object> handlers;
 		if (this.mEvents.TryGetValue(eventId, out handlers))

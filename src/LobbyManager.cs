@@ -38,7 +38,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// Sets the room entered; null clears it.
 	/// </summary>
-	public void bjz(ClientProto.SC_CMD_ROOM_ENTER_body selectGame)
+	public void SetSelectGame(ClientProto.SC_CMD_ROOM_ENTER_body selectGame)
 	{
 		this.mSelectGame = selectGame;
 	}
@@ -54,7 +54,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// The game messages that came while no table listened.
 	/// </summary>
-	public List<ClientProto.SC_CMD_GAME_MESSAGE> bkh()
+	public List<ClientProto.SC_CMD_GAME_MESSAGE> GetCachedMessages()
 	{
 		return this.mCachedMessages;
 	}
@@ -62,7 +62,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// Sets the reason the player was sent back to the lobby.
 	/// </summary>
-	public void bkb(string reason)
+	public void SetBackReason(string reason)
 	{
 		this.mBackReason = reason;
 	}
@@ -70,7 +70,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// The reason the player was sent back to the lobby.
 	/// </summary>
-	public string bka()
+	public string GetBackReason()
 	{
 		return this.mBackReason;
 	}
@@ -79,7 +79,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// Asks to enter the room with the coins taken to the table (-1 when none are chosen), at the
 	/// chair asked for (-1 when none is).
 	/// </summary>
-	public void bpm(string gameid, string roomid, long coin, int chair = -1)
+	public void RequestEnterRoom(string gameid, string roomid, long coin, int chair = -1)
 	{
 		ClientProto.CS_CMD_ROOM_ENTER request = new ClientProto.CS_CMD_ROOM_ENTER();
 		request.cmd = (int)MsgDef.CMD_ROOM_ENTER;
@@ -95,7 +95,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// Asks for the lobby's bank records of a day (the date as the record row shows it) from the
 	/// page given.
 	/// </summary>
-	public void bpc(int cmd, string date, int page)
+	public void RequestBankRecord(int cmd, string date, int page)
 	{
 		ClientProto.CS_CMD_QUERY_BANK_RECORD request = new ClientProto.CS_CMD_QUERY_BANK_RECORD();
 		request.cmd = cmd;
@@ -106,12 +106,12 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 	/// <summary>
-	/// Asks for the number game's bank records of a day; the same request as bpc under the number
-	/// game's command.
+	/// Asks for the number game's bank records of a day; the same request as RequestBankRecord under
+	/// the number game's command.
 	/// </summary>
-	public void bpd(int cmd, string date, int page)
+	public void RequestNumberGameBankRecord(int cmd, string date, int page)
 	{
-		this.bpc(cmd, date, page);
+		this.RequestBankRecord(cmd, date, page);
 	}
 
 	private void OnRoomEnterAck(NetMsg msg)
@@ -123,7 +123,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		// The table of this game already up takes the snapshot as a re-entry; otherwise the game
 		// state shows the table.
-		bool reenter = GameStateManager.yw() == "CStateGame" && this.mSelectGame != null && this.mSelectGame.gameid == reply.body.gameid;
+		bool reenter = GameStateManager.GetCurState() == "CStateGame" && this.mSelectGame != null && this.mSelectGame.gameid == reply.body.gameid;
 		this.mSelectGame = reply.body;
 		if (reenter)
 		{

@@ -412,7 +412,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         if (msg != null)
         {
-            ClientProto.SC_CMD_LOGIN sC_CMD_LOGIN = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(msg.bfc);
+            ClientProto.SC_CMD_LOGIN sC_CMD_LOGIN = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(msg.json);
 
             //记录游戏安装包下载路径
             this.GameDownloadUrlBase = sC_CMD_LOGIN.body.gameDownloadUrlBase;
@@ -484,7 +484,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
-            ClientProto.SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.bfc);
+            ClientProto.SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.json);
             if (sC_CMD_GAMELIST != null)
             {
                 UIManager.Close(UIManager.sn);
@@ -554,7 +554,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         if (msg != null)
         {
-            ClientProto.SC_CMD_SERVERLIST sC_CMD_SERVERLIST = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(msg.bfc);
+            ClientProto.SC_CMD_SERVERLIST sC_CMD_SERVERLIST = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(msg.json);
             if (sC_CMD_SERVERLIST != null)
             {
                 this.mServerListBody = sC_CMD_SERVERLIST.body;
@@ -575,12 +575,12 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.sn);
         if (msg != null)
         {
-            ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.bfc);
+            ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.json);
             if (sC_CMD_QUERY_CURRENTFIXROOM != null && sC_CMD_QUERY_CURRENTFIXROOM.body != null && sC_CMD_QUERY_CURRENTFIXROOM.body.isInRoom)
             {
                 string gameid = sC_CMD_QUERY_CURRENTFIXROOM.body.gameid;
                 string roomid = sC_CMD_QUERY_CURRENTFIXROOM.body.roomid;
-                LMMonoSingleton<LobbyManager>.GetInstance().bpm(gameid, roomid, -1L);
+                LMMonoSingleton<LobbyManager>.GetInstance().RequestEnterRoom(gameid, roomid, -1L);
             }
         }
     }
@@ -599,7 +599,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
-            ClientProto.SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(msg.bfc);
+            ClientProto.SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(msg.json);
             LoginManager.isGetAdUrl = true;
             if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
             {
@@ -650,7 +650,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         UnityEngine.Debug.LogError("APPiD:" + Application.identifier);
         //清空界面缓存
-        LMMonoSingleton<LobbyManager>.GetInstance().bjz(null);
+        LMMonoSingleton<LobbyManager>.GetInstance().SetSelectGame(null);
 
         //锁屏
         UIManager.Show(UIManager.sn, false);
@@ -661,7 +661,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_CMD_LOGIN.body.password = password;
         cS_CMD_LOGIN.body.version = LoginManager.version;
         cS_CMD_LOGIN.body.isLoginTwice = isLoginTwice;
-        cS_CMD_LOGIN.body.deviceToken = Boot.GetInstance().rz();
+        cS_CMD_LOGIN.body.deviceToken = Boot.GetInstance().GetDeviceToken();
         cS_CMD_LOGIN.body.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
         cS_CMD_LOGIN.body.website = LoginManager.isDownLoadFromWebSite;
         cS_CMD_LOGIN.body.media = "android";
@@ -706,7 +706,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     public void RequestUrlAd()
     {
-        LMMonoSingleton<LobbyManager>.GetInstance().bjz(null);
+        LMMonoSingleton<LobbyManager>.GetInstance().SetSelectGame(null);
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
         ClientProto.CS_GET_URL_AD cS_GET_URL_AD = new ClientProto.CS_GET_URL_AD();
         cS_GET_URL_AD.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
@@ -815,7 +815,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         Debug.LogError("applicationFocus:" + hasFocus + ":" + this.focusTime + ":" + Time.realtimeSinceStartup);
         if (hasFocus)
         {
-            if (this.focusTime > 0 && (Time.realtimeSinceStartup - this.focusTime > 200) && GameStateManager.yw() != "CStateLogin")
+            if (this.focusTime > 0 && (Time.realtimeSinceStartup - this.focusTime > 200) && GameStateManager.GetCurState() != "CStateLogin")
             {
                 UIManager.Show(UIManager.UI_WAIT_MASK, false);
             }
@@ -824,8 +824,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     public void EnterHome()
     {
-        LMMonoSingleton<GameManager>.GetInstance().bfk(true);
-        LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_Default);
+        LMMonoSingleton<GameManager>.GetInstance().SetIsInHome(true);
+        LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_Default);
         GameStateManager.ChangeState("CStateHome", false);
         LMMonoSingleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }

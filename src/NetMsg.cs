@@ -11,17 +11,17 @@ public class NetMsg
 	/// <summary>
 	/// The message's JSON as it was received.
 	/// </summary>
-	public string bfc;
+	public string json;
 
 	public NetMsg(string json)
 	{
-		this.bfc = json;
+		this.json = json;
 		this.cmd = JsonUtility.FromJson<Head>(json).cmd;
 	}
 
 	public T Parse<T>()
 	{
-		return JsonUtility.FromJson<T>(this.bfc);
+		return JsonUtility.FromJson<T>(this.json);
 	}
 
 	[Serializable]

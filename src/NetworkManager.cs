@@ -112,7 +112,7 @@ public class NetworkManager : LMMonoSingleton<NetworkManager>
 	/// <summary>
 	/// Sets the time at which a dropped connection is made again to the last server.
 	/// </summary>
-	public static void byr(float time)
+	public static void SetReconnectTime(float time)
 	{
 		GetInstance().mReconnectTime = time;
 	}
@@ -120,7 +120,7 @@ public class NetworkManager : LMMonoSingleton<NetworkManager>
 	/// <summary>
 	/// Drops the connection at once.
 	/// </summary>
-	public static void bzi()
+	public static void CloseConnection()
 	{
 		GetInstance().Disconnect();
 	}

@@ -26,12 +26,12 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 				if (type == UIBankRecordPageWlClick.RecordType.NumberGame)
 				{
 					Debug.Log("cur is number game 。。。。 ");
-					LMMonoSingleton<LobbyManager>.GetInstance().bpd(88, text, 1);
+					LMMonoSingleton<LobbyManager>.GetInstance().RequestNumberGameBankRecord(88, text, 1);
 				}
 			}
 			else
 			{
-				LMMonoSingleton<LobbyManager>.GetInstance().bpc(67, text, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().RequestBankRecord(67, text, 1);
 			}
 		}
 	}
@@ -71,11 +71,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			switch (recordType)
 			{
 			case UIBankRecordPageWlClick.RecordType.Lobby:
-				LMMonoSingleton<LobbyManager>.GetInstance().bpc(67, text, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().RequestBankRecord(67, text, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordType.NumberGame:
 				Debug.Log("cur is number game 。。。。 ");
-				LMMonoSingleton<LobbyManager>.GetInstance().bpd(88, text, 1);
+				LMMonoSingleton<LobbyManager>.GetInstance().RequestNumberGameBankRecord(88, text, 1);
 				break;
 			}
 		}

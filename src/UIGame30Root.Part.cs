@@ -193,8 +193,8 @@ public partial class UIGame30Root
     internal void MyStart()
     {
         _instance = this;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, cjm);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, OnCommonMessage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(6, cjm);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(9, OnCommonMessage);
         cje();
         clo();
         ckv(true);
@@ -217,8 +217,8 @@ public partial class UIGame30Root
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().td(6, cjm);
-            GlobalEventNotify.GetInstanceWithoutCreate().td(9, OnCommonMessage);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(6, cjm);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(9, OnCommonMessage);
         }
     }
 

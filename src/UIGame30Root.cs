@@ -186,8 +186,8 @@ public partial class UIGame30Root : MonoBehaviour
             mLogicSeq = -1;
             // The back-out is scheduled two seconds ahead while the disconnect below happens at
             // once, so the back-out runs after the connection is already down.
-            NetworkManager.byr(Time.realtimeSinceStartup + 2.0f); //两秒后申请后退
-            NetworkManager.bzi(); //立即断开网络连接
+            NetworkManager.SetReconnectTime(Time.realtimeSinceStartup + 2.0f); //两秒后申请后退
+            NetworkManager.CloseConnection(); //立即断开网络连接
             return true;
         }
         // Only an accepted sequence is stored, so the window always moves forward from the last
@@ -559,8 +559,8 @@ public partial class UIGame30Root : MonoBehaviour
         if (command == UIEventType.enUIEventType_OK)
         {
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
-            LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_5Joker);
-            LMMonoSingleton<GameManager>.GetInstance().bfm("30");
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_5Joker);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurGameId("30");
             NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
         }
     }

@@ -256,9 +256,9 @@ public class UIGame6Root : MonoBehaviour
 
 		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_BG), true);
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_IN));
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, HandleUpdateRoomDataEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, HandleGameMessage);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, HandleRoomEnter);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(6, HandleUpdateRoomDataEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(9, HandleGameMessage);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(14, HandleRoomEnter);
 		AddButtonListeners();
 		mGameResulet.mMurniWin = OnMurniWin;
 		mGameResulet.mJpWin = OnJappyWin;
@@ -273,7 +273,7 @@ public class UIGame6Root : MonoBehaviour
 			mCashierButton.gameObject.SetActive(false);
 		}
 		LoadRoomData();
-		LMMonoSingleton<LobbyManager>.GetInstance().bkh().Clear();
+		LMMonoSingleton<LobbyManager>.GetInstance().GetCachedMessages().Clear();
 		ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(StringKeyDefines.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, CoinToCash.ToString()).Replace(INFO_CHIPS, "1"));
 		CurGameType = enGameType.SPROT;
 		OnSportClick();
@@ -306,9 +306,9 @@ public class UIGame6Root : MonoBehaviour
 		}
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().td(6, HandleUpdateRoomDataEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().td(9, HandleGameMessage);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().td(14, HandleRoomEnter);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(6, HandleUpdateRoomDataEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(9, HandleGameMessage);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(14, HandleRoomEnter);
 		}
 		RemoveButtonListeners();
 		ClearTexts();
@@ -511,8 +511,8 @@ public class UIGame6Root : MonoBehaviour
 	private void OnExitClick()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CLICK));
-		LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_SevenPage);
-		LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
+		LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_SevenPage);
+		LMMonoSingleton<GameManager>.GetInstance().SetCurGameId(GameId);
 		string title = LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE);
 		string content = LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_ESCAPE_TABLE);
 		ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, title, content, OnExitConfirm);
@@ -522,8 +522,8 @@ public class UIGame6Root : MonoBehaviour
 		UIManager.Close(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
 		if (eventType == UIEventType.enUIEventType_OK)
 		{
-			LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_SevenPage);
-			LMMonoSingleton<GameManager>.GetInstance().bfm(GameId);
+			LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_SevenPage);
+			LMMonoSingleton<GameManager>.GetInstance().SetCurGameId(GameId);
 			UIManager.Show(UIManager.UI_WAIT_MASK, false);
 			string text = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
@@ -799,7 +799,7 @@ public class UIGame6Root : MonoBehaviour
 		// Each bet sent moves the local sequence one step ahead, which is why NeedRevert accepts a
 		// server sequence up to two ahead of LogicSeq.
 		LogicSeq = LogicSeq + 1;
-		NetworkManager.byr(Time.realtimeSinceStartup);
+		NetworkManager.SetReconnectTime(Time.realtimeSinceStartup);
 	}
 
 	internal void PlaySoundByName(string soundName)
@@ -1077,7 +1077,7 @@ public class UIGame6Root : MonoBehaviour
 
 	/// <summary>
 	/// Accepts a server sequence equal to LogicSeq or up to two ahead of it, for example LogicSeq 5
-	/// accepts 5, 6 and 7. Any other value, including one behind, sets LogicSeq to -1, calls NetworkManager.bzi
+	/// accepts 5, 6 and 7. Any other value, including one behind, sets LogicSeq to -1, calls NetworkManager.CloseConnection
 	/// and drops the message. An accepted value replaces LogicSeq, so every accepted message
 	/// resynchronises the counter.
 	/// </summary>
@@ -1091,8 +1091,8 @@ public class UIGame6Root : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
 			LogicSeq = -1;
-			NetworkManager.byr(Time.realtimeSinceStartup + 2f);
-			NetworkManager.bzi();
+			NetworkManager.SetReconnectTime(Time.realtimeSinceStartup + 2f);
+			NetworkManager.CloseConnection();
 			return true;
 		}
 		LogicSeq = seq;
@@ -1477,12 +1477,12 @@ public class UIGame6Root : MonoBehaviour
 			{
 				LMMonoSingleton<LoginManager>.GetInstance().SetAllCoin(message.jetton);
 			}
-			if (GameStateManager.yw() == "CStateGame")
+			if (GameStateManager.GetCurState() == "CStateGame")
 			{
 				GameStateManager.ChangeState("CStateHome", false);
-				LMMonoSingleton<LobbyManager>.GetInstance().bkb(string.Empty);
-				LMMonoSingleton<LobbyManager>.GetInstance().bkb(GameManager.bfz(message.reason));
-				UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().bka() + ":");
+				LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+				LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetBackReasonText(message.reason));
+				UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
 				if (LoginManager.IsVerticalMode)
 				{
 					if (LMMonoSingleton<Game6.UIGame6PositionChange>.GetInstance().CurPositionType == Game6.UIGame6PositionChange.enPositionType.HorizontalScreen)

@@ -18,6 +18,6 @@ public class UILobby : MonoBehaviour
 	/// </summary>
 	public void OnGameiconBtnClick(string gameId)
 	{
-		LMMonoSingleton<LobbyManager>.GetInstance().bpm(gameId, string.Empty, -1L);
+		LMMonoSingleton<LobbyManager>.GetInstance().RequestEnterRoom(gameId, string.Empty, -1L);
 	}
 }

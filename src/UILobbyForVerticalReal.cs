@@ -15,6 +15,6 @@ public class UILobbyForVerticalReal : MonoBehaviour
 
 	public void OnBoardItemClick(string gameId)
 	{
-		LMMonoSingleton<LobbyManager>.GetInstance().bpm(gameId, string.Empty, -1L);
+		LMMonoSingleton<LobbyManager>.GetInstance().RequestEnterRoom(gameId, string.Empty, -1L);
 	}
 }

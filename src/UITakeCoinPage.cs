@@ -56,7 +56,7 @@ public class UITakeCoinPage : MonoBehaviour
 	/// </summary>
 	private void OnConfirmClick()
 	{
-		LMMonoSingleton<LobbyManager>.GetInstance().bpm(this.mGameId, this.mRoomId, this.mTakeCoin, this.mChairId);
+		LMMonoSingleton<LobbyManager>.GetInstance().RequestEnterRoom(this.mGameId, this.mRoomId, this.mTakeCoin, this.mChairId);
 		UIManager.Close(UIManager.GetTakeCoinPanelName());
 	}
 }

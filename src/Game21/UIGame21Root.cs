@@ -278,8 +278,8 @@ namespace Game21
             // Uses the non-creating accessor so teardown does not create the notifier again.
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().td(9, OnCommonMessage);
-                GlobalEventNotify.GetInstanceWithoutCreate().td(14, OnEnterGame);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(9, OnCommonMessage);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEvent(14, OnEnterGame);
             }
             if (m_WhrilScp != null)
             {
@@ -325,8 +325,8 @@ namespace Game21
             {
                 UnityEngine.Debug.LogError("ProcessNeedRevertGame:" + seq + ":" + LogicSeq);
                 LogicSeq = -1;
-                NetworkManager.byr(UnityEngine.Time.realtimeSinceStartup + 2f);
-                NetworkManager.bzi();
+                NetworkManager.SetReconnectTime(UnityEngine.Time.realtimeSinceStartup + 2f);
+                NetworkManager.CloseConnection();
                 return true;
             }
             LogicSeq = seq;
@@ -356,10 +356,10 @@ namespace Game21
         }
         void BackToHome()
         {
-            if (GameStateManager.yw() == "CStateGame")
+            if (GameStateManager.GetCurState() == "CStateGame")
             {
                 GameStateManager.ChangeState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().bkb(GameManager.bfz(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetBackReasonText(_sKnickReason));
             }
         }
         private void OnGameStart(BirdsPartyProto.SC_SUBS_GAME_START reply)
@@ -477,9 +477,9 @@ namespace Game21
             m_UIScp.onBetChangeBySideBtnEvent += OnBetChangeBySideBtn;
             GameId = "21";
             // Cleared before the event handlers are registered and before the room state is read.
-            LMMonoSingleton<LobbyManager>.GetInstance().bkh().Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, OnCommonMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, OnEnterGame);
+            LMMonoSingleton<LobbyManager>.GetInstance().GetCachedMessages().Clear();
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(9, OnCommonMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(14, OnEnterGame);
             // Runs after the handlers are wired, because the replayed last message goes through
             // ProcessReply.
             InitFromRoomInfo();
@@ -837,7 +837,7 @@ namespace Game21
         }
         internal void BackToLobby()
         {
-            LMMonoSingleton<GameManager>.GetInstance().bfo(FuncType.enFunc_BirdParty);
+            LMMonoSingleton<GameManager>.GetInstance().SetCurFunc(FuncType.enFunc_BirdParty);
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();

@@ -215,7 +215,7 @@ namespace Game.Tests
 			Assert.Equal("{\"cmd\":32}", this.Sent());
 			Assert.True(GameObject.Find("UIWaitMask").activeSelf);
 			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900, reason = "bye", bMustOut = true });
-			Assert.Equal(new object[] { "CStateHome", "bye", 900L }, new object[] { GameStateManager.yw(), LobbyManager.GetInstance().bka(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Assert.Equal(new object[] { "CStateHome", "bye", 900L }, new object[] { GameStateManager.GetCurState(), LobbyManager.GetInstance().GetBackReason(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Engine.Step();
 			Assert.True(UIGame21Root.Instance == null);
 		}
@@ -234,7 +234,7 @@ namespace Game.Tests
 
 			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
 			Assert.Equal("not now", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
-			Assert.Equal("CStateGame", GameStateManager.yw());
+			Assert.Equal("CStateGame", GameStateManager.GetCurState());
 		}
 
 		[Fact]
@@ -246,9 +246,9 @@ namespace Game.Tests
 			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
 			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = -999999999, bMustOut = true });
 			Engine.Run(1f);
-			Assert.Equal("CStateGame", GameStateManager.yw());
+			Assert.Equal("CStateGame", GameStateManager.GetCurState());
 			Engine.Run(2f);
-			Assert.Equal(new object[] { "CStateHome", 1000L }, new object[] { GameStateManager.yw(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Assert.Equal(new object[] { "CStateHome", 1000L }, new object[] { GameStateManager.GetCurState(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 		}
 
 		[Fact]

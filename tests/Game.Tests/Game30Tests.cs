@@ -329,12 +329,12 @@ namespace Game.Tests
 			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
 			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
 			Assert.Equal("not now", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
-			Assert.Equal(new object[] { "CStateGame", 100L }, new object[] { GameStateManager.yw(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Assert.Equal(new object[] { "CStateGame", 100L }, new object[] { GameStateManager.GetCurState(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Click("backBtn");
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
 			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900 });
 			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
-			Assert.Equal(new object[] { "CStateHome", 900L }, new object[] { GameStateManager.yw(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
+			Assert.Equal(new object[] { "CStateHome", 900L }, new object[] { GameStateManager.GetCurState(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Assert.NotNull(GameObject.Find(UIManager.UI_LOBBY));
 		}
 

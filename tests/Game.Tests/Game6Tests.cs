@@ -379,8 +379,8 @@ namespace Game.Tests
 			Screen.orientation = ScreenOrientation.Portrait;
 			Reply("6", 13, new SC_SUBS_ROOM_BACKLOBBY { result = true, levelPlayerId = "p1", jetton = 700, reason = "left" });
 			Assert.Equal(700, LoginManager.GetInstance().mAccountBaseInfo.coin);
-			Assert.Equal("CStateHome", GameStateManager.yw());
-			Assert.Equal("left", LobbyManager.GetInstance().bka());
+			Assert.Equal("CStateHome", GameStateManager.GetCurState());
+			Assert.Equal("left", LobbyManager.GetInstance().GetBackReason());
 			Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
 			Engine.Step();
 			Assert.True(UIGame6Root.GetInstance() == null);

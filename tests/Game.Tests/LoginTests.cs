@@ -116,7 +116,7 @@ namespace Game.Tests
 			Assert.Equal("alice", request.body.account);
 			Assert.Equal("pw", request.body.password);
 			Assert.Equal(219, request.body.version);
-			Assert.Equal(Boot.GetInstance().rz(), request.body.deviceToken);
+			Assert.Equal(Boot.GetInstance().GetDeviceToken(), request.body.deviceToken);
 			Assert.Equal("en", request.body.language);
 
 			Reply("{\"cmd\":1,\"body\":{\"result\":true,\"gameDownloadUrlBase\":\"http://dl\",\"data\":{\"id\":\"7\",\"coin\":900},\"isShowCashier\":false,\"isShowChat\":true,\"isShowChat_game5\":true," +
@@ -192,7 +192,7 @@ namespace Game.Tests
 			LoggedIn(false, false);
 			Reply(GAME_LIST);
 			Assert.Equal("Game4", LoginManager.GetInstance().GetGameListBody().gamelist[0].name);
-			Assert.Equal("CStateHome", GameStateManager.yw());
+			Assert.Equal("CStateHome", GameStateManager.GetCurState());
 			Assert.True(Showing(UIManager.UI_LOBBY));
 			Assert.True(Showing(UIManager.sn));
 			Assert.Equal("4", this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().body.gameid);
@@ -205,7 +205,7 @@ namespace Game.Tests
 			Assert.Equal(-1L, enter.body.coin);
 
 			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"4\",\"roomid\":\"12\"}}");
-			Assert.Equal("CStateGame", GameStateManager.yw());
+			Assert.Equal("CStateGame", GameStateManager.GetCurState());
 			Assert.False(Showing(UIManager.UI_LOBBY));
 		}
 
@@ -214,14 +214,14 @@ namespace Game.Tests
 		{
 			this.Start();
 			LoggedIn(false, false);
-			LobbyManager.GetInstance().bjz(new SC_CMD_ROOM_ENTER_body());
+			LobbyManager.GetInstance().SetSelectGame(new SC_CMD_ROOM_ENTER_body());
 			Reply(GAME_LIST);
-			Assert.Equal("CStateGame", GameStateManager.yw());
+			Assert.Equal("CStateGame", GameStateManager.GetCurState());
 
-			LobbyManager.GetInstance().bjz(null);
+			LobbyManager.GetInstance().SetSelectGame(null);
 			LoggedIn(true, true);
 			Reply(GAME_LIST);
-			Assert.Equal("CStateHome", GameStateManager.yw());
+			Assert.Equal("CStateHome", GameStateManager.GetCurState());
 			Assert.Equal(46, this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().cmd);
 
 			LoggedIn(true, false);
@@ -277,7 +277,7 @@ namespace Game.Tests
 
 			Click(UIManager.UI_ANNOUNCEMENT + "/mYesButton");
 			Assert.False(Showing(UIManager.UI_ANNOUNCEMENT));
-			Assert.Equal("CStateHome", GameStateManager.yw());
+			Assert.Equal("CStateHome", GameStateManager.GetCurState());
 			Assert.Equal("4", this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().body.gameid);
 			Reply("{\"cmd\":46,\"body\":{\"isInRoom\":false}}");
 			Assert.False(Showing(UIManager.UI_WAIT_MASK) || Showing(UIManager.sn));
