@@ -61,7 +61,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <summary>
 	/// Plays the background music.
 	/// </summary>
-	public void cau(AudioClip clip, bool loop)
+	public void PlayMusic(AudioClip clip, bool loop)
 	{
 		this.mMusicSource.clip = clip;
 		this.mMusicSource.loop = loop;
@@ -69,9 +69,9 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	}
 
 	/// <summary>
-	/// Plays the background music again after caw.
+	/// Plays the background music again after PauseMusic.
 	/// </summary>
-	public void cay()
+	public void ResumeMusic()
 	{
 		this.mMusicSource.Play();
 	}
@@ -79,7 +79,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <summary>
 	/// Pauses the background music, while a table's own music plays.
 	/// </summary>
-	public void caw()
+	public void PauseMusic()
 	{
 		this.mMusicSource.Pause();
 	}
@@ -87,15 +87,15 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <summary>
 	/// Whether the background music plays.
 	/// </summary>
-	public bool cax()
+	public bool IsMusicPlaying()
 	{
 		return this.mMusicSource.isPlaying;
 	}
 
 	/// <summary>
-	/// Starts a sound that loops until cbh, such as a count running.
+	/// Starts a sound that loops until StopLoopSound, such as a count running.
 	/// </summary>
-	public void cbe(AudioClip clip)
+	public void PlayLoopSound(AudioClip clip)
 	{
 		this.mLoopSource.clip = clip;
 		this.mLoopSource.loop = true;
@@ -103,9 +103,9 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	}
 
 	/// <summary>
-	/// Stops the looping sound of cbe.
+	/// Stops the looping sound of PlayLoopSound.
 	/// </summary>
-	public void cbh()
+	public void StopLoopSound()
 	{
 		this.mLoopSource.Stop();
 	}
@@ -113,7 +113,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <summary>
 	/// Stops the effect sounds, the looping one too.
 	/// </summary>
-	public void cbg()
+	public void StopEffects()
 	{
 		this.mEffectSource.Stop();
 		this.mLoopSource.Stop();

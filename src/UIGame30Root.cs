@@ -446,7 +446,7 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator clu(bool isBig, int[] values)
     {
         yield return new WaitForSeconds(0.02f);
-        LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP));
+        LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP));
 
         bool isEnd = false;
         

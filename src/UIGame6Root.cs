@@ -254,7 +254,7 @@ public class UIGame6Root : MonoBehaviour
 		Screen.autorotateToLandscapeRight = true;
 		Screen.autorotateToPortraitUpsideDown = false;
 
-		LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_BG), true);
+		LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_BG), true);
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_GAME_IN));
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(6, HandleUpdateRoomDataEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(9, HandleGameMessage);
@@ -302,7 +302,7 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cay();
+			LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
 		}
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
@@ -544,7 +544,7 @@ public class UIGame6Root : MonoBehaviour
 			mEffectAudioSource.mute = true;
 			if (mEffectAudioSource.isPlaying)
 			{
-				LMMonoSingleton<SoundManager>.GetInstance().cay();
+				LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
 			}
 		}
 		else
@@ -554,7 +554,7 @@ public class UIGame6Root : MonoBehaviour
 			mEffectAudioSource.mute = false;
 			if (mEffectAudioSource.isPlaying)
 			{
-				LMMonoSingleton<SoundManager>.GetInstance().caw();
+				LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
 			}
 		}
 	}
@@ -847,22 +847,22 @@ public class UIGame6Root : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starting a win clip calls SoundManager.caw only while effect sound is enabled.
-	/// SyncBackgroundSound then calls cay once the clip ends.
+	/// Starting a win clip calls SoundManager.PauseMusic only while effect sound is enabled.
+	/// SyncBackgroundSound then calls ResumeMusic once the clip ends.
 	/// </summary>
 	private void PlayEffectClip(AudioClip clip)
 	{
 		if (IsPlayBGEffectSound)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().caw();
+			LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
 		}
 		mEffectAudioSource.clip = clip;
 		mEffectAudioSource.Play();
 	}
 
 	/// <summary>
-	/// Runs every frame. It calls caw while a win clip plays and effects are on, and cay when no
-	/// clip plays or effects are off, each only when cax reports the other state.
+	/// Runs every frame. It calls PauseMusic while a win clip plays and effects are on, and ResumeMusic
+	/// when no clip plays or effects are off, each only when IsMusicPlaying reports the other state.
 	/// </summary>
 	private void SyncBackgroundSound()
 	{
@@ -874,19 +874,19 @@ public class UIGame6Root : MonoBehaviour
 		{
 			if (mEffectAudioSource.isPlaying)
 			{
-				if (LMMonoSingleton<SoundManager>.GetInstance().cax())
+				if (LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
 				{
-					LMMonoSingleton<SoundManager>.GetInstance().caw();
+					LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
 				}
 			}
-			else if (!LMMonoSingleton<SoundManager>.GetInstance().cax())
+			else if (!LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
 			{
-				LMMonoSingleton<SoundManager>.GetInstance().cay();
+				LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
 			}
 		}
-		else if (!LMMonoSingleton<SoundManager>.GetInstance().cax())
+		else if (!LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().cay();
+			LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
 		}
 	}
 
@@ -1312,7 +1312,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void EnterWaitState()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbg();
+		LMMonoSingleton<SoundManager>.GetInstance().StopEffects();
 		InitPlayerInfo();
 		PlayWaitAnimation(new int[0]);
 		mUserBar.ShowCoinButton(false, false, 1);
@@ -1322,7 +1322,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void EnterStartState()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbg();
+		LMMonoSingleton<SoundManager>.GetInstance().StopEffects();
 		InitPlayerInfo();
 		mGameChips.SetTFCrditValue(Credit, false, true, false, 0f, -1f, false);
 		mUserBar.SetGameStart();
@@ -1521,7 +1521,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		StopAll(true);
 		CloseSubPages();
-		LMMonoSingleton<SoundManager>.GetInstance().cbg();
+		LMMonoSingleton<SoundManager>.GetInstance().StopEffects();
 		mUserBar.ShowFulButton(false);
 		IsStart = false;
 		long winGold = message.nowPlayer.jpWin + message.nowPlayer.murniWin + message.nowPlayer.winJetton + message.nowPlayer.fullWin + message.nowPlayer.shadowWin;
@@ -1554,7 +1554,7 @@ public class UIGame6Root : MonoBehaviour
 		{
 			mGameChips.SetValueRed(10 - message.cardType, message.nowPlayer.winJetton);
 		}
-		LMMonoSingleton<SoundManager>.GetInstance().cbg();
+		LMMonoSingleton<SoundManager>.GetInstance().StopEffects();
 		PlayWinSound(winGold);
 		// Win effects play in a fixed order, each waiting for the time its chip animation returns:
 		// jackpot, full, murni, shadow, then plain win.

@@ -1024,14 +1024,14 @@ namespace Game21
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BG_FREE), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
                 m_SpinButtonScp.gameObject.SetActive(_bIsPlayByMyself);
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
                 // The level number is cast directly to a sound id for the background music.
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound((bn)_curGameLevel), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound((bn)_curGameLevel), true);
             }
         }
         private void SetPlayByMyself(bool isMyself)

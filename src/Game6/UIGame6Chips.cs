@@ -1115,8 +1115,8 @@ namespace Game6
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma, bool isAddLeftZero, UIGame6Config.CountJumpDelegate onCountJumpEvent, float delayTime, float duTime = -1)
         {
             // The chip sound starts here even when the count ends up not running; the OnComplete
-            // handler calls cbh when the count finishes.
-            LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CHIPS_MOVETO_TABLE));
+            // handler calls StopLoopSound when the count finishes.
+            LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetSound(LMSoundKeyDefines.SevenPoker_CHIPS_MOVETO_TABLE));
             float totalTime = 0;
             long curCount = -1;
 
@@ -1219,7 +1219,7 @@ namespace Game6
                 }, 0f, totalTime, totalTime).SetDelay(delayTime).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
-                    LMMonoSingleton<SoundManager>.GetInstance().cbh();
+                    LMMonoSingleton<SoundManager>.GetInstance().StopLoopSound();
                 });
                 mCountJumpTweenLst.Add(tempTween);
             }
