@@ -18,8 +18,8 @@ public static class Program
 	/// </summary>
 	private static readonly string[] mPages =
 	{
-		"UILogin", UIManager.UI_LOGIN_BTN, UIManager.si, UIManager.sn, UIManager.UI_WAIT_MASK, UIManager.zt(),
-		UIManager.zx(), UIManager.UI_ANNOUNCEMENT, UIManager.sy, UIManager.UI_PAGE, UIManager.UI_LOBBY
+		"UILogin", UIManager.UI_LOGIN_BTN, UIManager.UI_REGISTER_PAGE, UIManager.UI_LOCK_PAGE, UIManager.UI_WAIT_MASK, UIManager.GetMessageBoxPanelName(),
+		UIManager.GetTipsPanelName(), UIManager.UI_ANNOUNCEMENT, UIManager.UI_URL_ADS, UIManager.UI_PAGE, UIManager.UI_LOBBY
 	};
 
 	private const string HELP = "commands: login <account> <password> | register <account> <password> [email] [phone] | " +
@@ -28,13 +28,13 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Page<UILoginPage>(UIManager.UI_LOGIN_BTN);
-		Page<Transform>(UIManager.si);
-		Page<Transform>(UIManager.sn);
+		Page<Transform>(UIManager.UI_REGISTER_PAGE);
+		Page<Transform>(UIManager.UI_LOCK_PAGE);
 		Page<Transform>(UIManager.UI_WAIT_MASK);
-		Page<UIMessageBoxPage>(UIManager.zt());
-		Page<UITipsPage>(UIManager.zx());
+		Page<UIMessageBoxPage>(UIManager.GetMessageBoxPanelName());
+		Page<UITipsPage>(UIManager.GetTipsPanelName());
 		Page<UIAnnouncementPage>(UIManager.UI_ANNOUNCEMENT);
-		Page<UIUrlAds>(UIManager.sy);
+		Page<UIUrlAds>(UIManager.UI_URL_ADS);
 		Page<UITutorialPage>(UIManager.UI_PAGE);
 		Lobby("4", "6", "7", "21", "30");
 		Boot.GetInstance();

@@ -29,18 +29,18 @@ public class GameManager : LMMonoSingleton<GameManager>
 	{
 		if (type == MessageType.enType_Box)
 		{
-			GameObject page = UIManager.Show(UIManager.zt(), false);
+			GameObject page = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
 			if (page != null)
 			{
-				page.GetComponent<UIMessageBoxPage>().ccp(MessageBoxType.enMessageBoxType_OK, title, message, null);
+				page.GetComponent<UIMessageBoxPage>().InitMessageBox(MessageBoxType.enMessageBoxType_OK, title, message, null);
 			}
 		}
 		else
 		{
-			GameObject page = UIManager.Show(UIManager.zx(), false);
+			GameObject page = UIManager.Show(UIManager.GetTipsPanelName(), false);
 			if (page != null)
 			{
-				page.GetComponent<UITipsPage>().ceo(message, 2f);
+				page.GetComponent<UITipsPage>().ShowTips(message, 2f);
 			}
 		}
 	}

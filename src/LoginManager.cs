@@ -369,33 +369,33 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     private void OnRegisterAck(NetMsg msg)
     {
         //解锁屏
-        UIManager.Close(UIManager.sn);
+        UIManager.Close(UIManager.UI_LOCK_PAGE);
         if (msg != null)
         {
             ClientProto.SC_CMD_REGISTER sC_CMD_REGISTER = msg.Parse<ClientProto.SC_CMD_REGISTER>();
             if (sC_CMD_REGISTER.body.result)
             {
                 //大厅和loading的提示消息
-                GameObject gameObject = UIManager.Show(UIManager.zx(), false);
+                GameObject gameObject = UIManager.Show(UIManager.GetTipsPanelName(), false);
                 if (gameObject != null)
                 {
                     UITipsPage component = gameObject.GetComponent<UITipsPage>();
                     if (component != null)
                     {
-                        component.ceo(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_REGISTER_SUCCESS), 1f);
+                        component.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_REGISTER_SUCCESS), 1f);
                     }
                 }
                 //回到大厅
-                UIManager.Close(UIManager.si);
+                UIManager.Close(UIManager.UI_REGISTER_PAGE);
 
                 //保存账号到本地
                 PlayerPrefs.SetString(KeyWord.wv, this.registerAccount);
                 PlayerPrefs.SetString(KeyWord.ww, this.registerPassword);
 
                 //设置账号只读 & 隐藏小登录 & 禁用登录
-                UILoginPage.mfc().mfe(this.registerAccount, this.registerPassword);
+                UILoginPage.GetInstance().SetAccount(this.registerAccount, this.registerPassword);
                 //进入大厅
-                UILoginPage.mfc().mfd();
+                UILoginPage.GetInstance().Login();
             }
             else    //注册失败
             {
@@ -438,10 +438,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 #region 处理登录失败
 
                 //回到loading界面
-                UIManager.Close(UIManager.sn);
+                UIManager.Close(UIManager.UI_LOCK_PAGE);
 
                 //打开消息确认框
-                GameObject gameObject = UIManager.Show(UIManager.zt(), false);
+                GameObject gameObject = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
                 if (gameObject != null)
                 {
                     UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -451,12 +451,12 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         {
                             UnityEngine.Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
                             this.updateUrl = sC_CMD_LOGIN.body.updateUrl;
-                            component.ccp(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_VERSION_IS_OLD), new MessageBoxCallback(this.OnUpdateConfirm));
+                            component.InitMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_VERSION_IS_OLD), new MessageBoxCallback(this.OnUpdateConfirm));
                         }
                         else
                         {
                             //失败界面
-                            UIManager.Close(UIManager.zt());
+                            UIManager.Close(UIManager.GetMessageBoxPanelName());
                             //提示服务器返回的错误信息
                             GameManager.ShowMessageTips(sC_CMD_LOGIN.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
@@ -472,7 +472,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private void OnUpdateConfirm(UIEventType box)
     {
-        UIManager.Close(UIManager.zt());
+        UIManager.Close(UIManager.GetMessageBoxPanelName());
         Application.OpenURL(this.updateUrl);
     }
 
@@ -487,7 +487,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             ClientProto.SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.json);
             if (sC_CMD_GAMELIST != null)
             {
-                UIManager.Close(UIManager.sn);
+                UIManager.Close(UIManager.UI_LOCK_PAGE);
                 this.mGameListBody = sC_CMD_GAMELIST.body;
 
                 if (!this.IsShowCashier())
@@ -572,7 +572,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     private void OnQueryCurrentFixRoomAck(NetMsg msg)
     {
         UIManager.Close(UIManager.UI_WAIT_MASK);
-        UIManager.Close(UIManager.sn);
+        UIManager.Close(UIManager.UI_LOCK_PAGE);
         if (msg != null)
         {
             ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.json);
@@ -603,10 +603,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             LoginManager.isGetAdUrl = true;
             if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
             {
-                GameObject gameObject = UIManager.Show(UIManager.sy, false);
+                GameObject gameObject = UIManager.Show(UIManager.UI_URL_ADS, false);
                 if (gameObject != null)
                 {
-                    gameObject.GetComponent<UIUrlAds>().mgb(sC_GET_URL_AD.url);
+                    gameObject.GetComponent<UIUrlAds>().ShowAd(sC_GET_URL_AD.url);
                 }
             }
         }
@@ -621,7 +621,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void RegisterAccount(string account, string password, string email, string phone)
     {
         //锁屏
-        UIManager.Show(UIManager.sn, false);
+        UIManager.Show(UIManager.UI_LOCK_PAGE, false);
 
         this.registerAccount = account;
         this.registerPassword = password;
@@ -637,7 +637,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_CMD_REGISTER.body.appid = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
         cS_CMD_REGISTER.body.version = LoginManager.version;
         cS_CMD_REGISTER.body.media = "android";
-        cS_CMD_REGISTER.body.language = UIDropDown.cce();
+        cS_CMD_REGISTER.body.language = UIDropDown.GetLanguage();
         string data = JsonUtility.ToJson(cS_CMD_REGISTER);
         NetworkManager.Send(data, false);
     }
@@ -653,7 +653,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         LMMonoSingleton<LobbyManager>.GetInstance().SetSelectGame(null);
 
         //锁屏
-        UIManager.Show(UIManager.sn, false);
+        UIManager.Show(UIManager.UI_LOCK_PAGE, false);
         ClientProto.CS_CMD_LOGIN cS_CMD_LOGIN = new ClientProto.CS_CMD_LOGIN();
         cS_CMD_LOGIN.cmd = 1;
         cS_CMD_LOGIN.body = new ClientProto.CS_CMD_LOGIN_body();
@@ -665,7 +665,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         cS_CMD_LOGIN.body.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
         cS_CMD_LOGIN.body.website = LoginManager.isDownLoadFromWebSite;
         cS_CMD_LOGIN.body.media = "android";
-        cS_CMD_LOGIN.body.language = UIDropDown.cce();
+        cS_CMD_LOGIN.body.language = UIDropDown.GetLanguage();
         UnityEngine.Debug.LogError("loginReq.body.deviceToken:" + cS_CMD_LOGIN.body.deviceToken);
         string data = JsonUtility.ToJson(cS_CMD_LOGIN);
         NetworkManager.Send(data, false);
@@ -678,7 +678,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void QueryCurrentFixRoom(string gameId)
     {
         //触发锁屏
-        UIManager.Show(UIManager.sn, false);
+        UIManager.Show(UIManager.UI_LOCK_PAGE, false);
 
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM cS_CMD_QUERY_CURRENTFIXROOM = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
         cS_CMD_QUERY_CURRENTFIXROOM.cmd = 46;
@@ -696,7 +696,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         //发送修改语言请求
         ClientProto.CS_LANGUAGE_CHOOSE cS_LANGUAGE_CHOOSE = new ClientProto.CS_LANGUAGE_CHOOSE();
         cS_LANGUAGE_CHOOSE.cmd = 102;
-        cS_LANGUAGE_CHOOSE.language = UIDropDown.cce();
+        cS_LANGUAGE_CHOOSE.language = UIDropDown.GetLanguage();
         string data = JsonUtility.ToJson(cS_LANGUAGE_CHOOSE);
         NetworkManager.Send(data, false);
     }

@@ -10,7 +10,7 @@ public class UIDropDown : MonoBehaviour
 	/// <summary>
 	/// The language chosen.
 	/// </summary>
-	public static string cce()
+	public static string GetLanguage()
 	{
 		return mLanguage;
 	}

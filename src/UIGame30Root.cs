@@ -106,13 +106,13 @@ public partial class UIGame30Root : MonoBehaviour
 
     public void wtl(string content)
     {
-        var lvUIRoot = UIManager.Show(UIManager.zx(), false);
+        var lvUIRoot = UIManager.Show(UIManager.GetTipsPanelName(), false);
         if (lvUIRoot != null)
         {
             var lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
             if (lvTipsPage != null)
             {
-                lvTipsPage.ceo(content, 1f);
+                lvTipsPage.ShowTips(content, 1f);
             }
         }
     }
@@ -167,7 +167,7 @@ public partial class UIGame30Root : MonoBehaviour
         var reqstr = JsonUtility.ToJson(req);
         // Command 18 asks the server to refresh coins; the save request below sends the same body
         // with command 17.
-        UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, "30", 18, reqstr);
+        UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, "30", 18, reqstr);
     }
 
     /// <summary>
@@ -227,7 +227,7 @@ public partial class UIGame30Root : MonoBehaviour
         req.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:"+myWinCoin);
         var reqstr = JsonUtility.ToJson(req);
-        UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, "30", 17, reqstr);
+        UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, "30", 17, reqstr);
     }
 
     /// <summary>
@@ -514,7 +514,7 @@ public partial class UIGame30Root : MonoBehaviour
         // instead.
         if (mGameState == b.Gaming && state == a.Normal)
         {
-            GameObject lvUIRoot = UIManager.Show(UIManager.zx(), false);
+            GameObject lvUIRoot = UIManager.Show(UIManager.GetTipsPanelName(), false);
             if (lvUIRoot != null)
             {
                 UITipsPage lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
@@ -522,14 +522,14 @@ public partial class UIGame30Root : MonoBehaviour
                 {
                     // 游戏尚未结束无法退出
                     string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
-                    lvTipsPage.ceo(lvContent, 1f);
+                    lvTipsPage.ShowTips(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
-        UIManager.Close(UIManager.sn);
+        UIManager.Close(UIManager.UI_LOCK_PAGE);
         ckl();
     }
 
@@ -538,12 +538,12 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckl()
     {
-        var lvUI = UIManager.Show(UIManager.zt(), false);
+        var lvUI = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
         // lvUI is used without a null check, so a missing message box page throws here.
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -555,7 +555,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // The box is closed for both answers; only OK leaves the room, tells the game manager, and
         // sends the back-to-lobby command 32.
-        UIManager.Close(UIManager.zt());
+        UIManager.Close(UIManager.GetMessageBoxPanelName());
         if (command == UIEventType.enUIEventType_OK)
         {
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
@@ -603,7 +603,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         if (mGameState == b.Gaming && state == a.Normal)
         {
-            var lvUIRoot = UIManager.Show(UIManager.zx(), false);
+            var lvUIRoot = UIManager.Show(UIManager.GetTipsPanelName(), false);
             if (lvUIRoot != null)
             {
                 var lvTipsPage = lvUIRoot.GetComponent<UITipsPage>();
@@ -611,24 +611,24 @@ public partial class UIGame30Root : MonoBehaviour
                 {
                     // 游戏尚未结束无法退出
                     string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
-                    lvTipsPage.ceo(lvContent, 1f);
+                    lvTipsPage.ShowTips(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
-        UIManager.Close(UIManager.sn);
+        UIManager.Close(UIManager.UI_LOCK_PAGE);
         ckl();
     }
 
     private void wsj()
     {
-        var lvUI = UIManager.Show(UIManager.zt(), false);
+        var lvUI = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), ckm);
         }
     }
 
@@ -643,7 +643,7 @@ public partial class UIGame30Root : MonoBehaviour
         // the vertical and standard bank page by the bank rule flag.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
         {
-            var vt = UIManager.Show(UIManager.bae(), false);
+            var vt = UIManager.Show(UIManager.GetBankGartaroPanelName(), false);
             if (vt != null)
             {
                 var vu = vt.GetComponent<UIBankGartaroPage>();
@@ -655,7 +655,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            var lvUIRoot = UIManager.Show(UIManager.baf(), false);
+            var lvUIRoot = UIManager.Show(UIManager.GetBankPanelName(), false);
             if (lvUIRoot != null)
             {
                 if (LoginManager.IsBankRequireRule)

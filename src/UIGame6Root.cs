@@ -473,7 +473,7 @@ public class UIGame6Root : MonoBehaviour
 		UnityEngine.MonoBehaviour.print("cashier button click");
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject page = UIManager.Show(UIManager.baf(), false);
+			GameObject page = UIManager.Show(UIManager.GetBankPanelName(), false);
 			if (page != null)
 			{
 				if (LoginManager.IsBankRequireRule)
@@ -496,7 +496,7 @@ public class UIGame6Root : MonoBehaviour
 		}
 		else
 		{
-			GameObject page = UIManager.Show(UIManager.bae(), false);
+			GameObject page = UIManager.Show(UIManager.GetBankGartaroPanelName(), false);
 			if (page != null)
 			{
 				UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
@@ -587,7 +587,7 @@ public class UIGame6Root : MonoBehaviour
 		{
 			Poker7Proto.CS_SUBS_SET_FULL request = new Poker7Proto.CS_SUBS_SET_FULL();
 			string text = UnityEngine.JsonUtility.ToJson(request);
-			UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 14, text);
+			UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 14, text);
 		}
 	}
 	#endregion
@@ -698,7 +698,7 @@ public class UIGame6Root : MonoBehaviour
 			card = card
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 3, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 3, text);
 	}
 	#endregion
 
@@ -737,7 +737,7 @@ public class UIGame6Root : MonoBehaviour
 			betType = betType
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
 		OnBetSent();
 		return true;
 	}
@@ -749,7 +749,7 @@ public class UIGame6Root : MonoBehaviour
 			betType = betType
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 4, text);
 		OnBetSent();
 		return true;
 	}
@@ -759,15 +759,15 @@ public class UIGame6Root : MonoBehaviour
 		UnityEngine.MonoBehaviour.print("----------------------------send save-----------------------------");
 		Poker7Proto.CS_SUBS_SEND_BET request = new Poker7Proto.CS_SUBS_SEND_BET();
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 8, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 8, text);
 	}
 
 	public void RequestRefreshBalance()
 	{
-		UIManager.Show(UIManager.sn, false);
+		UIManager.Show(UIManager.UI_LOCK_PAGE, false);
 		Poker7Proto.SC_SUBS_REFRESH_BALANCE request = new Poker7Proto.SC_SUBS_REFRESH_BALANCE();
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 15, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 15, text);
 	}
 
 	public void SendCallOut(int count)
@@ -778,7 +778,7 @@ public class UIGame6Root : MonoBehaviour
 			callCoinCount = count
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 2, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 2, text);
 		UnityEngine.MonoBehaviour.print("call out + " + text);
 	}
 	public void SendCallIn(int count)
@@ -789,7 +789,7 @@ public class UIGame6Root : MonoBehaviour
 			callCoinCount = count
 		};
 		string text = UnityEngine.JsonUtility.ToJson(request);
-		UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, 1, text);
+		UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, 1, text);
 		UnityEngine.MonoBehaviour.print("call in + " + text);
 	}
 
@@ -1504,7 +1504,7 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OnRefreshBalance(Poker7Proto.SC_SUBS_REFRESH_BALANCE message)
 	{
-		UIManager.Close(UIManager.sn);
+		UIManager.Close(UIManager.UI_LOCK_PAGE);
 		Cash = message.allPacketJetton;
 		mGameChips.SetCash(message.allPacketJetton, false);
 	}

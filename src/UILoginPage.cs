@@ -22,7 +22,7 @@ public class UILoginPage : MonoBehaviour
 	/// <summary>
 	/// The login page.
 	/// </summary>
-	public static UILoginPage mfc()
+	public static UILoginPage GetInstance()
 	{
 		return mInstance;
 	}
@@ -30,7 +30,7 @@ public class UILoginPage : MonoBehaviour
 	/// <summary>
 	/// Shows the account and password to log in with.
 	/// </summary>
-	public void mfe(string account, string password)
+	public void SetAccount(string account, string password)
 	{
 		this.mAccountText.text = account;
 		this.mPasswordText.text = password;
@@ -39,7 +39,7 @@ public class UILoginPage : MonoBehaviour
 	/// <summary>
 	/// Logs in with the account shown, which enters the lobby.
 	/// </summary>
-	public void mfd()
+	public void Login()
 	{
 		LMMonoSingleton<LoginManager>.GetInstance().LoginAccount(this.mAccountText.text, this.mPasswordText.text, false);
 	}

@@ -23,22 +23,22 @@ public static class UIManager
 	/// <summary>
 	/// The lock page shown while a request waits for its reply.
 	/// </summary>
-	public const string sn = "UILockPage";
+	public const string UI_LOCK_PAGE = "UILockPage";
 
 	/// <summary>
 	/// The register page.
 	/// </summary>
-	public const string si = "UIRegisterPage";
+	public const string UI_REGISTER_PAGE = "UIRegisterPage";
 
 	/// <summary>
 	/// The URL ad page.
 	/// </summary>
-	public const string sy = "UIUrlAds";
+	public const string UI_URL_ADS = "UIUrlAds";
 
 	/// <summary>
 	/// The message box page.
 	/// </summary>
-	public static string zt()
+	public static string GetMessageBoxPanelName()
 	{
 		return "UIMessageBoxPage";
 	}
@@ -46,7 +46,7 @@ public static class UIManager
 	/// <summary>
 	/// The tips page.
 	/// </summary>
-	public static string zx()
+	public static string GetTipsPanelName()
 	{
 		return "UITipsPage";
 	}
@@ -54,7 +54,7 @@ public static class UIManager
 	/// <summary>
 	/// The cashier page of the live app.
 	/// </summary>
-	public static string bae()
+	public static string GetBankGartaroPanelName()
 	{
 		return "UIBankGartaroPage";
 	}
@@ -62,7 +62,7 @@ public static class UIManager
 	/// <summary>
 	/// The cashier page.
 	/// </summary>
-	public static string baf()
+	public static string GetBankPanelName()
 	{
 		return "UIBankPage";
 	}
@@ -112,7 +112,7 @@ public static class UIManager
 	/// <summary>
 	/// Sends a game's message: the game, its sub-command and the JSON of its private data.
 	/// </summary>
-	public static void bbb(MsgDef cmd, string gameId, int subCmd, string json)
+	public static void SendGameMessage(MsgDef cmd, string gameId, int subCmd, string json)
 	{
 		ClientProto.CS_CMD_GAME_MESSAGE message = new ClientProto.CS_CMD_GAME_MESSAGE();
 		message.cmd = (int)cmd;

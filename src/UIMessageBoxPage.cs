@@ -27,7 +27,7 @@ public class UIMessageBoxPage : MonoBehaviour
 		this.mCancelButton.onClick.AddListener(() => this.OnButtonClick(UIEventType.enUIEventType_CANCEL));
 	}
 
-	public void ccp(MessageBoxType type, string title, string text, MessageBoxCallback callback)
+	public void InitMessageBox(MessageBoxType type, string title, string text, MessageBoxCallback callback)
 	{
 		this.mTitleText.text = title;
 		// The phrases mark their line breaks with <br>, as the labels read them.
@@ -38,7 +38,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
 	private void OnButtonClick(UIEventType eventType)
 	{
-		UIManager.Close(UIManager.zt());
+		UIManager.Close(UIManager.GetMessageBoxPanelName());
 		MessageBoxCallback callback = this.mCallback;
 		this.mCallback = null;
 		if (callback != null)

@@ -12,7 +12,7 @@ public class UITipsPage : MonoBehaviour
 	/// <summary>
 	/// Shows the tip for the given seconds.
 	/// </summary>
-	public void ceo(string tips, float time)
+	public void ShowTips(string tips, float time)
 	{
 		this.mTipsText.text = tips;
 		base.CancelInvoke("Close");
@@ -21,6 +21,6 @@ public class UITipsPage : MonoBehaviour
 
 	private void Close()
 	{
-		UIManager.Close(UIManager.zx());
+		UIManager.Close(UIManager.GetTipsPanelName());
 	}
 }

@@ -10,7 +10,7 @@ public class UIUrlAds : MonoBehaviour
 	/// <summary>
 	/// Shows the ad at the address.
 	/// </summary>
-	public void mgb(string url)
+	public void ShowAd(string url)
 	{
 		this.mUrl = url;
 	}

@@ -103,13 +103,13 @@ namespace Game21
         /// <param name="tips">字符串</param>
         internal void ShowTips(string tips)
         {
-            var Tps = UIManager.Show(UIManager.zx(), false);
+            var Tps = UIManager.Show(UIManager.GetTipsPanelName(), false);
             if (Tps != null)
             {
                 var SimpleTipPopUp = Tps.GetComponent<UITipsPage>();
                 if (SimpleTipPopUp != null)
                 {
-                    SimpleTipPopUp.ceo(tips, 1);
+                    SimpleTipPopUp.ShowTips(tips, 1);
                 }
             }
         }
@@ -247,14 +247,14 @@ namespace Game21
             // resumes from the restored state.
             ReplayLastMessage(tableInfo.lastSubMessage);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            UnityEngine.GameObject tipsObject = UIManager.Show(UIManager.zx(), false);
+            UnityEngine.GameObject tipsObject = UIManager.Show(UIManager.GetTipsPanelName(), false);
             if (tipsObject != null)
             {
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
                     string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
-                    tipsPage.ceo(tips, 2f);
+                    tipsPage.ShowTips(tips, 2f);
                 }
             }
         }
@@ -550,16 +550,16 @@ namespace Game21
             // A second call closes an open confirm box instead of opening another one.
             if (_gTuichuBox != null)
             {
-                UIManager.Close(UIManager.zt());
+                UIManager.Close(UIManager.GetMessageBoxPanelName());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = UIManager.Show(UIManager.zt(), false);
+                _gTuichuBox = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ccp(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
+                    messageBox.InitMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveConfirm);
                 }
             }
         }
@@ -853,7 +853,7 @@ namespace Game21
             }
             else
             {
-                UIManager.Close(UIManager.zt());
+                UIManager.Close(UIManager.GetMessageBoxPanelName());
                 _gTuichuBox = null;
             }
         }
@@ -1055,7 +1055,7 @@ namespace Game21
                 m_UIScp.jkp(_curBetCount);
                 return;
             }
-            UIManager.Close(UIManager.zt());
+            UIManager.Close(UIManager.GetMessageBoxPanelName());
             _gTuichuBox = null;//删除掉自身的操作框
             UIManager.Close(UIManager.UI_WAIT_MASK);
             if (reply.result)
@@ -1104,7 +1104,7 @@ namespace Game21
             args.bet = _iBetArray[index];
             string json = UnityEngine.JsonUtility.ToJson(args);
             int subId = 10;
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             // Each request advances LogicSeq, and NeedRevertGame checks the following replies
             // against it.
             IncreaseLogicSeq();
@@ -1118,7 +1118,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_GAME_START args = new BirdsPartyProto.CS_SUBS_GAME_START();
             int subId = 2;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             IncreaseLogicSeq();
         }
         private void OnSmallGameStart(BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START reply)
@@ -1197,7 +1197,7 @@ namespace Game21
             args.bIsAuto = false;
             int subId = 1;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
             IncreaseLogicSeq();
             // A manual spin cancels any pending auto spin.
             _fAutoNextTime = -1;

@@ -44,7 +44,7 @@ namespace Game6
 	{
 		public void OpenTipsPage(string text)
 		{
-			base.ceo(text, 2f);
+			base.ShowTips(text, 2f);
 		}
 
 		private void Close()
@@ -61,7 +61,7 @@ namespace Game6
 	{
 		public void OpenMessageBox(MessageBoxType type, string title, string content, MessageBoxCallback callback)
 		{
-			base.ccp(type, title, content, callback);
+			base.InitMessageBox(type, title, content, callback);
 		}
 	}
 }

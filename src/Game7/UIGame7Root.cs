@@ -53,7 +53,7 @@ namespace Game7
 			request.periode = period;
 			request.type = type;
 			request.roomId = roomId;
-			UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, SUBS_QUERY_ROOM_HISTROY_DETAIL, JsonUtility.ToJson(request));
+			UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, SUBS_QUERY_ROOM_HISTROY_DETAIL, JsonUtility.ToJson(request));
 		}
 
 		/// <summary>

@@ -19,12 +19,12 @@ namespace Game.Tests
 			Server();
 			LobbyManager.GetInstance();
 			BuildTable();
-			Page<UITipsPage>(UIManager.zx());
-			Page<UIMessageBoxPage>(UIManager.zt());
-			Page<UIBankPageForVertical>(UIManager.baf());
-			Page<UIBankGartaroPage>(UIManager.bae());
+			Page<UITipsPage>(UIManager.GetTipsPanelName());
+			Page<UIMessageBoxPage>(UIManager.GetMessageBoxPanelName());
+			Page<UIBankPageForVertical>(UIManager.GetBankPanelName());
+			Page<UIBankGartaroPage>(UIManager.GetBankGartaroPanelName());
 			Page<Transform>(UIManager.UI_WAIT_MASK);
-			Page<Transform>(UIManager.sn);
+			Page<Transform>(UIManager.UI_LOCK_PAGE);
 			Page<UILobby>(UIManager.UI_LOBBY);
 			LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { id = "me", coin = 100 };
 			Enter("30", Room(1, 2, 5, 10, 20, 50, 100));
@@ -308,12 +308,12 @@ namespace Game.Tests
 		{
 			Hand(true, 0, 0);
 			Click("backBtn");
-			Assert.Equal("The game is not over yet, you cannot leave.", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
-			Assert.Null(GameObject.Find(UIManager.zt()));
+			Assert.Equal("The game is not over yet, you cannot leave.", UIManager.Show(UIManager.GetTipsPanelName(), false).transform.Find("mTipsText").GetComponent<Text>().text);
+			Assert.Null(GameObject.Find(UIManager.GetMessageBoxPanelName()));
 
 			Hand(false, 0, 0);
 			Click("backBtnS");
-			GameObject box = UIManager.Show(UIManager.zt(), false);
+			GameObject box = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
 			Assert.Equal("Are you sure you want to leave?", box.transform.Find("mContentText").GetComponent<Text>().text);
 			box.transform.Find("mCancelButton").GetComponent<Button>().onClick.Invoke();
 			Assert.False(box.activeSelf);
@@ -328,7 +328,7 @@ namespace Game.Tests
 			Assert.NotNull(GameObject.Find(UIManager.UI_WAIT_MASK));
 			Reply("30", 3, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
 			Assert.Null(GameObject.Find(UIManager.UI_WAIT_MASK));
-			Assert.Equal("not now", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
+			Assert.Equal("not now", UIManager.Show(UIManager.GetTipsPanelName(), false).transform.Find("mTipsText").GetComponent<Text>().text);
 			Assert.Equal(new object[] { "CStateGame", 100L }, new object[] { GameStateManager.GetCurState(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Click("backBtn");
 			box.transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
@@ -342,11 +342,11 @@ namespace Game.Tests
 		public void TheCashButtonOpensTheBankPageOfTheAppAndRule()
 		{
 			Click("cashBtn");
-			Assert.Equal("30", UIManager.Show(UIManager.baf(), false).GetComponent<UIBankPageForVertical>().mRoomId);
+			Assert.Equal("30", UIManager.Show(UIManager.GetBankPanelName(), false).GetComponent<UIBankPageForVertical>().mRoomId);
 
 			Application.identifier = LoginManager.NORMAL_APP_LIVE_ID;
 			Click("cashBtn");
-			Assert.Equal("30", UIManager.Show(UIManager.bae(), false).GetComponent<UIBankGartaroPage>().mRoomId);
+			Assert.Equal("30", UIManager.Show(UIManager.GetBankGartaroPanelName(), false).GetComponent<UIBankGartaroPage>().mRoomId);
 		}
 	}
 }

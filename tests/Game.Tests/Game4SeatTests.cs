@@ -92,7 +92,7 @@ namespace Game.Tests
 		[Fact]
 		public void SitdownNeedsTheRoomMinimumThenOpensTheTakeCoinPage()
 		{
-			System.Func<UITipsPage> tips = Page<UITipsPage>(UIManager.zx());
+			System.Func<UITipsPage> tips = Page<UITipsPage>(UIManager.GetTipsPanelName());
 			System.Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.GetTakeCoinPanelName());
 			EnterRoom(99, 100, 500);
 			Seat(EnPlayerMode.enPlayerMode_Watch).SetPlayer(null, 5, "r9");

@@ -23,11 +23,11 @@ namespace Game.Tests
 			Page<UIGame6TipsPage>(UIGame6Config.S_GAME6_TIPSPAGE);
 			Page<UIGame6TishiPage>(UIGame6Config.S_GAME6_TISHIPAGE);
 			Page<UIGame6EditFULPage>(UIGame6Config.S_GAME6_EDITFULPAGE, 13);
-			Page<UIBankPageForVertical>(UIManager.baf());
-			Page<UITipsPage>(UIManager.zx());
+			Page<UIBankPageForVertical>(UIManager.GetBankPanelName());
+			Page<UITipsPage>(UIManager.GetTipsPanelName());
 			Page<Transform>(UIGame6Config.S_GAME6_RULERPAGE);
 			Page<Transform>(UIManager.UI_WAIT_MASK);
-			Page<Transform>(UIManager.sn);
+			Page<Transform>(UIManager.UI_LOCK_PAGE);
 		}
 
 		public new void Dispose()
@@ -239,7 +239,7 @@ namespace Game.Tests
 			AssertSent("6", 2, "{\"nowCoin\":50,\"callCoinCount\":1}");
 			Invoke("mUserBar/mCashRefreshButton");
 			AssertSent("6", 15, "{\"logicSeq\":0,\"allPacketJetton\":0}");
-			Assert.True(UIManager.Show(UIManager.sn, false).activeSelf);
+			Assert.True(UIManager.Show(UIManager.UI_LOCK_PAGE, false).activeSelf);
 
 			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 8, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5, fullSet = 12 } });
 			Invoke("mUserBar/mFullHouseBtn");
@@ -360,10 +360,10 @@ namespace Game.Tests
 			Invoke("mRulerButton");
 			Assert.True(UIManager.Show(UIGame6Config.S_GAME6_RULERPAGE, false).activeSelf);
 			Invoke("mCashierButton");
-			Assert.Equal("R1", UIManager.Show(UIManager.baf(), false).GetComponent<UIBankPageForVertical>().mRoomId);
+			Assert.Equal("R1", UIManager.Show(UIManager.GetBankPanelName(), false).GetComponent<UIBankPageForVertical>().mRoomId);
 
 			Reply("6", 13, new SC_SUBS_ROOM_BACKLOBBY { result = false, reason = "busy" });
-			Assert.Equal("busy", UIManager.Show(UIManager.zx(), false).transform.Find("mTipsText").GetComponent<Text>().text);
+			Assert.Equal("busy", UIManager.Show(UIManager.GetTipsPanelName(), false).transform.Find("mTipsText").GetComponent<Text>().text);
 			Engine.PressKey(KeyCode.Escape);
 			Engine.Step();
 			GameObject box = UIManager.Show(UIGame6Config.S_GAME6_TISHIPAGE, false);

@@ -123,7 +123,7 @@ namespace Game.Tests
 		{
 			InfiniteLoopView view = Carousel(",\"gameId\":[9,12],\"centerGameId\":12", "4", "9", "12");
 			Reply("{\"cmd\":8,\"body\":{\"gamelist\":[{\"gameid\":\"9\",\"name\":\"Fruit Slots\"}]}}");
-			Page<UIMessageBoxPage>(UIManager.zt());
+			Page<UIMessageBoxPage>(UIManager.GetMessageBoxPanelName());
 			new GameObject("vertical lobby").AddComponent<UILobbyForVerticalReal>();
 			this.Server();
 
@@ -139,7 +139,7 @@ namespace Game.Tests
 			Reply("{\"cmd\":31,\"body\":{\"gameid\":\"9\",\"roomid\":\"r1\"}}");
 			Assert.Equal("12", Turn(view, "m_RightButton"));
 			Press(view, "12/m_Btn");
-			Text content = GameObject.Find(UIManager.zt()).transform.Find("mContentText").GetComponent<Text>();
+			Text content = GameObject.Find(UIManager.GetMessageBoxPanelName()).transform.Find("mContentText").GetComponent<Text>();
 			Assert.Equal("You are still in Fruit Slots. Finish that game first.", content.text);
 
 			// With the horizontal lobby up as well, the locked game itself goes through.

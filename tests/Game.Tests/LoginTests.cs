@@ -23,13 +23,13 @@ namespace Game.Tests
 		public LoginTests()
 		{
 			Page<UILoginPage>(UIManager.UI_LOGIN_BTN);
-			Page<UIMessageBoxPage>(UIManager.zt());
-			Page<UITipsPage>(UIManager.zx());
+			Page<UIMessageBoxPage>(UIManager.GetMessageBoxPanelName());
+			Page<UITipsPage>(UIManager.GetTipsPanelName());
 			Page<UIAnnouncementPage>(UIManager.UI_ANNOUNCEMENT);
-			Page<UIUrlAds>(UIManager.sy);
+			Page<UIUrlAds>(UIManager.UI_URL_ADS);
 			Page<UITutorialPage>(UIManager.UI_PAGE);
-			Page<Transform>(UIManager.sn);
-			Page<Transform>(UIManager.si);
+			Page<Transform>(UIManager.UI_LOCK_PAGE);
+			Page<Transform>(UIManager.UI_REGISTER_PAGE);
 			Page<Transform>(UIManager.UI_WAIT_MASK);
 			Page<UILobby>(UIManager.UI_LOBBY);
 		}
@@ -110,7 +110,7 @@ namespace Game.Tests
 		{
 			this.Start();
 			LoginManager.GetInstance().LoginAccount("alice", "pw", false);
-			Assert.True(Showing(UIManager.sn));
+			Assert.True(Showing(UIManager.UI_LOCK_PAGE));
 			CS_CMD_LOGIN request = this.Sent<CS_CMD_LOGIN>();
 			Assert.Equal(1, request.cmd);
 			Assert.Equal("alice", request.body.account);
@@ -138,14 +138,14 @@ namespace Game.Tests
 		{
 			this.Start();
 			LoginManager.GetInstance().RegisterAccount("bob", "pw2", "b@x.org", "555");
-			Assert.True(Showing(UIManager.sn));
+			Assert.True(Showing(UIManager.UI_LOCK_PAGE));
 			CS_CMD_REGISTER request = this.Sent<CS_CMD_REGISTER>();
 			Assert.Equal(2, request.cmd);
 			Assert.Equal("b@x.org", request.body.email);
 			Assert.Equal("555", request.body.phone);
 
 			Reply("{\"cmd\":2,\"body\":{\"result\":true}}");
-			Assert.Equal("Register success", Text(UIManager.zx() + "/mTipsText"));
+			Assert.Equal("Register success", Text(UIManager.GetTipsPanelName() + "/mTipsText"));
 			Assert.Equal("bob", PlayerPrefs.GetString(KeyWord.wv));
 			Assert.Equal("pw2", PlayerPrefs.GetString(KeyWord.ww));
 			Assert.Equal("bob", Text(UIManager.UI_LOGIN_BTN + "/mAccountText"));
@@ -153,7 +153,7 @@ namespace Game.Tests
 			Assert.Equal("bob", login.body.account);
 			Assert.Equal("pw2", login.body.password);
 			Engine.Run(1.1f);
-			Assert.False(Showing(UIManager.zx()));
+			Assert.False(Showing(UIManager.GetTipsPanelName()));
 		}
 
 		[Fact]
@@ -162,15 +162,15 @@ namespace Game.Tests
 			this.Start();
 			LoginManager.GetInstance().RegisterAccount("bob", "pw2", string.Empty, string.Empty);
 			Reply("{\"cmd\":2,\"body\":{\"result\":false,\"errmsg\":\"name taken\"}}");
-			Assert.False(Showing(UIManager.sn));
-			Assert.Equal("name taken", Text(UIManager.zt() + "/mContentText"));
+			Assert.False(Showing(UIManager.UI_LOCK_PAGE));
+			Assert.Equal("name taken", Text(UIManager.GetMessageBoxPanelName() + "/mContentText"));
 			Assert.Null(PlayerPrefs.GetString(KeyWord.wv, null));
-			Click(UIManager.zt() + "/mOkButton");
+			Click(UIManager.GetMessageBoxPanelName() + "/mOkButton");
 
 			LoginManager.GetInstance().LoginAccount("bob", "bad", false);
 			Reply("{\"cmd\":1,\"body\":{\"result\":false,\"errmsg\":\"wrong password\"}}");
-			Assert.False(Showing(UIManager.sn));
-			Assert.Equal("wrong password", Text(UIManager.zt() + "/mContentText"));
+			Assert.False(Showing(UIManager.UI_LOCK_PAGE));
+			Assert.Equal("wrong password", Text(UIManager.GetMessageBoxPanelName() + "/mContentText"));
 			Assert.Null(LoginManager.GetInstance().GetAccountBaseInfo());
 		}
 
@@ -179,10 +179,10 @@ namespace Game.Tests
 		{
 			this.Start();
 			Reply("{\"cmd\":1,\"body\":{\"result\":false,\"errmsg\":\"329\",\"updateUrl\":\"http://update/new\"}}");
-			Assert.Equal("Notice", Text(UIManager.zt() + "/mTitleText"));
-			Assert.Equal("Your version is too old.\nPlease update to the new version.", Text(UIManager.zt() + "/mContentText"));
-			Assert.Contains("OpenURL http://update/new", Printed(() => Click(UIManager.zt() + "/mOkButton")));
-			Assert.False(Showing(UIManager.zt()));
+			Assert.Equal("Notice", Text(UIManager.GetMessageBoxPanelName() + "/mTitleText"));
+			Assert.Equal("Your version is too old.\nPlease update to the new version.", Text(UIManager.GetMessageBoxPanelName() + "/mContentText"));
+			Assert.Contains("OpenURL http://update/new", Printed(() => Click(UIManager.GetMessageBoxPanelName() + "/mOkButton")));
+			Assert.False(Showing(UIManager.GetMessageBoxPanelName()));
 		}
 
 		[Fact]
@@ -194,11 +194,11 @@ namespace Game.Tests
 			Assert.Equal("Game4", LoginManager.GetInstance().GetGameListBody().gamelist[0].name);
 			Assert.Equal("CStateHome", GameStateManager.GetCurState());
 			Assert.True(Showing(UIManager.UI_LOBBY));
-			Assert.True(Showing(UIManager.sn));
+			Assert.True(Showing(UIManager.UI_LOCK_PAGE));
 			Assert.Equal("4", this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().body.gameid);
 
 			Reply("{\"cmd\":46,\"body\":{\"isInRoom\":true,\"gameid\":\"4\",\"roomid\":\"12\"}}");
-			Assert.False(Showing(UIManager.sn));
+			Assert.False(Showing(UIManager.UI_LOCK_PAGE));
 			CS_CMD_ROOM_ENTER enter = this.Sent<CS_CMD_ROOM_ENTER>();
 			Assert.Equal((int)MsgDef.CMD_ROOM_ENTER, enter.cmd);
 			Assert.Equal("12", enter.body.roomid);
@@ -245,9 +245,9 @@ namespace Game.Tests
 			Assert.Equal(Application.identifier, request.appId);
 			Reply("{\"cmd\":83,\"isShow\":false,\"url\":\"http://ad\"}");
 			Assert.True(LoginManager.isGetAdUrl);
-			Assert.False(Showing(UIManager.UI_WAIT_MASK) || Showing(UIManager.sy));
+			Assert.False(Showing(UIManager.UI_WAIT_MASK) || Showing(UIManager.UI_URL_ADS));
 			Reply("{\"cmd\":83,\"isShow\":true,\"url\":\"http://ad\"}");
-			Assert.Equal("http://ad", GameObject.Find(UIManager.sy).GetComponent<UIUrlAds>().mUrl);
+			Assert.Equal("http://ad", GameObject.Find(UIManager.UI_URL_ADS).GetComponent<UIUrlAds>().mUrl);
 
 			LoginManager.GetInstance().SendLanguageChoose();
 			CS_LANGUAGE_CHOOSE language = this.Sent<CS_LANGUAGE_CHOOSE>();
@@ -280,7 +280,7 @@ namespace Game.Tests
 			Assert.Equal("CStateHome", GameStateManager.GetCurState());
 			Assert.Equal("4", this.Sent<CS_CMD_QUERY_CURRENTFIXROOM>().body.gameid);
 			Reply("{\"cmd\":46,\"body\":{\"isInRoom\":false}}");
-			Assert.False(Showing(UIManager.UI_WAIT_MASK) || Showing(UIManager.sn));
+			Assert.False(Showing(UIManager.UI_WAIT_MASK) || Showing(UIManager.UI_LOCK_PAGE));
 		}
 
 		[Fact]

@@ -104,7 +104,7 @@ namespace Game.Tests
 		[Fact]
 		public void SitdownOnBothSeatsNeedsTheMinimumThenOpensTheBuyInWithTheSeatNumber()
 		{
-			Func<UITipsPage> tips = Page<UITipsPage>(UIManager.zx());
+			Func<UITipsPage> tips = Page<UITipsPage>(UIManager.GetTipsPanelName());
 			Func<UITakeCoinPage> take = Page<UITakeCoinPage>(UIManager.GetTakeCoinPanelName());
 			EnterRoom(50, 100, 800);
 			RootForPointGame root = Table();
