@@ -8,26 +8,26 @@ public static class KeyWord
 	/// <summary>
 	/// The saved account.
 	/// </summary>
-	public const string wv = "ACCOUNT";
+	public const string ACCOUNT_KEY = "ACCOUNT";
 
 	/// <summary>
 	/// The saved password.
 	/// </summary>
-	public const string ww = "PASSWORD";
+	public const string PASSWORD_KEY = "PASSWORD";
 
 	/// <summary>
 	/// The logo address of the login reply.
 	/// </summary>
-	public const string wy = "LOGO_URL";
+	public const string LOGO_URL_KEY = "LOGO_URL";
 
 	/// <summary>
-	/// Whether the account plays with chips: xa for yes, xb for no.
+	/// Whether the account plays with chips: IS_CHIPS_YES for yes, IS_CHIPS_NO for no.
 	/// </summary>
-	public const string wz = "IS_CHIPS";
+	public const string IS_CHIPS_KEY = "IS_CHIPS";
 
-	public const int xa = 1;
+	public const int IS_CHIPS_YES = 1;
 
-	public const int xb = 0;
+	public const int IS_CHIPS_NO = 0;
 
 	public enum GameKind
 	{

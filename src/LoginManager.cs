@@ -389,8 +389,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 UIManager.Close(UIManager.UI_REGISTER_PAGE);
 
                 //保存账号到本地
-                PlayerPrefs.SetString(KeyWord.wv, this.registerAccount);
-                PlayerPrefs.SetString(KeyWord.ww, this.registerPassword);
+                PlayerPrefs.SetString(KeyWord.ACCOUNT_KEY, this.registerAccount);
+                PlayerPrefs.SetString(KeyWord.PASSWORD_KEY, this.registerPassword);
 
                 //设置账号只读 & 隐藏小登录 & 禁用登录
                 UILoginPage.GetInstance().SetAccount(this.registerAccount, this.registerPassword);
@@ -430,8 +430,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 this.IsChips = sC_CMD_LOGIN.body.isChips;
                 this.NewIconGameIds = sC_CMD_LOGIN.body.newIconGameId;
                 this.CenterGameId = sC_CMD_LOGIN.body.centerGameId;
-                PlayerPrefs.SetString(KeyWord.wy, sC_CMD_LOGIN.body.logoUrl);
-                PlayerPrefs.SetInt(KeyWord.wz, this.IsChips ? KeyWord.xa : KeyWord.xb);
+                PlayerPrefs.SetString(KeyWord.LOGO_URL_KEY, sC_CMD_LOGIN.body.logoUrl);
+                PlayerPrefs.SetInt(KeyWord.IS_CHIPS_KEY, this.IsChips ? KeyWord.IS_CHIPS_YES : KeyWord.IS_CHIPS_NO);
             }
             else
             {

@@ -129,8 +129,8 @@ namespace Game.Tests
 			Assert.Equal(new[] { 6 }, login.NewIconGameIds);
 			Assert.Equal(6, login.CenterGameId);
 			Assert.Equal("http://dl", login.GameDownloadUrlBase);
-			Assert.Equal("http://logo", PlayerPrefs.GetString(KeyWord.wy));
-			Assert.Equal(KeyWord.xa, PlayerPrefs.GetInt(KeyWord.wz));
+			Assert.Equal("http://logo", PlayerPrefs.GetString(KeyWord.LOGO_URL_KEY));
+			Assert.Equal(KeyWord.IS_CHIPS_YES, PlayerPrefs.GetInt(KeyWord.IS_CHIPS_KEY));
 		}
 
 		[Fact]
@@ -146,8 +146,8 @@ namespace Game.Tests
 
 			Reply("{\"cmd\":2,\"body\":{\"result\":true}}");
 			Assert.Equal("Register success", Text(UIManager.GetTipsPanelName() + "/mTipsText"));
-			Assert.Equal("bob", PlayerPrefs.GetString(KeyWord.wv));
-			Assert.Equal("pw2", PlayerPrefs.GetString(KeyWord.ww));
+			Assert.Equal("bob", PlayerPrefs.GetString(KeyWord.ACCOUNT_KEY));
+			Assert.Equal("pw2", PlayerPrefs.GetString(KeyWord.PASSWORD_KEY));
 			Assert.Equal("bob", Text(UIManager.UI_LOGIN_BTN + "/mAccountText"));
 			CS_CMD_LOGIN login = this.Sent<CS_CMD_LOGIN>();
 			Assert.Equal("bob", login.body.account);
@@ -164,7 +164,7 @@ namespace Game.Tests
 			Reply("{\"cmd\":2,\"body\":{\"result\":false,\"errmsg\":\"name taken\"}}");
 			Assert.False(Showing(UIManager.UI_LOCK_PAGE));
 			Assert.Equal("name taken", Text(UIManager.GetMessageBoxPanelName() + "/mContentText"));
-			Assert.Null(PlayerPrefs.GetString(KeyWord.wv, null));
+			Assert.Null(PlayerPrefs.GetString(KeyWord.ACCOUNT_KEY, null));
 			Click(UIManager.GetMessageBoxPanelName() + "/mOkButton");
 
 			LoginManager.GetInstance().LoginAccount("bob", "bad", false);
