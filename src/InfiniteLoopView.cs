@@ -341,23 +341,23 @@ class InfiniteLoopView : MonoBehaviour
         InfiniteLoopViewItem[] loopViewItems = GetComponentsInChildren<InfiniteLoopViewItem>();
         if (loopViewItems != null)
         {
-            bool destroy = false;
+            bool keep = false;
             for (int i = 0; i < loopViewItems.Length; ++i)
             {
                 // Item "17" stays only if one of ids 17 to 21 is in the game list. Otherwise
                 // it is destroyed.
                 if (loopViewItems[i].gameObject.name == "17")
                 {
-                    destroy = false;
-                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iForbiddenId)
+                    keep = false;
+                    for (int iGameIdIndex = 0; iGameIdIndex < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iGameIdIndex)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 17 
-                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 18
-                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 19
-                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 20
-                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId] == 21)
+                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex] == 17 
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex] == 18
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex] == 19
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex] == 20
+                            || LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex] == 21)
                         {
-                            destroy = true;
+                            keep = true;
                             break;
                         }
                     }
@@ -368,26 +368,26 @@ class InfiniteLoopView : MonoBehaviour
                     && loopViewItems[i].gameObject.name != "7"
                     && !loopViewItems[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
-                    destroy = false;
-                    for (int iForbiddenId = 0; iForbiddenId < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iForbiddenId)
+                    keep = false;
+                    for (int iGameIdIndex = 0; iGameIdIndex < LMMonoSingleton<LoginManager>.GetInstance().GameIds.Length; ++iGameIdIndex)
                     {
-                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iForbiddenId].ToString().Equals(loopViewItems[i].gameObject.name))
+                        if (LMMonoSingleton<LoginManager>.GetInstance().GameIds[iGameIdIndex].ToString().Equals(loopViewItems[i].gameObject.name))
                         {
-                            destroy = true;
+                            keep = true;
                             break;
                         }
                     }
                 }
                 else
                 {
-                    // Names "4" to "7" and any name ending in "_dontdestroy" always stay. The flag
-                    // is inverted, so true means keep.
-                    destroy = true;//大厅预置子页签,不销毁
+                    // Names "4" to "7" and any name ending in "_dontdestroy" always stay, whatever
+                    // the game list holds.
+                    keep = true;//大厅预置子页签,不销毁
                 }
 
-                // The flag means keep. An item is destroyed only when its id was not found in the
-                // game list.
-                if (!destroy)
+                // An item is destroyed only when its id was not found in the game list (or, for
+                // item "17", none of ids 17 to 21 was).
+                if (!keep)
                 {
                     GameObject.Destroy(loopViewItems[i].gameObject);
                 }
@@ -449,8 +449,8 @@ class InfiniteLoopView : MonoBehaviour
     {   
         for (int i = 0; i < m_ItemLst.Count; i++)
         {
-            float posX = SetPosX(curValue, m_ItemLst[i].GetPosX());
-            float scaleValue = SetScaleValue(curValue, m_ItemLst[i].GetPosX());
+            float posX = GetPosValue(curValue, m_ItemLst[i].GetPosX());
+            float scaleValue = GetScaleValue(curValue, m_ItemLst[i].GetPosX());
             float depthValue = GetDepthValue(curValue, m_ItemLst[i].GetPosX());
             if (m_enSliderFace == enSliderFace.Horizontal)
             {
@@ -485,7 +485,7 @@ class InfiniteLoopView : MonoBehaviour
     /// <param name="curValue">global value</param>
     /// <param name="positionValue">position value</param>
     /// <returns></returns>
-    protected float SetScaleValue(float curValue, float positionValue)
+    protected float GetScaleValue(float curValue, float positionValue)
     {
         float value = m_ScaleCurve.Evaluate(curValue + positionValue);
         return value;
@@ -495,7 +495,7 @@ class InfiniteLoopView : MonoBehaviour
     /// the drag ,peform the view move 
     /// </summary>
     /// <param name="vecDelta">vector value</param>
-    internal virtual void OnItemListEndDrag(Vector2 vecDelta)
+    internal virtual void OnItemListDrag(Vector2 vecDelta)
     {
         float delta = 0;
         if (m_enSliderFace == enSliderFace.Horizontal)
@@ -522,7 +522,7 @@ class InfiniteLoopView : MonoBehaviour
     /// <param name="curValue">global value</param>
     /// <param name="positionValue">position value</param>
     /// <returns></returns>
-    protected float SetPosX(float curValue, float positionValue)
+    protected float GetPosValue(float curValue, float positionValue)
     {
         float value =m_PositionCurve.Evaluate(curValue + positionValue) * _fTotalHorizontalWIdth;
         return value;

@@ -125,7 +125,7 @@ internal class InfiniteLoopViewItem : MonoBehaviour, IDragHandler, IEndDragHandl
 	/// </summary>
 	public void OnDrag(PointerEventData eventData)
 	{
-		this._view.OnItemListEndDrag(eventData.delta);
+		this._view.OnItemListDrag(eventData.delta);
 	}
 
 	/// <summary>
