@@ -5,8 +5,8 @@ internal abstract class LocManagerBase
 {
 	internal abstract KeyWord.GameKind GetGameName();
 	internal abstract void Init();
-	internal abstract string GetText(int a, TextKind b);
-	internal abstract string GetSoundName(int a);
+	internal abstract string GetText(int id, TextKind kind);
+	internal abstract string GetSoundName(int id);
 	protected virtual void ReleaseResources()
 	{
 	}

@@ -293,11 +293,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         if (result == LoginManager.HuanpiType.None && LoginManager.reskinPackageIds != null)
         {
             string[] array = LoginManager.reskinPackageIds;
-            int num = Array.FindIndex(array, new Predicate<string>(LoginManager.MatchesIdentifier));
-            if (0 <= num && num < LoginManager.reskinPackageIds.Length)
+            int index = Array.FindIndex(array, new Predicate<string>(LoginManager.MatchesIdentifier));
+            if (0 <= index && index < LoginManager.reskinPackageIds.Length)
             {
-                result = (LoginManager.HuanpiType)(1 + num);
-                LoginManager.appPackageName = LoginManager.reskinPackageIds[num].Split(new char[]
+                result = (LoginManager.HuanpiType)(1 + index);
+                LoginManager.appPackageName = LoginManager.reskinPackageIds[index].Split(new char[]
                 {
                     ','
                 })[0];
@@ -372,17 +372,17 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_LOCK_PAGE);
         if (msg != null)
         {
-            ClientProto.SC_CMD_REGISTER sC_CMD_REGISTER = msg.Parse<ClientProto.SC_CMD_REGISTER>();
-            if (sC_CMD_REGISTER.body.result)
+            ClientProto.SC_CMD_REGISTER reply = msg.Parse<ClientProto.SC_CMD_REGISTER>();
+            if (reply.body.result)
             {
                 //大厅和loading的提示消息
-                GameObject gameObject = UIManager.Show(UIManager.GetTipsPanelName(), false);
-                if (gameObject != null)
+                GameObject page = UIManager.Show(UIManager.GetTipsPanelName(), false);
+                if (page != null)
                 {
-                    UITipsPage component = gameObject.GetComponent<UITipsPage>();
-                    if (component != null)
+                    UITipsPage tipsPage = page.GetComponent<UITipsPage>();
+                    if (tipsPage != null)
                     {
-                        component.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_REGISTER_SUCCESS), 1f);
+                        tipsPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_REGISTER_SUCCESS), 1f);
                     }
                 }
                 //回到大厅
@@ -400,7 +400,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             else    //注册失败
             {
                 //提示服务器返回的错误信息
-                GameManager.ShowMessageTips(sC_CMD_REGISTER.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
+                GameManager.ShowMessageTips(reply.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
             }
         }
     }
@@ -412,25 +412,25 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         if (msg != null)
         {
-            ClientProto.SC_CMD_LOGIN sC_CMD_LOGIN = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(msg.json);
+            ClientProto.SC_CMD_LOGIN reply = JsonUtility.FromJson<ClientProto.SC_CMD_LOGIN>(msg.json);
 
             //记录游戏安装包下载路径
-            this.GameDownloadUrlBase = sC_CMD_LOGIN.body.gameDownloadUrlBase;
+            this.GameDownloadUrlBase = reply.body.gameDownloadUrlBase;
 
-            if (sC_CMD_LOGIN.body.result == true)
+            if (reply.body.result == true)
             {
                 //账户登录圆满成功，保存信息
-                this.mAccountBaseInfo = sC_CMD_LOGIN.body.data;
+                this.mAccountBaseInfo = reply.body.data;
                 //是否显示支付指令集
-                this.isShowCashier = sC_CMD_LOGIN.body.isShowCashier;
+                this.isShowCashier = reply.body.isShowCashier;
 
-                this.isShowChat = sC_CMD_LOGIN.body.isShowChat;
-                this.isShowChatGame5 = sC_CMD_LOGIN.body.isShowChat_game5;
-                this.GameIds = sC_CMD_LOGIN.body.gameId;
-                this.IsChips = sC_CMD_LOGIN.body.isChips;
-                this.NewIconGameIds = sC_CMD_LOGIN.body.newIconGameId;
-                this.CenterGameId = sC_CMD_LOGIN.body.centerGameId;
-                PlayerPrefs.SetString(KeyWord.LOGO_URL_KEY, sC_CMD_LOGIN.body.logoUrl);
+                this.isShowChat = reply.body.isShowChat;
+                this.isShowChatGame5 = reply.body.isShowChat_game5;
+                this.GameIds = reply.body.gameId;
+                this.IsChips = reply.body.isChips;
+                this.NewIconGameIds = reply.body.newIconGameId;
+                this.CenterGameId = reply.body.centerGameId;
+                PlayerPrefs.SetString(KeyWord.LOGO_URL_KEY, reply.body.logoUrl);
                 PlayerPrefs.SetInt(KeyWord.IS_CHIPS_KEY, this.IsChips ? KeyWord.IS_CHIPS_YES : KeyWord.IS_CHIPS_NO);
             }
             else
@@ -441,31 +441,31 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                 UIManager.Close(UIManager.UI_LOCK_PAGE);
 
                 //打开消息确认框
-                GameObject gameObject = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
-                if (gameObject != null)
+                GameObject page = UIManager.Show(UIManager.GetMessageBoxPanelName(), false);
+                if (page != null)
                 {
-                    UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                    if (component != null)
+                    UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
+                    if (messageBox != null)
                     {
-                        if (sC_CMD_LOGIN.body.errmsg == "329")
+                        if (reply.body.errmsg == "329")
                         {
-                            UnityEngine.Debug.LogError("loginRes.body.updateUrl:" + sC_CMD_LOGIN.body.updateUrl);
-                            this.updateUrl = sC_CMD_LOGIN.body.updateUrl;
-                            component.InitMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_VERSION_IS_OLD), new MessageBoxCallback(this.OnUpdateConfirm));
+                            UnityEngine.Debug.LogError("loginRes.body.updateUrl:" + reply.body.updateUrl);
+                            this.updateUrl = reply.body.updateUrl;
+                            messageBox.InitMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LobbyTextKey.KEY_VERSION_IS_OLD), new MessageBoxCallback(this.OnUpdateConfirm));
                         }
                         else
                         {
                             //失败界面
                             UIManager.Close(UIManager.GetMessageBoxPanelName());
                             //提示服务器返回的错误信息
-                            GameManager.ShowMessageTips(sC_CMD_LOGIN.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
+                            GameManager.ShowMessageTips(reply.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
                 }
 
                 #endregion
 
-                UnityEngine.Debug.LogError("Login Account Failed !!! Error Msg : " + sC_CMD_LOGIN.body.errmsg);
+                UnityEngine.Debug.LogError("Login Account Failed !!! Error Msg : " + reply.body.errmsg);
             }
         }
     }
@@ -484,11 +484,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
-            ClientProto.SC_CMD_GAMELIST sC_CMD_GAMELIST = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.json);
-            if (sC_CMD_GAMELIST != null)
+            ClientProto.SC_CMD_GAMELIST reply = JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(msg.json);
+            if (reply != null)
             {
                 UIManager.Close(UIManager.UI_LOCK_PAGE);
-                this.mGameListBody = sC_CMD_GAMELIST.body;
+                this.mGameListBody = reply.body;
 
                 if (!this.IsShowCashier())
                 {
@@ -554,10 +554,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         if (msg != null)
         {
-            ClientProto.SC_CMD_SERVERLIST sC_CMD_SERVERLIST = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(msg.json);
-            if (sC_CMD_SERVERLIST != null)
+            ClientProto.SC_CMD_SERVERLIST reply = JsonUtility.FromJson<ClientProto.SC_CMD_SERVERLIST>(msg.json);
+            if (reply != null)
             {
-                this.mServerListBody = sC_CMD_SERVERLIST.body;
+                this.mServerListBody = reply.body;
             }
             else
             {
@@ -575,11 +575,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_LOCK_PAGE);
         if (msg != null)
         {
-            ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sC_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.json);
-            if (sC_CMD_QUERY_CURRENTFIXROOM != null && sC_CMD_QUERY_CURRENTFIXROOM.body != null && sC_CMD_QUERY_CURRENTFIXROOM.body.isInRoom)
+            ClientProto.SC_CMD_QUERY_CURRENTFIXROOM reply = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(msg.json);
+            if (reply != null && reply.body != null && reply.body.isInRoom)
             {
-                string gameid = sC_CMD_QUERY_CURRENTFIXROOM.body.gameid;
-                string roomid = sC_CMD_QUERY_CURRENTFIXROOM.body.roomid;
+                string gameid = reply.body.gameid;
+                string roomid = reply.body.roomid;
                 LMMonoSingleton<LobbyManager>.GetInstance().RequestEnterRoom(gameid, roomid, -1L);
             }
         }
@@ -599,14 +599,14 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
-            ClientProto.SC_GET_URL_AD sC_GET_URL_AD = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(msg.json);
+            ClientProto.SC_GET_URL_AD reply = JsonUtility.FromJson<ClientProto.SC_GET_URL_AD>(msg.json);
             LoginManager.isGetAdUrl = true;
-            if (sC_GET_URL_AD.isShow && sC_GET_URL_AD.url != null && sC_GET_URL_AD.url != string.Empty)
+            if (reply.isShow && reply.url != null && reply.url != string.Empty)
             {
-                GameObject gameObject = UIManager.Show(UIManager.UI_URL_ADS, false);
-                if (gameObject != null)
+                GameObject page = UIManager.Show(UIManager.UI_URL_ADS, false);
+                if (page != null)
                 {
-                    gameObject.GetComponent<UIUrlAds>().ShowAd(sC_GET_URL_AD.url);
+                    page.GetComponent<UIUrlAds>().ShowAd(reply.url);
                 }
             }
         }
@@ -626,19 +626,19 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         this.registerAccount = account;
         this.registerPassword = password;
 
-        ClientProto.CS_CMD_REGISTER cS_CMD_REGISTER = new ClientProto.CS_CMD_REGISTER();
-        cS_CMD_REGISTER.cmd = 2;
-        cS_CMD_REGISTER.body = new ClientProto.CS_CMD_REGISTER_body();
-        cS_CMD_REGISTER.body.account = account;
-        cS_CMD_REGISTER.body.password = password;
-        cS_CMD_REGISTER.body.email = email;
-        cS_CMD_REGISTER.body.phone = phone;
-        cS_CMD_REGISTER.body.website = LoginManager.isDownLoadFromWebSite;
-        cS_CMD_REGISTER.body.appid = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
-        cS_CMD_REGISTER.body.version = LoginManager.version;
-        cS_CMD_REGISTER.body.media = "android";
-        cS_CMD_REGISTER.body.language = UIDropDown.GetLanguage();
-        string data = JsonUtility.ToJson(cS_CMD_REGISTER);
+        ClientProto.CS_CMD_REGISTER request = new ClientProto.CS_CMD_REGISTER();
+        request.cmd = 2;
+        request.body = new ClientProto.CS_CMD_REGISTER_body();
+        request.body.account = account;
+        request.body.password = password;
+        request.body.email = email;
+        request.body.phone = phone;
+        request.body.website = LoginManager.isDownLoadFromWebSite;
+        request.body.appid = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
+        request.body.version = LoginManager.version;
+        request.body.media = "android";
+        request.body.language = UIDropDown.GetLanguage();
+        string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }
 
@@ -654,20 +654,20 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
         //锁屏
         UIManager.Show(UIManager.UI_LOCK_PAGE, false);
-        ClientProto.CS_CMD_LOGIN cS_CMD_LOGIN = new ClientProto.CS_CMD_LOGIN();
-        cS_CMD_LOGIN.cmd = 1;
-        cS_CMD_LOGIN.body = new ClientProto.CS_CMD_LOGIN_body();
-        cS_CMD_LOGIN.body.account = account;
-        cS_CMD_LOGIN.body.password = password;
-        cS_CMD_LOGIN.body.version = LoginManager.version;
-        cS_CMD_LOGIN.body.isLoginTwice = isLoginTwice;
-        cS_CMD_LOGIN.body.deviceToken = Boot.GetInstance().GetDeviceToken();
-        cS_CMD_LOGIN.body.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
-        cS_CMD_LOGIN.body.website = LoginManager.isDownLoadFromWebSite;
-        cS_CMD_LOGIN.body.media = "android";
-        cS_CMD_LOGIN.body.language = UIDropDown.GetLanguage();
-        UnityEngine.Debug.LogError("loginReq.body.deviceToken:" + cS_CMD_LOGIN.body.deviceToken);
-        string data = JsonUtility.ToJson(cS_CMD_LOGIN);
+        ClientProto.CS_CMD_LOGIN request = new ClientProto.CS_CMD_LOGIN();
+        request.cmd = 1;
+        request.body = new ClientProto.CS_CMD_LOGIN_body();
+        request.body.account = account;
+        request.body.password = password;
+        request.body.version = LoginManager.version;
+        request.body.isLoginTwice = isLoginTwice;
+        request.body.deviceToken = Boot.GetInstance().GetDeviceToken();
+        request.body.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
+        request.body.website = LoginManager.isDownLoadFromWebSite;
+        request.body.media = "android";
+        request.body.language = UIDropDown.GetLanguage();
+        UnityEngine.Debug.LogError("loginReq.body.deviceToken:" + request.body.deviceToken);
+        string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }
 
@@ -680,11 +680,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         //触发锁屏
         UIManager.Show(UIManager.UI_LOCK_PAGE, false);
 
-        ClientProto.CS_CMD_QUERY_CURRENTFIXROOM cS_CMD_QUERY_CURRENTFIXROOM = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
-        cS_CMD_QUERY_CURRENTFIXROOM.cmd = 46;
-        cS_CMD_QUERY_CURRENTFIXROOM.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
-        cS_CMD_QUERY_CURRENTFIXROOM.body.gameid = gameId;
-        string data = JsonUtility.ToJson(cS_CMD_QUERY_CURRENTFIXROOM);
+        ClientProto.CS_CMD_QUERY_CURRENTFIXROOM request = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
+        request.cmd = 46;
+        request.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
+        request.body.gameid = gameId;
+        string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }
 
@@ -694,10 +694,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void SendLanguageChoose()
     {
         //发送修改语言请求
-        ClientProto.CS_LANGUAGE_CHOOSE cS_LANGUAGE_CHOOSE = new ClientProto.CS_LANGUAGE_CHOOSE();
-        cS_LANGUAGE_CHOOSE.cmd = 102;
-        cS_LANGUAGE_CHOOSE.language = UIDropDown.GetLanguage();
-        string data = JsonUtility.ToJson(cS_LANGUAGE_CHOOSE);
+        ClientProto.CS_LANGUAGE_CHOOSE request = new ClientProto.CS_LANGUAGE_CHOOSE();
+        request.cmd = 102;
+        request.language = UIDropDown.GetLanguage();
+        string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }
     #endregion
@@ -708,10 +708,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         LMMonoSingleton<LobbyManager>.GetInstance().SetSelectGame(null);
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
-        ClientProto.CS_GET_URL_AD cS_GET_URL_AD = new ClientProto.CS_GET_URL_AD();
-        cS_GET_URL_AD.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
-        cS_GET_URL_AD.cmd = 83;
-        string data = JsonUtility.ToJson(cS_GET_URL_AD);
+        ClientProto.CS_GET_URL_AD request = new ClientProto.CS_GET_URL_AD();
+        request.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
+        request.cmd = 83;
+        string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }
     #endregion
@@ -790,17 +790,17 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private static bool MatchesIdentifier(string packageIds)
     {
-        string[] array = packageIds.Split(new char[]
+        string[] ids = packageIds.Split(new char[]
         {
             ','
         });
-        if (array == null)
+        if (ids == null)
         {
             return false;
         }
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < ids.Length; i++)
         {
-            if (array[i].CompareTo(Application.identifier) == 0)
+            if (ids[i].CompareTo(Application.identifier) == 0)
             {
                 return true;
             }
@@ -832,13 +832,13 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     private void ShowAnnouncement(string content)
     {
-        GameObject gameObject = UIManager.Show(UIManager.UI_ANNOUNCEMENT, false);
-        if (gameObject != null)
+        GameObject page = UIManager.Show(UIManager.UI_ANNOUNCEMENT, false);
+        if (page != null)
         {
-            UIAnnouncementPage component = gameObject.GetComponent<UIAnnouncementPage>();
-            if (component != null)
+            UIAnnouncementPage announcementPage = page.GetComponent<UIAnnouncementPage>();
+            if (announcementPage != null)
             {
-                component.GetLuaMsg(content);
+                announcementPage.GetLuaMsg(content);
             }
         }
     }

@@ -72,7 +72,7 @@ public class UIAnnouncementPage : MonoBehaviour
         }
     }
 
-    public void GetLuaMsg(string a)
+    public void GetLuaMsg(string content)
     {
         // The network handler is registered per request and removed only in OnDestroy, so calling
         // this more than once may stack handlers for the same command.
@@ -92,14 +92,14 @@ public class UIAnnouncementPage : MonoBehaviour
         // The wait mask stays up until OnCallBackNewMsg closes it; with no reply it is never
         // closed here.
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
-        ClientProto.CS_CMD_RULES_NEWS cS_CMD_RULES_NEWS = new ClientProto.CS_CMD_RULES_NEWS();
+        ClientProto.CS_CMD_RULES_NEWS request = new ClientProto.CS_CMD_RULES_NEWS();
         // Command number sent to the server for this request; it must match what the server
         // expects for the rules/news query.
-        cS_CMD_RULES_NEWS.cmd = 66;
-        cS_CMD_RULES_NEWS.body = new ClientProto.CS_CMD_RULES_NEWS_body();
+        request.cmd = 66;
+        request.body = new ClientProto.CS_CMD_RULES_NEWS_body();
         // Requests the rules rather than news, matching the isRules check on the reply.
-        cS_CMD_RULES_NEWS.body.isRules = true;
-        string message = JsonUtility.ToJson(cS_CMD_RULES_NEWS);
+        request.body.isRules = true;
+        string message = JsonUtility.ToJson(request);
         NetworkManager.Send(message, false);
     }
 
@@ -150,12 +150,12 @@ public class UIAnnouncementPage : MonoBehaviour
         UIManager.Close(UIManager.UI_WAIT_MASK);
         if (msg != null)
         {
-            ClientProto.SC_CMD_RULES_NEWS respon = msg.Parse<ClientProto.SC_CMD_RULES_NEWS>();
-            if (respon.body.result)
+            ClientProto.SC_CMD_RULES_NEWS response = msg.Parse<ClientProto.SC_CMD_RULES_NEWS>();
+            if (response.body.result)
             {
-                if (respon.body.isRules)
+                if (response.body.isRules)
                 {
-                    mContentText.text = respon.body.content;
+                    mContentText.text = response.body.content;
                     mYesButton.gameObject.SetActive(true);
                 }
             }
@@ -192,14 +192,14 @@ public class UIAnnouncementPage : MonoBehaviour
         // can reveal the close button.
         if (msg != null)
         {
-            ClientProto.SC_CMD_RULES_NEWS respon = msg.Parse<ClientProto.SC_CMD_RULES_NEWS>();
+            ClientProto.SC_CMD_RULES_NEWS response = msg.Parse<ClientProto.SC_CMD_RULES_NEWS>();
             // A successful reply that is not rules text changes nothing, so the timer still
             // controls the close button.
-            if (respon.body.result)
+            if (response.body.result)
             {
-                if (respon.body.isRules)
+                if (response.body.isRules)
                 {
-                    mContentText.text = respon.body.content;
+                    mContentText.text = response.body.content;
                     mYesButton.gameObject.SetActive(true);
                 }
             }
@@ -214,15 +214,15 @@ public class UIAnnouncementPage : MonoBehaviour
     public void Request1()
     {
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
-        ClientProto.CS_CMD_RULES_NEWS cS_CMD_RULES_NEWS = new ClientProto.CS_CMD_RULES_NEWS();
-        cS_CMD_RULES_NEWS.cmd = 66;
-        cS_CMD_RULES_NEWS.body = new ClientProto.CS_CMD_RULES_NEWS_body();
-        cS_CMD_RULES_NEWS.body.isRules = true;
-        string message = JsonUtility.ToJson(cS_CMD_RULES_NEWS);
+        ClientProto.CS_CMD_RULES_NEWS request = new ClientProto.CS_CMD_RULES_NEWS();
+        request.cmd = 66;
+        request.body = new ClientProto.CS_CMD_RULES_NEWS_body();
+        request.body.isRules = true;
+        string message = JsonUtility.ToJson(request);
         NetworkManager.Send(message, false);
     }
 
-    public void GetLuaMsg1(string a)
+    public void GetLuaMsg1(string content)
     {
         NetworkManager.AddEvent(MsgDef.CMD_QUERY_RULES_NEWS, new NetworkManager.NotifyAction(OnCallBackNewMsg));
         mCloseButton.gameObject.SetActive(false);

@@ -36,16 +36,16 @@ public class UIGame8Rule : MonoBehaviour
 	private void Start () 
 	{
     RenRoom = GameObject.Find("ButtonHoom");
-    string str2 = LMMonoSingleton<LocManager>.GetInstance().GetString(TextKey.KEY_GAME8BDDADU_RULESTitle);
+    string rules = LMMonoSingleton<LocManager>.GetInstance().GetString(TextKey.KEY_GAME8BDDADU_RULESTitle);
     // The localized string carries {CM} markers in place of commas; every marker becomes a comma.
-    this.text1.text = str2.Replace("{CM}", ",");
+    this.text1.text = rules.Replace("{CM}", ",");
 	}
 
 	private void InitText()
 	{
     RenRoom = GameObject.Find("ButtonHoom");
-    string str2 = LMMonoSingleton<LocManager>.GetInstance().GetString(TextKey.KEY_GAME8BDDADU_RULESTitle);
-    this.text1.text = str2.Replace("{CM}", ",");
+    string rules = LMMonoSingleton<LocManager>.GetInstance().GetString(TextKey.KEY_GAME8BDDADU_RULESTitle);
+    this.text1.text = rules.Replace("{CM}", ",");
 	}
 
 	private void OnClose()

@@ -28,8 +28,8 @@ public class UILogin : MonoBehaviour
         LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
         // A missing key reads as 0, so music starts off until the player has saved a non-zero
         // setting.
-        int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
-        if (@int == 0)
+        int musicSetting = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
+        if (musicSetting == 0)
         {
             SoundManager.GetInstance().SetAudioCategory(EAudioType.kBGM, false);
         }
@@ -49,9 +49,9 @@ public class UILogin : MonoBehaviour
             if (ip_data != null && ip_data.Count > 0)
             {
                 // Only the first entry is used; later entries in ip_data are ignored.
-                IPData iPData = ip_data[0];
+                IPData ipData = ip_data[0];
                 // A non-empty ip marks a test server, shown to the player as "Test Mode".
-                if (iPData.ip != null && iPData.ip != string.Empty)
+                if (ipData.ip != null && ipData.ip != string.Empty)
                 {
                     showTestWord.text = "Test Mode";
                 }
@@ -62,13 +62,13 @@ public class UILogin : MonoBehaviour
                 UIManager.Show(UIManager.UI_LOGIN_BTN, false);
                 // Empty or null ip falls back to the default server path; otherwise the configured
                 // ip and port are passed to Boot.
-                if (iPData.ip == null || iPData.ip == string.Empty)
+                if (ipData.ip == null || ipData.ip == string.Empty)
                 {
                     NetworkManager.OnCallBackEventClick();
                 }
                 else
                 {
-                    Boot.GetInstance().SetPlatform(iPData.ip, iPData.port);
+                    Boot.GetInstance().SetPlatform(ipData.ip, ipData.port);
                 }
             }
         }
@@ -82,8 +82,8 @@ public class UILogin : MonoBehaviour
             List<IPData> ip_data = jsonData.ip_data;
             if (ip_data != null && ip_data.Count > 0)
             {
-                IPData iPData = ip_data[0];
-                if (iPData.ip != null && iPData.ip != string.Empty)
+                IPData ipData = ip_data[0];
+                if (ipData.ip != null && ipData.ip != string.Empty)
                 {
                     showTestWord.text = "Test Mode";
                 }
@@ -92,13 +92,13 @@ public class UILogin : MonoBehaviour
                     showTestWord.text = string.Empty;
                 }
                 UIManager.Show(UIManager.UI_LOGIN_BTN, false);
-                if (iPData.ip == null || iPData.ip == string.Empty)
+                if (ipData.ip == null || ipData.ip == string.Empty)
                 {
                     NetworkManager.OnCallBackEventClick();
                 }
                 else
                 {
-                    Boot.GetInstance().SetPlatform(iPData.ip, iPData.port);
+                    Boot.GetInstance().SetPlatform(ipData.ip, ipData.port);
                 }
             }
         }
@@ -107,8 +107,8 @@ public class UILogin : MonoBehaviour
     void Start1()
     {
         LoginManager.GetInstance().SetAudioClips(mLobbyBGMClip, mGameBGMClip);
-        int @int = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
-        if (@int == 0)
+        int musicSetting = PlayerPrefs.GetInt(KeyWord.CONFIG_MUSIC_KEY, 0);
+        if (musicSetting == 0)
         {
             SoundManager.GetInstance().SetAudioCategory(EAudioType.kBGM, false);
         }
