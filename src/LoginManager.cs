@@ -292,8 +292,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         }
         if (result == LoginManager.HuanpiType.None && LoginManager.reskinPackageIds != null)
         {
-            string[] array = LoginManager.reskinPackageIds;
-            int index = Array.FindIndex(array, new Predicate<string>(LoginManager.MatchesIdentifier));
+            int index = Array.FindIndex(LoginManager.reskinPackageIds, new Predicate<string>(LoginManager.MatchesIdentifier));
             if (0 <= index && index < LoginManager.reskinPackageIds.Length)
             {
                 result = (LoginManager.HuanpiType)(1 + index);
@@ -627,7 +626,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         this.registerPassword = password;
 
         ClientProto.CS_CMD_REGISTER request = new ClientProto.CS_CMD_REGISTER();
-        request.cmd = 2;
+        request.cmd = (int)MsgDef.CMD_REGISTER;
         request.body = new ClientProto.CS_CMD_REGISTER_body();
         request.body.account = account;
         request.body.password = password;
@@ -655,7 +654,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         //锁屏
         UIManager.Show(UIManager.UI_LOCK_PAGE, false);
         ClientProto.CS_CMD_LOGIN request = new ClientProto.CS_CMD_LOGIN();
-        request.cmd = 1;
+        request.cmd = (int)MsgDef.CMD_LOGIN;
         request.body = new ClientProto.CS_CMD_LOGIN_body();
         request.body.account = account;
         request.body.password = password;
@@ -681,7 +680,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Show(UIManager.UI_LOCK_PAGE, false);
 
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM request = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
-        request.cmd = 46;
+        request.cmd = (int)MsgDef.CMD_QUERY_CURRENTFIXROOM;
         request.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
         request.body.gameid = gameId;
         string data = JsonUtility.ToJson(request);
@@ -695,7 +694,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         //发送修改语言请求
         ClientProto.CS_LANGUAGE_CHOOSE request = new ClientProto.CS_LANGUAGE_CHOOSE();
-        request.cmd = 102;
+        request.cmd = (int)MsgDef.CMD_LANGUAGE_CHOOSE;
         request.language = UIDropDown.GetLanguage();
         string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
@@ -710,7 +709,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
         ClientProto.CS_GET_URL_AD request = new ClientProto.CS_GET_URL_AD();
         request.appId = ((Application.platform == RuntimePlatform.WindowsPlayer) ? LoginManager.NORMAL_APP_ID[0] : Application.identifier);
-        request.cmd = 83;
+        request.cmd = (int)MsgDef.CMD_GET_URL_AD;
         string data = JsonUtility.ToJson(request);
         NetworkManager.Send(data, false);
     }

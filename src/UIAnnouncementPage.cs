@@ -95,7 +95,7 @@ public class UIAnnouncementPage : MonoBehaviour
         ClientProto.CS_CMD_RULES_NEWS request = new ClientProto.CS_CMD_RULES_NEWS();
         // Command number sent to the server for this request; it must match what the server
         // expects for the rules/news query.
-        request.cmd = 66;
+        request.cmd = (int)MsgDef.CMD_QUERY_RULES_NEWS;
         request.body = new ClientProto.CS_CMD_RULES_NEWS_body();
         // Requests the rules rather than news, matching the isRules check on the reply.
         request.body.isRules = true;
@@ -215,7 +215,7 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
         ClientProto.CS_CMD_RULES_NEWS request = new ClientProto.CS_CMD_RULES_NEWS();
-        request.cmd = 66;
+        request.cmd = (int)MsgDef.CMD_QUERY_RULES_NEWS;
         request.body = new ClientProto.CS_CMD_RULES_NEWS_body();
         request.body.isRules = true;
         string message = JsonUtility.ToJson(request);
