@@ -152,7 +152,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 		switch (message.gameid)
 		{
 			case "6":
-				data = new ey(message);
+				data = new Game6Message(message);
 				break;
 			case "21":
 				data = new fo(message);

@@ -997,38 +997,38 @@ public class UIGame6Root : MonoBehaviour
 
 	private void HandleGameMessage(int eventId, object data)
 	{
-		ey message = (ey)data;
+		Game6Message message = (Game6Message)data;
 		bool needRevert = false;
 		// Sequence check pass: only the listed message types carry a logicSeq and are checked.
 		// Types 2, 5 and 13 skip the check and are always dispatched.
-		switch (message.nc)
+		switch (message.subCmd)
 		{
 			case 1:
-				needRevert = NeedRevert(message.nr.logicSeq);
+				needRevert = NeedRevert(message.callIn.logicSeq);
 				break;
 			case 3:
-				needRevert = NeedRevert(message.nq.logicSeq);
+				needRevert = NeedRevert(message.setFull.logicSeq);
 				break;
 			case 4:
-				needRevert = NeedRevert(message.ng.logicSeq);
+				needRevert = NeedRevert(message.sendBet.logicSeq);
 				break;
 			case 6:
-				needRevert = NeedRevert(message.nd.logicSeq);
+				needRevert = NeedRevert(message.handCard.logicSeq);
 				break;
 			case 7:
-				needRevert = NeedRevert(message.nh.logicSeq);
+				needRevert = NeedRevert(message.compareCards.logicSeq);
 				break;
 			case 9:
-				needRevert = NeedRevert(message.ni.logicSeq);
+				needRevert = NeedRevert(message.gameStart.logicSeq);
 				break;
 			case 10:
-				needRevert = NeedRevert(message.nj.logicSeq);
+				needRevert = NeedRevert(message.gameStatus.logicSeq);
 				break;
 			case 8:
-				needRevert = NeedRevert(message.np.logicSeq);
+				needRevert = NeedRevert(message.result.logicSeq);
 				break;
 			case 15:
-				needRevert = NeedRevert(message.nt.logicSeq);
+				needRevert = NeedRevert(message.refreshBalance.logicSeq);
 				break;
 		}
 		if (needRevert)
@@ -1037,40 +1037,40 @@ public class UIGame6Root : MonoBehaviour
 		}
 		// Dispatch pass, reached only when the sequence check accepted the message. Types 1 and 2
 		// share OnCallIn, and types 4 and 5 share OnSendBet.
-		switch (message.nc)
+		switch (message.subCmd)
 		{
 			case 1:
-				OnCallIn(message.nr);
+				OnCallIn(message.callIn);
 				break;
 			case 2:
-				OnCallIn(message.nr);
+				OnCallIn(message.callIn);
 				break;
 			case 3:
-				OnSetFull(message.nq);
+				OnSetFull(message.setFull);
 				break;
 			case 4:
-				OnSendBet(message.ng);
+				OnSendBet(message.sendBet);
 				break;
 			case 5:
-				OnSendBet(message.ng);
+				OnSendBet(message.sendBet);
 				break;
 			case 6:
-				OnSendHandCard(message.nd);
+				OnSendHandCard(message.handCard);
 				break;
 			case 7:
-				OnCompareCards(message.nh, false);
+				OnCompareCards(message.compareCards, false);
 				break;
 			case 9:
-				OnGameStart(message.ni);
+				OnGameStart(message.gameStart);
 				break;
 			case 13:
-				OnBackLobby(message.ns);
+				OnBackLobby(message.backLobby);
 				break;
 			case 8:
-				OnShowResult(message.np);
+				OnShowResult(message.result);
 				break;
 			case 15:
-				OnRefreshBalance(message.nt);
+				OnRefreshBalance(message.refreshBalance);
 				break;
 		}
 	}
@@ -1226,7 +1226,7 @@ public class UIGame6Root : MonoBehaviour
 			mUserBar.ShowBetFoldButton(true, false, false, false);
 			mUserBar.ShowFulButton(false);
 		}
-		else if (roomData.gameStatus.gameStatus == ku.enGameState_waitBet_1)
+		else if (roomData.gameStatus.gameStatus == Poker7GameState.enGameState_waitBet_1)
 		{
 			IsStart = true;
 			mUserBar.ShowCoinButton(false, true, 2);
@@ -1235,23 +1235,23 @@ public class UIGame6Root : MonoBehaviour
 			mCardPoker.ShowLogo(true);
 			mSprotPoker.ShowLogo(true);
 		}
-		else if (roomData.gameStatus.gameStatus == ku.enGameState_CompareCard)
+		else if (roomData.gameStatus.gameStatus == Poker7GameState.enGameState_CompareCard)
 		{
 			CurCard = roomData.gameStatus.gameResult.cardList;
 			Credit = roomData.gameStatus.gameResult.nowPlayer.totalJetton;
 			mUserBar.ShowCoinButton(false, false, 3);
 			Poker7Proto.SC_SUBS_GAME_STATUS gameStatus = roomData.gameStatus;
-			mGameChips.SetChipsCount(ku.enGameState_waitBet_3, false, gameStatus.nowPlayer.betLists);
+			mGameChips.SetChipsCount(Poker7GameState.enGameState_waitBet_3, false, gameStatus.nowPlayer.betLists);
 			mGameChips.SetTFCrditValue(gameStatus.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
 			OnCompareCards(gameStatus.gameResult, true);
 		}
-		else if (roomData.gameStatus.gameStatus == ku.enGameState_CompareCard_2)
+		else if (roomData.gameStatus.gameStatus == Poker7GameState.enGameState_CompareCard_2)
 		{
 			CurCard = roomData.gameStatus.gameResult.cardList;
 			Credit = roomData.gameStatus.gameResult.nowPlayer.totalJetton;
 			mUserBar.ShowCoinButton(false, false, 3);
 			Poker7Proto.SC_SUBS_GAME_STATUS gameStatus = roomData.gameStatus;
-			mGameChips.SetChipsCount(ku.enGameState_waitBet_3, false, gameStatus.nowPlayer.betLists);
+			mGameChips.SetChipsCount(Poker7GameState.enGameState_waitBet_3, false, gameStatus.nowPlayer.betLists);
 			mGameChips.SetTFCrditValue(gameStatus.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
 			OnShowResult(gameStatus.gameResult);
 		}
@@ -1385,7 +1385,7 @@ public class UIGame6Root : MonoBehaviour
 			Cash = message.allPacketJetton;
 			mGameChips.SetTFCrditValue(message.totalJetton, true, true, false, 0f, -1f, false);
 			mGameChips.SetCash(message.allPacketJetton, false);
-			mGameChips.SetChipsCount((ku)message.mGameState, true, message.betLists);
+			mGameChips.SetChipsCount((Poker7GameState)message.mGameState, true, message.betLists);
 			mGameChips.SetChipsPrize(message.murniWinGet);
 		}
 	}
@@ -1448,7 +1448,7 @@ public class UIGame6Root : MonoBehaviour
 			EnterWaitState();
 			mGameChips.SetTFCrditValue(0L, false, true, false, 0f, -1f, false);
 		}
-		else if (message.gameStatus == ku.enGameState_waitBet_1)
+		else if (message.gameStatus == Poker7GameState.enGameState_waitBet_1)
 		{
 			IsStart = true;
 			EnterStartState();
@@ -1528,7 +1528,7 @@ public class UIGame6Root : MonoBehaviour
 		Credit = Credit + winGold;
 		IsCountWin = true;
 		mGameChips.Init(false);
-		mGameChips.SetChipsCount(ku.enGameState_sendCard_4, false, BetLists);
+		mGameChips.SetChipsCount(Poker7GameState.enGameState_sendCard_4, false, BetLists);
 		mUserBar.Init(eGameState.Watcher, false);
 		mCardPoker.StopCardAnimator();
 		mSprotPoker.StopCardAnimator();

@@ -64,7 +64,7 @@ namespace Poker7Proto
 		/// </summary>
 		public int[] mWinGet;
 
-		public ku gameStatus;
+		public Poker7GameState gameStatus;
 
 		public SC_SUBS_COMP_CARDS_RES gameResult;
 
@@ -147,7 +147,7 @@ namespace Poker7Proto
 
 		public int[] murniWinGet;
 
-		public ku gameStatus;
+		public Poker7GameState gameStatus;
 	}
 
 	[Serializable]
@@ -194,7 +194,7 @@ namespace Poker7Proto
 /// <summary>
 /// The states of a seven-poker round, in the order the round goes through them.
 /// </summary>
-public enum ku
+public enum Poker7GameState
 {
 	enGameState_noStart,
 	enGameState_waitBet_1,
@@ -211,74 +211,74 @@ public enum ku
 }
 
 /// <summary>
-/// A game-6 server message as the table reads it: nc is the sub-command, and the field for that
-/// sub-command holds its private data.
+/// A game-6 server message as the table reads it: subCmd is the sub-command, and the field for
+/// that sub-command holds its private data.
 /// </summary>
-public class ey
+public class Game6Message
 {
-	public int nc;
+	public int subCmd;
 
-	public Poker7Proto.SC_SUBS_CALL_IN nr;
+	public Poker7Proto.SC_SUBS_CALL_IN callIn;
 
-	public Poker7Proto.SC_SUBS_SET_FULL nq;
+	public Poker7Proto.SC_SUBS_SET_FULL setFull;
 
-	public Poker7Proto.SC_SUBS_SEND_BET ng;
+	public Poker7Proto.SC_SUBS_SEND_BET sendBet;
 
-	public Poker7Proto.SC_SUBS_SEND_HAND_CARD nd;
+	public Poker7Proto.SC_SUBS_SEND_HAND_CARD handCard;
 
-	public Poker7Proto.SC_SUBS_COMP_CARDS_RES nh;
+	public Poker7Proto.SC_SUBS_COMP_CARDS_RES compareCards;
 
-	public Poker7Proto.SC_SUBS_GAME_START ni;
+	public Poker7Proto.SC_SUBS_GAME_START gameStart;
 
-	public Poker7Proto.SC_SUBS_GAME_STATUS nj;
+	public Poker7Proto.SC_SUBS_GAME_STATUS gameStatus;
 
-	public Poker7Proto.SC_SUBS_COMP_CARDS_RES np;
+	public Poker7Proto.SC_SUBS_COMP_CARDS_RES result;
 
-	public Poker7Proto.SC_SUBS_REFRESH_BALANCE nt;
+	public Poker7Proto.SC_SUBS_REFRESH_BALANCE refreshBalance;
 
-	public Poker7Proto.SC_SUBS_ROOM_BACKLOBBY ns;
+	public Poker7Proto.SC_SUBS_ROOM_BACKLOBBY backLobby;
 
 	/// <summary>
 	/// Reads the game message: 1/2 call in/out, 3 FUL set, 4/5 bet, 6 hand cards, 7 compare,
 	/// 8 result, 9 game start, 10 game status, 13 back to the lobby, 15 balance.
 	/// </summary>
-	public ey(ClientProto.SC_CMD_GAME_MESSAGE message)
+	public Game6Message(ClientProto.SC_CMD_GAME_MESSAGE message)
 	{
-		this.nc = message.subcmd;
+		this.subCmd = message.subcmd;
 		string json = message.body.privatedata;
-		switch (this.nc)
+		switch (this.subCmd)
 		{
 			case 1:
 			case 2:
-				this.nr = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(json);
+				this.callIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(json);
 				break;
 			case 3:
-				this.nq = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(json);
+				this.setFull = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(json);
 				break;
 			case 4:
 			case 5:
-				this.ng = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(json);
+				this.sendBet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(json);
 				break;
 			case 6:
-				this.nd = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(json);
+				this.handCard = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(json);
 				break;
 			case 7:
-				this.nh = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(json);
+				this.compareCards = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(json);
 				break;
 			case 8:
-				this.np = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(json);
+				this.result = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(json);
 				break;
 			case 9:
-				this.ni = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_START>(json);
+				this.gameStart = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_START>(json);
 				break;
 			case 10:
-				this.nj = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_STATUS>(json);
+				this.gameStatus = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_STATUS>(json);
 				break;
 			case 13:
-				this.ns = JsonUtility.FromJson<Poker7Proto.SC_SUBS_ROOM_BACKLOBBY>(json);
+				this.backLobby = JsonUtility.FromJson<Poker7Proto.SC_SUBS_ROOM_BACKLOBBY>(json);
 				break;
 			case 15:
-				this.nt = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(json);
+				this.refreshBalance = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(json);
 				break;
 		}
 	}

@@ -201,7 +201,7 @@ namespace Game6
         /// <param name="gameState"></param>
         /// <param name="isTween"></param>
         /// <param name="chips"></param>
-        public void SetChipsCount(ku gameState, bool isTween, int[] chips)
+        public void SetChipsCount(Poker7GameState gameState, bool isTween, int[] chips)
         {
             // totalChip sums every bet, and curChip is left holding the last bet only. The bonus
             // shown is ten times the sum, so bets {5,5} show 100.
@@ -220,26 +220,26 @@ namespace Game6
             {
                 // In the betting and dealing states chips is read through chips.Length, so it must
                 // not be null there. Only the default branch accepts null.
-                case ku.enGameState_sendCard_1:
-                case ku.enGameState_waitBet_2:
+                case Poker7GameState.enGameState_sendCard_1:
+                case Poker7GameState.enGameState_waitBet_2:
                     SetChipsShow(chips, mChipsValueTexts, true);
                     SetBonus(totalChip, isTween, 0f);
                     SetJappyValue(chips.Length, enJoppyType.FourOfKind, isTween, curChip);
                     break;
-                case ku.enGameState_sendCard_2:
-                case ku.enGameState_waitBet_3:
+                case Poker7GameState.enGameState_sendCard_2:
+                case Poker7GameState.enGameState_waitBet_3:
                     SetChipsShow(chips, mChipsValueTexts, true);
                     SetBonus(totalChip, isTween, 0f);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, isTween, curChip);
                     break;
-                case ku.enGameState_sendCard_3:
-                case ku.enGameState_waitBet_4:
+                case Poker7GameState.enGameState_sendCard_3:
+                case Poker7GameState.enGameState_waitBet_4:
                     SetChipsShow(chips, mChipsValueTexts, true);
                     SetBonus(totalChip, isTween, 0f);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, isTween, curChip);
                     break;
-                case ku.enGameState_sendCard_4:
-                case ku.enGameState_waitCompareCard:
+                case Poker7GameState.enGameState_sendCard_4:
+                case Poker7GameState.enGameState_waitCompareCard:
                     SetChipsShow(chips, mChipsValueTexts, true);
                     SetBonus(totalChip, isTween, 0f);
                     SetJappyValue(chips.Length, enJoppyType.FullHouse, isTween, curChip);
@@ -792,7 +792,7 @@ namespace Game6
             mJappyPointText.color = new Color(mJappyPointText.color.r, mJappyPointText.color.g, mJappyPointText.color.b, 0);
             if (isResetChips)
             {
-                SetChipsCount(ku.enGameState_noStart, false, null);
+                SetChipsCount(Poker7GameState.enGameState_noStart, false, null);
             }
             ResetColor();
         }

@@ -121,7 +121,7 @@ namespace Game.Tests
 
 		// ---- the server's side ----
 
-		private static string Room(ku status, string playerid, params int[] cards)
+		private static string Room(Poker7GameState status, string playerid, params int[] cards)
 		{
 			return JsonUtility.ToJson(new PveRoomPoker7Info
 			{
@@ -156,7 +156,7 @@ namespace Game.Tests
 		[Fact]
 		public void EnteringBuildsTheTableFromTheSnapshotInEachMode()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_1, "p1", 1, 18));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_1, "p1", 1, 18));
 			Assert.Equal("Room R1", Find<Text>("mRoomIdText").text);
 			Assert.Equal("Ann", Find<Text>("mPlayerNameText").text);
 			Assert.Equal("PERIODE 77", Find<Text>("mUniqueIdText").text);
@@ -175,13 +175,13 @@ namespace Game.Tests
 			Assert.Equal("Scale: 100 cash = 1 chips", Tip());
 
 			// Another player's seat: watching, without the action buttons or the cash.
-			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_waitBet_2, "p2", 1) } });
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(Poker7GameState.enGameState_waitBet_2, "p2", 1) } });
 			Assert.True(Shown("mViewModeText"));
 			Assert.False(Shown("mUserBar/mBetButton") || Shown("mGameChips/mCashText"));
 			Assert.Equal("Another player is playing", Tip());
 
 			// No one seated and idle: the hint, and the demo hand cycling.
-			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_noStart, null) } });
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(Poker7GameState.enGameState_noStart, null) } });
 			Assert.True(Shown("mTishiText"));
 			Assert.Equal(UIGame6Root.eGameState.NoPlayer, Root.mCurGameState);
 			Engine.Run(2.1f, 0.1f);
@@ -192,7 +192,7 @@ namespace Game.Tests
 		[Fact]
 		public void ServerMessagesChangeTheTableAndOutOfWindowOnesAreDropped()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_1, "p1"));
 			Reply("6", 1, new SC_SUBS_CALL_IN { logicSeq = 5, nowCoin = 300, allPacketJetton = 200 });
 			Reply("6", 3, new SC_SUBS_SET_FULL { logicSeq = 5, card = 1 });
 			Reply("6", 6, new SC_SUBS_SEND_HAND_CARD { logicSeq = 6, cardList = new[] { 1, 2, 3, 4, 5 } });
@@ -205,7 +205,7 @@ namespace Game.Tests
 			Assert.True(Shown("mCardPoker/mCardImages4"));
 			Assert.Null(Find<Image>("mCardPoker/mCardImages4").sprite);
 
-			Reply("6", 5, new SC_SUBS_SEND_BET { logicSeq = 7, betType = 5, totalJetton = 250, allPacketJetton = 150, mGameState = (int)ku.enGameState_sendCard_2, betLists = new[] { 5, 5 }, murniWinGet = new[] { 7, 8 } });
+			Reply("6", 5, new SC_SUBS_SEND_BET { logicSeq = 7, betType = 5, totalJetton = 250, allPacketJetton = 150, mGameState = (int)Poker7GameState.enGameState_sendCard_2, betLists = new[] { 5, 5 }, murniWinGet = new[] { 7, 8 } });
 			Reply("6", 15, new SC_SUBS_REFRESH_BALANCE { logicSeq = 7, allPacketJetton = 999 });
 			Engine.Run(1.1f, 0.1f);
 			Assert.Equal(new[] { 5, 5 }, Root.BetLists);
@@ -224,8 +224,8 @@ namespace Game.Tests
 		[Fact]
 		public void UserBarButtonsSendTheirRequestsAndBetNeedsTheBlind()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
-			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(ku.enGameState_waitBet_1, "p1") } });
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_1, "p1"));
+			Reply(new SC_CMD_ROOM_DATA { cmd = 41, body = new FixRoomInfo { fixRoomPrivate = Room(Poker7GameState.enGameState_waitBet_1, "p1") } });
 			Assert.Equal(2, Printed(() => Invoke("mUserBar/mFullHouseBtn")).Split("sound SevenPoker_CLICK").Length);
 			Invoke("mUserBar/mBetButton");
 			AssertSent("6", 4, "{\"betType\":5}");
@@ -241,7 +241,7 @@ namespace Game.Tests
 			AssertSent("6", 15, "{\"logicSeq\":0,\"allPacketJetton\":0}");
 			Assert.True(UIManager.Show(UIManager.sn, false).activeSelf);
 
-			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 8, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5, fullSet = 12 } });
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 8, gameStatus = Poker7GameState.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5, fullSet = 12 } });
 			Invoke("mUserBar/mFullHouseBtn");
 			GameObject ful = UIManager.Show(UIGame6Config.S_GAME6_EDITFULPAGE, false);
 			Assert.False(ful.transform.Find("mCardButtons11").GetComponent<Button>().interactable);
@@ -270,7 +270,7 @@ namespace Game.Tests
 		[Fact]
 		public void AResultPlaysFullMurniShadowThenThePlainWinCountUp()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
 			Reply("6", 7, Result(8, 0, 20, 30, 40, 50));
 			Assert.True(Shown("mCardPoker/mSelectObjs0") && !Shown("mCardPoker/mSelectObjs2"));
 			Assert.Equal("7D", Find<Image>("mCardPoker/mCardImages6").sprite.name);
@@ -295,7 +295,7 @@ namespace Game.Tests
 		[Fact]
 		public void AJackpotChasesToItsRowAndANewRoundStopsTheResult()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
 			Reply("6", 7, Result(9, 500, 0, 0, 0, 0));
 			Engine.Run(1.1f, 0.05f);
 			Assert.Contains("sound SevenPoker_JIPPY_LOOP", Printed());
@@ -307,7 +307,7 @@ namespace Game.Tests
 
 			// A round that starts while a result plays ends that result.
 			Reply("6", 7, Result(8, 0, 20, 0, 0, 0));
-			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 7, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5 } });
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 7, gameStatus = Poker7GameState.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { playerid = "p1", totalJetton = 5 } });
 			Engine.Run(4f, 0.1f);
 			Assert.DoesNotContain("SevenPoker_FUL_GOLD", Printed());
 			Assert.True(Shown("mCardPoker/mLogo"));
@@ -316,7 +316,7 @@ namespace Game.Tests
 		[Fact]
 		public void AShownResultOfNoHandTypeHighlightsTheLastRow()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_4, "p1", 1, 2, 3, 4, 5, 6, 7));
 			Reply("6", 8, Result(0, 0, 0, 30, 0, 10));
 			Assert.True(Shown("mStopWinButoon"));
 			Engine.Run(8f, 0.1f);
@@ -330,8 +330,8 @@ namespace Game.Tests
 		[Fact]
 		public void AGameStartWithNoOneSeatedStillStartsTheRound()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_4, "p1"));
-			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 6, gameStatus = ku.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { totalJetton = 5 } });
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_4, "p1"));
+			Reply("6", 9, new SC_SUBS_GAME_START { logicSeq = 6, gameStatus = Poker7GameState.enGameState_waitBet_1, murniWinGet = new int[0], nowPlayer = new ChairStatus { totalJetton = 5 } });
 			Assert.True(Shown("mCardPoker/mLogo"));
 			Assert.NotEqual(UIGame6Root.eGameState.Player, Root.mCurGameState);
 		}
@@ -339,7 +339,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheChangeButtonSwitchesTheLayout()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_1, "p1"));
 			UIGame6PositionChange position = Root.GetComponent<UIGame6PositionChange>();
 			Transform row5 = Root.transform.Find("Mid/BetAndJackpotText/JackpotText/row5");
 			Invoke("mChangeButton");
@@ -356,7 +356,7 @@ namespace Game.Tests
 		[Fact]
 		public void ExitAsksThenLeavesAndTheTopButtonsOpenTheirPages()
 		{
-			Enter("6", Room(ku.enGameState_waitBet_1, "p1"));
+			Enter("6", Room(Poker7GameState.enGameState_waitBet_1, "p1"));
 			Invoke("mRulerButton");
 			Assert.True(UIManager.Show(UIGame6Config.S_GAME6_RULERPAGE, false).activeSelf);
 			Invoke("mCashierButton");
