@@ -115,7 +115,7 @@ namespace PointGame
 		/// <summary>
 		/// The number of seats at the table, 5 or 7.
 		/// </summary>
-		public int omh()
+		public int GetRoomCount()
 		{
 			return this.mRoomCount;
 		}
@@ -123,7 +123,7 @@ namespace PointGame
 		/// <summary>
 		/// The place of a seat at a table of 5.
 		/// </summary>
-		public Transform omn(int index)
+		public Transform GetFiveSeat(int index)
 		{
 			return this.mFiveSeats[index];
 		}
@@ -131,7 +131,7 @@ namespace PointGame
 		/// <summary>
 		/// The place of a seat at a table of 7.
 		/// </summary>
-		public Transform omo(int index)
+		public Transform GetSevenSeat(int index)
 		{
 			return this.mSevenSeats[index];
 		}
@@ -139,7 +139,7 @@ namespace PointGame
 		/// <summary>
 		/// The minimum buy-in of the room entered.
 		/// </summary>
-		public long onf()
+		public long GetMinCoin()
 		{
 			SC_CMD_ROOM_ENTER_body room = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
 			return JsonUtility.FromJson<FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate).minGold;
@@ -196,7 +196,7 @@ namespace PointGame
 		/// <summary>
 		/// How the chips move.
 		/// </summary>
-		public enum a
+		public enum ChipState
 		{
 		}
 	}
@@ -206,12 +206,12 @@ namespace PointGame
 	/// </summary>
 	public class UIPointSendCardAnimation : MonoBehaviour
 	{
-		public void oea()
+		public void Show()
 		{
 			base.gameObject.SetActive(true);
 		}
 
-		public void oeb()
+		public void Hide()
 		{
 			base.gameObject.SetActive(false);
 		}

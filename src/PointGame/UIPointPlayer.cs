@@ -94,7 +94,7 @@ namespace PointGame
         {
             // A roomCount of -1 means the table size is taken from the game root. Only 5 and 7
             // seats have layouts; any other count is logged and the seat stays where it is.
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().omh() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().GetRoomCount() : roomCount;
             mCurPosition = position;
             switch (mCurRoomCount)
             {
@@ -110,7 +110,7 @@ namespace PointGame
                         // With position -1 the seat uses its own anchor for this size; otherwise
                         // it copies the world position of the seat at that index in the root's
                         // five-seat layout.
-                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().omn(position).transform.position;
+                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().GetFiveSeat(position).transform.position;
                     }
 
                     break;
@@ -122,7 +122,7 @@ namespace PointGame
                     else
                     {
                         // As above, but using the root's seven-seat layout.
-                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().omo(position).transform.position;
+                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().GetSevenSeat(position).transform.position;
                     }
 
                     break;
@@ -136,12 +136,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, mIsPlaying);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -150,7 +150,7 @@ namespace PointGame
         {
             // A roomCount of -1 means the table size is taken from the game root. Only 5 and 7
             // seats have layouts; any other count is logged and the seat stays where it is.
-            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().omh() : roomCount;
+            mCurRoomCount = roomCount == -1 ? RootForPointGame.GetInstance().GetRoomCount() : roomCount;
             mCurPosition = position;
 
             switch (mCurRoomCount)
@@ -167,7 +167,7 @@ namespace PointGame
                         // With position -1 the seat uses its own anchor for this size; otherwise
                         // it copies the world position of the seat at that index in the root's
                         // five-seat layout.
-                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().omn(position).transform.position;
+                        transform.position = position == -1 ? playerFivePosition.position : RootForPointGame.GetInstance().GetFiveSeat(position).transform.position;
                     }
 
                     break;
@@ -179,7 +179,7 @@ namespace PointGame
                     else
                     {
                         // As above, but using the root's seven-seat layout.
-                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().omo(position).transform.position;
+                        transform.position = position == -1 ? playerSevenPosition.position : RootForPointGame.GetInstance().GetSevenSeat(position).transform.position;
                     }
 
                     break;
@@ -194,12 +194,12 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.SetTableLayout(mCurRoomCount, mIsPlaying);
                 }
 
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojg(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.SetTableLayout(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -264,7 +264,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oju(true);
+                    mUIGame4PlayerPokerGame.ShowFold(true);
                     IsPlayerFold = true;
                 }
             }
@@ -272,7 +272,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oju(true);
+                    mUIGame4PlayerPokerWatch.ShowFold(true);
                     IsPlayerFold = true;
                 }
             }
@@ -284,7 +284,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oju(true);
+                    mUIGame4PlayerPokerGame.ShowFold(true);
                     IsPlayerFold = true;
                 }
             }
@@ -292,7 +292,7 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oju(true);
+                    mUIGame4PlayerPokerWatch.ShowFold(true);
                     IsPlayerFold = true;
                 }
             }
@@ -427,7 +427,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetMinCoin() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -445,7 +445,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the coin comparison does not change the
                 // outcome here; the real minimum check happens on click.
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().onf() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < RootForPointGame.GetInstance().GetMinCoin() * 2)
                 {
                     mSitdownButton.enabled = true;
                 }
@@ -563,7 +563,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojn(info, flag, show);
+                mUIGame4PlayerPokerGame.ShowHistoryInfo(info, flag, show);
             }
             else
             {
@@ -592,14 +592,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okm();
+                    mUIGame4PlayerPokerGame.ShowResultMark();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okm();
+                    mUIGame4PlayerPokerWatch.ShowResultMark();
                 }
             }
         }
@@ -610,14 +610,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okm();
+                    mUIGame4PlayerPokerGame.ShowResultMark();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okm();
+                    mUIGame4PlayerPokerWatch.ShowResultMark();
                 }
             }
         }
@@ -686,14 +686,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okv();
+                    mUIGame4PlayerPokerGame.HideResultText();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okv();
+                    mUIGame4PlayerPokerWatch.HideResultText();
                 }
             }
         }
@@ -704,14 +704,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okv();
+                    mUIGame4PlayerPokerGame.HideResultText();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okv();
+                    mUIGame4PlayerPokerWatch.HideResultText();
                 }
             }
         }
@@ -853,14 +853,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojl(coin, mIsPlaying, flag);
+                    mUIGame4PlayerPokerGame.ShowCoin(coin, mIsPlaying, flag);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojl(coin, mIsPlaying, flag);
+                    mUIGame4PlayerPokerWatch.ShowCoin(coin, mIsPlaying, flag);
                 }
             }
         }
@@ -871,19 +871,19 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.ojl(coin, mIsPlaying, flag);
+                    mUIGame4PlayerPokerGame.ShowCoin(coin, mIsPlaying, flag);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.ojl(coin, mIsPlaying, flag);
+                    mUIGame4PlayerPokerWatch.ShowCoin(coin, mIsPlaying, flag);
                 }
             }
         }
 
-        public void CollectChip(UIPointPlayerChip.a chip)
+        public void CollectChip(UIPointPlayerChip.ChipState chip)
         {
             // A seat that bet nothing this turn sends no chips to the pot.
             if (mTurnAllChip != 0)
@@ -892,7 +892,7 @@ namespace PointGame
             }
         }
 
-        public void GatherChip(UIPointPlayerChip.a chip)
+        public void GatherChip(UIPointPlayerChip.ChipState chip)
         {
             // A seat that bet nothing this turn sends no chips to the pot.
             if (mTurnAllChip != 0)
@@ -901,9 +901,9 @@ namespace PointGame
             }
         }
 
-        public void FlyChip(UIPointPlayerChip.a chip, bool flag = false) {}
+        public void FlyChip(UIPointPlayerChip.ChipState chip, bool flag = false) {}
 
-        public void MoveChip(UIPointPlayerChip.a chip, bool flag = false) {}
+        public void MoveChip(UIPointPlayerChip.ChipState chip, bool flag = false) {}
 
         public void KillMoveTweens()
         {
@@ -996,14 +996,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oji(coin, true);
+                    mUIGame4PlayerPokerGame.UpdateCoin(coin, true);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oji(coin, true);
+                    mUIGame4PlayerPokerWatch.UpdateCoin(coin, true);
                 }
             }
         }
@@ -1014,14 +1014,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oji(coin, true);
+                    mUIGame4PlayerPokerGame.UpdateCoin(coin, true);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oji(coin, true);
+                    mUIGame4PlayerPokerWatch.UpdateCoin(coin, true);
                 }
             }
         }
@@ -1084,7 +1084,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
 
-                mUIGame4PlayerPokerGame.ojn(info, flag, show);
+                mUIGame4PlayerPokerGame.ShowHistoryInfo(info, flag, show);
             }
             else
             {
@@ -1254,7 +1254,7 @@ namespace PointGame
                 {
                     if (IsSelf == true)
                     {
-                        mUIGame4PlayerPokerGame.ojs();
+                        mUIGame4PlayerPokerGame.TurnCardsUp();
                     }
                 }
             }
@@ -1270,7 +1270,7 @@ namespace PointGame
                 {
                     if (IsSelf == true)
                     {
-                        mUIGame4PlayerPokerGame.ojs();
+                        mUIGame4PlayerPokerGame.TurnCardsUp();
                     }
                 }
             }
@@ -1287,14 +1287,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oko(betType, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerGame.ShowTurnBet(betType, mTurnAllChip, flag);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oko(betType, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerWatch.ShowTurnBet(betType, mTurnAllChip, flag);
                 }
             }
         }
@@ -1310,14 +1310,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.oko(betType, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerGame.ShowTurnBet(betType, mTurnAllChip, flag);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.oko(betType, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerWatch.ShowTurnBet(betType, mTurnAllChip, flag);
                 }
             }
         }
@@ -1328,11 +1328,11 @@ namespace PointGame
             // view can show the card type as the local player's. The Watch view always gets false.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf == true)
             {
-                mUIGame4PlayerPokerGame.ola(IsSelf, type);
+                mUIGame4PlayerPokerGame.ShowCardType(IsSelf, type);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf == true)
             {
-                mUIGame4PlayerPokerWatch.ola(false, type);
+                mUIGame4PlayerPokerWatch.ShowCardType(false, type);
             }
         }
 
@@ -1342,11 +1342,11 @@ namespace PointGame
             // view can show the card type as the local player's. The Watch view always gets false.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf == true)
             {
-                mUIGame4PlayerPokerGame.ola(IsSelf, type);
+                mUIGame4PlayerPokerGame.ShowCardType(IsSelf, type);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf == true)
             {
-                mUIGame4PlayerPokerWatch.ola(false, type);
+                mUIGame4PlayerPokerWatch.ShowCardType(false, type);
             }
         }
 
@@ -1430,14 +1430,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okl();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okl();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
 
@@ -1450,14 +1450,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.okl();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.okl();
+                    return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
                 }
             }
 
@@ -1469,7 +1469,7 @@ namespace PointGame
             UIPointSendCardAnimation animation = GetSendCardAnimation();
             if (animation != null)
             {
-                animation.oea();
+                animation.Show();
             }
         }
 
@@ -1478,7 +1478,7 @@ namespace PointGame
             UIPointSendCardAnimation animation = GetSendCardAnimation();
             if (animation != null)
             {
-                animation.oea();
+                animation.Show();
             }
         }
 
@@ -1487,7 +1487,7 @@ namespace PointGame
             UIPointSendCardAnimation animation = GetSendCardAnimation();
             if (animation != null)
             {
-                animation.oeb();
+                animation.Hide();
             }
         }
 
@@ -1496,7 +1496,7 @@ namespace PointGame
             UIPointSendCardAnimation animation = GetSendCardAnimation();
             if (animation != null)
             {
-                animation.oeb();
+                animation.Hide();
             }
         }
 
@@ -1553,14 +1553,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okk(first, second);
+                    mUIGame4PlayerPokerGame.ShowFaceDownCards(first, second);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okk(first, second);
+                    mUIGame4PlayerPokerWatch.ShowFaceDownCards(first, second);
                 }
             }
         }
@@ -1571,14 +1571,14 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.okk(first, second);
+                    mUIGame4PlayerPokerGame.ShowFaceDownCards(first, second);
                 }
             }
             else if (mMode == EnPlayerMode.enPlayerMode_Watch)
             {
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.okk(first, second);
+                    mUIGame4PlayerPokerWatch.ShowFaceDownCards(first, second);
                 }
             }
         }
@@ -1967,12 +1967,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojj();
+                mUIGame4PlayerPokerGame.ResetCardLook();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojj();
+                mUIGame4PlayerPokerWatch.ResetCardLook();
             }
         }
 
@@ -1980,12 +1980,12 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.ojj();
+                mUIGame4PlayerPokerGame.ResetCardLook();
             }
 
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.ojj();
+                mUIGame4PlayerPokerWatch.ResetCardLook();
             }
         }
 
@@ -2041,7 +2041,7 @@ namespace PointGame
             // seat whose two fields share one view never shows them.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EnPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ojz(text, duration);
+                mUIGame4PlayerPokerGame.ShowTip(text, duration);
             }
         }
 
@@ -2051,7 +2051,7 @@ namespace PointGame
             // seat whose two fields share one view never shows them.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == EnPlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.ojz(text, duration);
+                mUIGame4PlayerPokerGame.ShowTip(text, duration);
             }
         }
     }

@@ -34,7 +34,7 @@ namespace PointGame
 		/// <summary>
 		/// The layout for the table size; only a seat in the hand shows its cards.
 		/// </summary>
-		public void ojg(int roomCount, bool isPlaying)
+		public void SetTableLayout(int roomCount, bool isPlaying)
 		{
 			this.mFiveSeatLayout.SetActive(roomCount == 5);
 			this.mSevenSeatLayout.SetActive(roomCount == 7);
@@ -55,7 +55,7 @@ namespace PointGame
 		/// <summary>
 		/// A fold marks the seat and greys its cards.
 		/// </summary>
-		public void oju(bool isFold)
+		public void ShowFold(bool isFold)
 		{
 			this.mFoldObj.SetActive(isFold);
 			foreach (Image card in this.mCards)
@@ -67,7 +67,7 @@ namespace PointGame
 		/// <summary>
 		/// The two cards dealt, face down.
 		/// </summary>
-		public void okk(int first, int second)
+		public void ShowFaceDownCards(int first, int second)
 		{
 			this.ShowHandCards(new int[] { first, second });
 			foreach (Image card in this.mCards)
@@ -79,7 +79,7 @@ namespace PointGame
 		/// <summary>
 		/// Turns the player's own cards up.
 		/// </summary>
-		public void ojs()
+		public void TurnCardsUp()
 		{
 			this.ShowHandCards(this.mHandCards);
 		}
@@ -87,7 +87,7 @@ namespace PointGame
 		/// <summary>
 		/// The cards back to their plain look: full size and not greyed.
 		/// </summary>
-		public void ojj()
+		public void ResetCardLook()
 		{
 			foreach (Image card in this.mCards)
 			{
@@ -99,33 +99,33 @@ namespace PointGame
 		/// <summary>
 		/// The points of the hand.
 		/// </summary>
-		public void ola(bool isSelf, int type)
+		public void ShowCardType(bool isSelf, int type)
 		{
 			this.mCardTypeText.gameObject.SetActive(true);
 			this.mCardTypeText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Language.KEY_GAME5_POINT).Replace("{POINT}", type.ToString());
 		}
 
-		public void ojl(long coin, bool isPlaying, bool flag)
+		public void ShowCoin(long coin, bool isPlaying, bool flag)
 		{
 			this.SetAllChips(coin);
 		}
 
-		public void oji(long coin, bool flag)
+		public void UpdateCoin(long coin, bool flag)
 		{
 			this.SetAllChips(coin);
 		}
 
-		public void oko(ja betType, long turnChip, bool flag)
+		public void ShowTurnBet(ja betType, long turnChip, bool flag)
 		{
 			this.ShowBet(betType, turnChip);
 		}
 
-		public void okm()
+		public void ShowResultMark()
 		{
 			this.mResultObj.SetActive(true);
 		}
 
-		public void okv()
+		public void HideResultText()
 		{
 			this.mResultText.gameObject.SetActive(false);
 		}
@@ -133,7 +133,7 @@ namespace PointGame
 		/// <summary>
 		/// A history row: the member's name, cards (shown or not) and winnings.
 		/// </summary>
-		public void ojn(DominoProto.hisMemberInfo memberInfo, bool bMainPlayer, bool isShowCard)
+		public void ShowHistoryInfo(DominoProto.hisMemberInfo memberInfo, bool bMainPlayer, bool isShowCard)
 		{
 			this.RefreshCards(memberInfo, bMainPlayer);
 			if (!isShowCard)
@@ -142,7 +142,7 @@ namespace PointGame
 			}
 		}
 
-		public UIPointSendCardAnimation okl()
+		public UIPointSendCardAnimation GetSendCardAnimation()
 		{
 			return this.mPointSendCardAnimation;
 		}
@@ -150,7 +150,7 @@ namespace PointGame
 		/// <summary>
 		/// A tip on the seat; it hides after duration seconds, or stays for a negative duration.
 		/// </summary>
-		public void ojz(string text, float duration)
+		public void ShowTip(string text, float duration)
 		{
 			this.mTipText.gameObject.SetActive(true);
 			this.mTipText.text = text;

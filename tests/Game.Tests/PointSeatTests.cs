@@ -56,7 +56,7 @@ namespace Game.Tests
 		[Fact]
 		public void SeatTakesItsPlaceForFiveOrSevenSeats()
 		{
-			Table().omo(2).position = new Vector3(7f, 0f, 0f);
+			Table().GetSevenSeat(2).position = new Vector3(7f, 0f, 0f);
 			Seat("PlayerInfo_0 (1)", EnPlayerMode.enPlayerMode_Game);
 			Transform five = this.mSeat.transform.Find("playerFivePosition");
 			five.SetParent(null);
