@@ -534,15 +534,15 @@ namespace Game6
         public float EndFullWIn(long value)
         {
             SetTextFormat(value, mBonusCountText, true, false, null);
-            float num = 0f;
+            float delayTime = 0f;
             ControlTextFlashing(mBonusCountText, true, -1f);
             // The value just written is read back and reduced by value, floored at 0, so the count
             // starts at the full amount and drains by the win.
-            long num2 = long.Parse(mBonusCountText.text.Replace(",", string.Empty));
-            num2 = ((num2 - value < 0L) ? 0L : (num2 - value));
-            num = OnlyWinTextJump(num2, mBonusCountText, true, false, null, 0f, -1f);
-            SetTFCrditValue(value, true, true, true, 0f, num, true);
-            return num;
+            long remainCount = long.Parse(mBonusCountText.text.Replace(",", string.Empty));
+            remainCount = ((remainCount - value < 0L) ? 0L : (remainCount - value));
+            delayTime = OnlyWinTextJump(remainCount, mBonusCountText, true, false, null, 0f, -1f);
+            SetTFCrditValue(value, true, true, true, 0f, delayTime, true);
+            return delayTime;
         }
 
         public void SetFulWinAni(long value)
@@ -553,49 +553,49 @@ namespace Game6
 
         public float EndJappyWin(UIGame6Chips.enJoppyType startType, UIGame6Chips.enJoppyType jappyType, long jappyCount)
         {
-            float num = 0f;
-            Text component = mJackPotRoot.transform.GetChild((int)startType).GetComponent<Text>();
-            Text component2 = mJackPotRoot.transform.GetChild((int)jappyType).GetComponent<Text>();
+            float delayTime = 0f;
+            Text startRowText = mJackPotRoot.transform.GetChild((int)startType).GetComponent<Text>();
+            Text jappyRowText = mJackPotRoot.transform.GetChild((int)jappyType).GetComponent<Text>();
             // The start row takes over the winning row's text before the final amount is written
             // into it.
             mJappyValueTexts[(int)startType].text = mJappyValueTexts[(int)jappyType].text;
             mJappyValueTexts[(int)startType].color = Color.red;
             mJackPotRoot.transform.GetChild((int)jappyType).transform.Find("Mask").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.5f);
-            ControlTextFlashing(component2, true, -1f);
+            ControlTextFlashing(jappyRowText, true, -1f);
             SetTextFormat(jappyCount, mJappyValueTexts[(int)startType], true, false, null);
-            long num2 = jappyCount;
-            if (long.TryParse(mJackPotRoot.transform.GetChild((int)startType).GetChild(0).GetComponent<Text>().text.Replace(",", string.Empty), out num2))
+            long startValue = jappyCount;
+            if (long.TryParse(mJackPotRoot.transform.GetChild((int)startType).GetChild(0).GetComponent<Text>().text.Replace(",", string.Empty), out startValue))
             {
-                Text component3 = component.transform.GetChild(0).GetComponent<Text>();
-                Color color = component3.color;
-                component3.color = Color.red;
+                Text startValueText = startRowText.transform.GetChild(0).GetComponent<Text>();
+                Color color = startValueText.color;
+                startValueText.color = Color.red;
                 // The start row counts down by jappyCount, not below 0, and the credit rises by
                 // jappyCount after that tween's duration.
-                num = OnlyWinTextJump((num2 > jappyCount) ? (num2 - jappyCount) : 0L, mJappyValueTexts[(int)startType], true, false, null, 0f, -1f);
-                SetTFCrditValue(jappyCount, true, true, true, 0f, num, true);
-                component3.color = color;
+                delayTime = OnlyWinTextJump((startValue > jappyCount) ? (startValue - jappyCount) : 0L, mJappyValueTexts[(int)startType], true, false, null, 0f, -1f);
+                SetTFCrditValue(jappyCount, true, true, true, 0f, delayTime, true);
+                startValueText.color = color;
             }
-            return num;
+            return delayTime;
         }
 
         public float EndOnlyWin(long value, int index)
         {
             // The server index maps to the enum as 10 - index, so index 10 becomes RoyalFlush and
             // 1 becomes AcePair. Out-of-range values skip the card-type highlight.
-            int a = 10 - index;
-            if (a >= 0 && a <= 9)
-                SetCardType((UIGame6Chips.enJoppyType)a, value);
+            int typeIndex = 10 - index;
+            if (typeIndex >= 0 && typeIndex <= 9)
+                SetCardType((UIGame6Chips.enJoppyType)typeIndex, value);
 
-            float num = SetJappyWin(value, 10 - index);
-            SetTFCrditValue(value, true, true, true, 0f, num, true);
-            return num;
+            float delayTime = SetJappyWin(value, 10 - index);
+            SetTFCrditValue(value, true, true, true, 0f, delayTime, true);
+            return delayTime;
         }
 
         public void SetOnlyWin(long value, int index)
         {
-            int a = 10 - index;
-            if (a >= 0 && a <= 9)
-                SetCardType((UIGame6Chips.enJoppyType)a, value);
+            int typeIndex = 10 - index;
+            if (typeIndex >= 0 && typeIndex <= 9)
+                SetCardType((UIGame6Chips.enJoppyType)typeIndex, value);
         }
 
         public float SetJappyWin(long value, int index)
@@ -614,10 +614,10 @@ namespace Game6
         /// <param name="jappyCount"></param>
         public void SetCardType(UIGame6Chips.enJoppyType jappyType, long jappyCount)
         {
-            Text component = mJackPotRoot.transform.GetChild((int)jappyType).GetComponent<Text>();
+            Text rowText = mJackPotRoot.transform.GetChild((int)jappyType).GetComponent<Text>();
             SetTextFormat(jappyCount, mJappyValueTexts[(int)jappyType], true, false, null);
             mJappyValueTexts[(int)jappyType].color = Color.red;
-            ControlTextFlashing(component, true, -1);
+            ControlTextFlashing(rowText, true, -1);
         }
 
         #region Jappy bonus動畫
@@ -1126,29 +1126,29 @@ namespace Game6
                 List<float> tempList = new List<float>();
                 // The count always moves by the absolute difference; the direction is applied
                 // later from comparing curCount with targetCount.
-                long num = (curCount - targetCount > 0) ? curCount - targetCount : targetCount - curCount;
+                long diff = (curCount - targetCount > 0) ? curCount - targetCount : targetCount - curCount;
                 //將計數換算成時間
-                while (num > 0)
+                while (diff > 0)
                 {
                     // Each pass converts the lowest three digits into seconds at 100 units per
                     // second, then drops one decimal place. For 1234 the first pass gives 234 →
                     // 2.34 s and leaves 1000/10 = 100. The second pass gives 100 → 1.0 s, so the
                     // total is 3.34 s.
-                    long last3C = num % 1000;
+                    long last3C = diff % 1000;
                     if (last3C < 100)
                     {
                         // A remainder below 100 would round to a tiny duration. It therefore
                         // borrows the next thousand when one exists: 1050 becomes a single 10.5 s
                         // step. Without a thousand above it, the remainder counts as 0 seconds, so
                         // a difference below 100 adds no time.
-                        last3C = num >= 1000 ? 1000 + last3C : 0;
+                        last3C = diff >= 1000 ? 1000 + last3C : 0;
                     }
                     totalTime += last3C / 100f;
                     tempList.Add(last3C / 100f);
-                    num -= last3C;
-                    // After subtracting last3C, num is a multiple of ten, so this division is
+                    diff -= last3C;
+                    // After subtracting last3C, diff is a multiple of ten, so this division is
                     // exact and shifts to the next digit weight.
-                    num = num / 10;
+                    diff = diff / 10;
                 }
                 // An equal start and target never enters the loop, so the text is written directly
                 // and 0 is returned as the duration.

@@ -8,10 +8,10 @@ namespace Game6
         public delegate void ShowDelegate(int[] card,int[] keyid);
         public ShowDelegate OnShowCard;
         public delegate void VoidDelegate();
-        public delegate void MurniDelegate(long a, int b, long c);
-        public delegate void JappyDelegate(int a, int b, long c);
-        public delegate void WinDelegate(long a);
-        public delegate void OnlyWDelegate(long a, int b);
+        public delegate void MurniDelegate(long murniWin, int cardType, long winJetton);
+        public delegate void JappyDelegate(int cardType, int jpCardType, long amount);
+        public delegate void WinDelegate(long amount);
+        public delegate void OnlyWDelegate(long winJetton, int cardType);
 
 
         public MurniDelegate mMurniWin;
