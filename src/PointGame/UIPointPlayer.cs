@@ -777,11 +777,11 @@ namespace PointGame
 
         private void OnSitdownButtonClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
+            ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
-            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
+            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(coinRoomEnter.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
@@ -792,16 +792,16 @@ namespace PointGame
 
             Debug.Log("坐下:" + mChairID);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
-            long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject takeCoinObj = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
             if (takeCoinObj != null)
             {
-                UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();
-                if (component != null)
+                UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
+                if (takeCoinPage != null)
                 {
                     // The buy-in page receives the full balance together with the room's min and
                     // max, so it can choose an amount in that range for this chair and room.
-                    component.InitTakeCoinInfo(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
+                    takeCoinPage.InitTakeCoinInfo(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, coinRoomEnter.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 
@@ -1133,11 +1133,11 @@ namespace PointGame
 
         private void OnSitdownClick()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body sc_CMD_ROOM_ENTER_Body = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
+            ClientProto.SC_CMD_ROOM_ENTER_body coinRoomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame();
             // The room's buy-in limits arrive as a JSON string inside the room-enter reply and are
             // parsed on every click, so minGold and maxGold always reflect the latest reply held
             // by the lobby manager.
-            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(sc_CMD_ROOM_ENTER_Body.roomInfo.fixRoomPrivate);
+            ClientProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(coinRoomEnter.roomInfo.fixRoomPrivate);
             // Players whose coins are below the room minimum get a message and never reach the
             // buy-in page; a balance equal to minGold passes.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomTexasInfo.minGold)
@@ -1148,16 +1148,16 @@ namespace PointGame
 
             Debug.Log("坐下:" + mChairID);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundDefine.DOMINO_CLICK));
-            long num = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject takeCoinObj = UIManager.Show(UIManager.GetTakeCoinPanelName(), false);
             if (takeCoinObj != null)
             {
-                UITakeCoinPage component = takeCoinObj.GetComponent<UITakeCoinPage>();
-                if (component != null)
+                UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
+                if (takeCoinPage != null)
                 {
                     // The buy-in page receives the full balance together with the room's min and
                     // max, so it can choose an amount in that range for this chair and room.
-                    component.InitTakeCoinInfo(num, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, sc_CMD_ROOM_ENTER_Body.gameid, mRoomID, 1, mChairID, true, 0L);
+                    takeCoinPage.InitTakeCoinInfo(coin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, coinRoomEnter.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
 
