@@ -155,7 +155,7 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 				data = new ey(message);
 				break;
 			case "21":
-				data = new fo(message);
+				data = new Game21Message(message);
 				break;
 		}
 		if (!GlobalEventNotify.GetInstance().Notify(9, data))

@@ -23,7 +23,7 @@ namespace BirdsPartyProto
 
 		public int[] betArry;
 
-		public ie gameStatus;
+		public Game21GameState gameStatus;
 
 		public string gameUniqueId;
 
@@ -206,23 +206,23 @@ namespace BirdsPartyProto
 }
 
 /// <summary>
-/// A game-21 message as the table handles it: the sub-command (nc) and the reply it carries.
+/// A game-21 message as the table handles it: the sub-command (subCmd) and the reply it carries.
 /// </summary>
-public class fo
+public class Game21Message
 {
-	public int nc;
+	public int subCmd;
 
-	public BirdsPartyProto.SC_SUBS_GAME_START nv;
+	public BirdsPartyProto.SC_SUBS_GAME_START gameStart;
 
-	public BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START pn;
+	public BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START smallGameStart;
 
-	public BirdsPartyProto.SC_SUBS_LEAVE ot;
+	public BirdsPartyProto.SC_SUBS_LEAVE leave;
 
-	public BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET ph;
+	public BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET changeBet;
 
-	public BirdsPartyProto.SC_SUBS_REFRESH_BALANCE nt;
+	public BirdsPartyProto.SC_SUBS_REFRESH_BALANCE refreshBalance;
 
-	public fo()
+	public Game21Message()
 	{
 	}
 
@@ -230,26 +230,26 @@ public class fo
 	/// Reads the game message: the reply of its sub-command (start, free-game start, leave,
 	/// change bet, balance).
 	/// </summary>
-	public fo(ClientProto.SC_CMD_GAME_MESSAGE message)
+	public Game21Message(ClientProto.SC_CMD_GAME_MESSAGE message)
 	{
-		this.nc = message.subcmd;
+		this.subCmd = message.subcmd;
 		string json = message.body.privatedata;
-		switch ((hz)message.subcmd)
+		switch ((Game21SubCmd)message.subcmd)
 		{
-			case hz.SUBS_GAME_START:
-				this.nv = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(json);
+			case Game21SubCmd.SUBS_GAME_START:
+				this.gameStart = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(json);
 				break;
-			case hz.SUBS_GAME_SMALLGAME_START:
-				this.pn = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(json);
+			case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+				this.smallGameStart = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(json);
 				break;
-			case hz.SUBS_LEAVE:
-				this.ot = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(json);
+			case Game21SubCmd.SUBS_LEAVE:
+				this.leave = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(json);
 				break;
-			case hz.SUBS_BROAD_CHANGE_BET:
-				this.ph = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(json);
+			case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+				this.changeBet = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(json);
 				break;
-			case hz.SUBS_REFRESH_BALANCE:
-				this.nt = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(json);
+			case Game21SubCmd.SUBS_REFRESH_BALANCE:
+				this.refreshBalance = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(json);
 				break;
 		}
 	}
@@ -258,7 +258,7 @@ public class fo
 /// <summary>
 /// Game 21's sub-commands; a request and its reply share the number.
 /// </summary>
-public enum hz
+public enum Game21SubCmd
 {
 	SUBS_GAME_START = 1,
 	SUBS_GAME_SMALLGAME_START = 2,
@@ -275,7 +275,7 @@ public enum hz
 /// <summary>
 /// Game 21's table state.
 /// </summary>
-public enum ie
+public enum Game21GameState
 {
 	enGameState_Init,
 	enGameState_In_CommonGame,
@@ -285,7 +285,7 @@ public enum ie
 /// <summary>
 /// Game 21's player state; 0 (no state sent) is taken as Init.
 /// </summary>
-public enum @if
+public enum Game21PlayerState
 {
 	enPlayerState_Init = 1,
 	enPlayerState_Sit,

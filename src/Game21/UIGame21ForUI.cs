@@ -220,16 +220,16 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the layer of the state: the level's, or the free game's.
 	/// </summary>
-	public void jkj(ie status, int level)
+	public void jkj(Game21GameState status, int level)
 	{
-		int layer = status == ie.enGameState_In_SmallGame ? oi.cah + 1 : level;
+		int layer = status == Game21GameState.enGameState_In_SmallGame ? oi.cah + 1 : level;
 		for (int i = 0; i < this.m_Layers.Length; i++)
 		{
 			this.m_Layers[i].SetActive(i == layer - 1);
 			this.m_Layers[i].transform.localPosition = Vector3.zero;
 			this.m_Layers[i].transform.localScale = Vector3.one;
 		}
-		this.m_FreeGamePanel.SetActive(status == ie.enGameState_In_SmallGame);
+		this.m_FreeGamePanel.SetActive(status == Game21GameState.enGameState_In_SmallGame);
 	}
 
 	/// <summary>

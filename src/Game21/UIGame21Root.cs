@@ -85,8 +85,8 @@ namespace Game21
         private int _freeGameOverride = 0;//0：常规模式1spin ：1freespin
         private int[] _curShowData = null;//当前显示的图标
         private int[] _iBetArray = null;//押注数组
-        private ie _curGameStatus = ie.enGameState_Init;//当前游戏状态
-        private @if _curPlayerStatus;//当前玩家状态
+        private Game21GameState _curGameStatus = Game21GameState.enGameState_Init;//当前游戏状态
+        private Game21PlayerState _curPlayerStatus;//当前玩家状态
         private bool _bIsPlayByMyself = true;//是否当前玩家操作的游戏
         private bool _bHaveSmallGame = false;//是否还会有免费游戏
         private bool _bKnickFromServerForGetoutAfterScroll = false;//收到退出消息 需要等滚动结束后才能退出
@@ -124,7 +124,7 @@ namespace Game21
             level = Mathf.Clamp(level, 1, oi.cah);
             // In the free game the count is left as it is, because the free game uses its own
             // layer and does not advance levels.
-            if (_curGameStatus != ie.enGameState_In_SmallGame && symbolCount > symbolTotal)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame && symbolCount > symbolTotal)
             {
                 // Carries overflowing counts into whole levels. With symbolTotal 10, symbolCount
                 // 25 and level 1, level becomes 3 and symbolCount becomes 5.
@@ -134,26 +134,26 @@ namespace Game21
                 symbolCount = symbolCount % symbolTotal;
             }
         }
-        private void ProcessReply(fo reply)
+        private void ProcessReply(Game21Message reply)
         {
-            switch ((hz)reply.nc)
+            switch ((Game21SubCmd)reply.subCmd)
             {
-                case hz.SUBS_GAME_START:
-                    OnGameStart(reply.nv);
+                case Game21SubCmd.SUBS_GAME_START:
+                    OnGameStart(reply.gameStart);
                     break;
-                case hz.SUBS_GAME_SMALLGAME_START:
-                    OnSmallGameStart(reply.pn);
+                case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                    OnSmallGameStart(reply.smallGameStart);
                     break;
-                case hz.SUBS_LEAVE:
-                    OnLeave(reply.ot);
+                case Game21SubCmd.SUBS_LEAVE:
+                    OnLeave(reply.leave);
                     break;
-                case hz.SUBS_BROAD_CHANGE_BET:
-                    OnChangeBet(reply.ph);
+                case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                    OnChangeBet(reply.changeBet);
                     break;
-                case hz.SUBS_REFRESH_BALANCE:
-                    OnRefreshBalance(reply.nt);
+                case Game21SubCmd.SUBS_REFRESH_BALANCE:
+                    OnRefreshBalance(reply.refreshBalance);
                     break;
-                case hz.SUBS_STOP_SHOWRESULT:
+                case Game21SubCmd.SUBS_STOP_SHOWRESULT:
                     break;
                 default:
                     break;
@@ -221,7 +221,7 @@ namespace Game21
             _bKnickFromServerForGetoutAfterScroll = false;
             _iBetArray = tableInfo.betArry;
             // Levels are normalised only outside the free game, as ClampLevel also does.
-            if (tableInfo.gameStatus != ie.enGameState_In_SmallGame)
+            if (tableInfo.gameStatus != Game21GameState.enGameState_In_SmallGame)
             {
                 ClampLevel(ref _curGameLevel, ref _curGameSymbolCount, _curGameSymbolTotal);
             }
@@ -240,7 +240,7 @@ namespace Game21
             m_UIScp.jkr();
             m_UIScp.jkq(tableInfo.betArry);
             m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            SetPlayerState((@if)tableInfo.playerState, tableInfo.sceneInfo);
+            SetPlayerState((Game21PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
             m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
             // Replays the last sub-message before RefreshLevelSymbol, so an interrupted round
@@ -294,7 +294,7 @@ namespace Game21
             // A short click spins only when the board is idle, the table is outside the free game,
             // and the button is enabled. The other states take no action.
             if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Default
-                    && _curGameStatus != ie.enGameState_In_SmallGame
+                    && _curGameStatus != Game21GameState.enGameState_In_SmallGame
                     && m_SpinButtonScp.jrb() != UIGame21SpinButton.a.CanNotClick)
             {
                 if (SendGameStart())
@@ -341,11 +341,11 @@ namespace Game21
         }
         private void OnCommonMessage(int eventId, object data)
         {
-            if (data.GetType() != typeof(fo))
+            if (data.GetType() != typeof(Game21Message))
             {
                 return;
             }
-            fo reply = (fo)data;
+            Game21Message reply = (Game21Message)data;
             // A reply whose sequence does not match is dropped here. Leave and online replies are
             // never checked.
             if (CheckReplySeq(reply))
@@ -379,7 +379,7 @@ namespace Game21
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
             m_UIScp.jkz(0L);
-            SetGameStatus(ie.enGameState_In_CommonGame);
+            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
             m_UIScp.jkp(reply.iBet);
             m_UIScp.jkx(reply.periode);
@@ -392,34 +392,34 @@ namespace Game21
             ShiftTopLevelColumns(reply.delInfo);
             m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, 0L, _curBetCount);//开始滚动
         }
-        private bool CheckReplySeq(fo reply)
+        private bool CheckReplySeq(Game21Message reply)
         {
             bool needRevert = false;
-            switch ((hz)reply.nc)
+            switch ((Game21SubCmd)reply.subCmd)
             {
-                case hz.SUBS_GAME_START:
-                    needRevert = NeedRevertGame(reply.nv.logicSeq);
+                case Game21SubCmd.SUBS_GAME_START:
+                    needRevert = NeedRevertGame(reply.gameStart.logicSeq);
                     break;
-                case hz.SUBS_GAME_SMALLGAME_START:
-                    needRevert = NeedRevertGame(reply.pn.logicSeq);
+                case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                    needRevert = NeedRevertGame(reply.smallGameStart.logicSeq);
                     break;
-                case hz.SUBS_LEAVE:
+                case Game21SubCmd.SUBS_LEAVE:
                     break;
-                case hz.SUBS_IS_ONLINE:
+                case Game21SubCmd.SUBS_IS_ONLINE:
                     break;
-                case hz.SUBS_BROAD_CHANGE_BET:
-                    needRevert = NeedRevertGame(reply.ph.logicSeq);
+                case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                    needRevert = NeedRevertGame(reply.changeBet.logicSeq);
                     break;
-                case hz.SUBS_SET_AUTO_TIMES:
+                case Game21SubCmd.SUBS_SET_AUTO_TIMES:
                     break;
-                case hz.SUBS_GM_MESSAGE:
+                case Game21SubCmd.SUBS_GM_MESSAGE:
                     break;
-                case hz.SUBS_QUERY_ROOM_HISTROY_DETAIL:
+                case Game21SubCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL:
                     break;
-                case hz.SUBS_REFRESH_BALANCE:
-                    needRevert = NeedRevertGame(reply.nt.logicSeq);
+                case Game21SubCmd.SUBS_REFRESH_BALANCE:
+                    needRevert = NeedRevertGame(reply.refreshBalance.logicSeq);
                     break;
-                case hz.SUBS_STOP_SHOWRESULT:
+                case Game21SubCmd.SUBS_STOP_SHOWRESULT:
                     break;
                 default:
                     break;
@@ -428,7 +428,7 @@ namespace Game21
         }
         void ScheduleNextSpin(bool immediately)
         {
-            if (_curGameStatus != ie.enGameState_In_SmallGame)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame)
             {
                 // Only a held long-press keeps auto spinning. Otherwise the buttons are re-enabled
                 // and no auto time is set.
@@ -490,7 +490,7 @@ namespace Game21
         }
         private void OnSpinLongClick(UIGame21SpinButton.b status)
         {
-            if (_curGameStatus != ie.enGameState_In_SmallGame)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame)
             {
                 if (status == UIGame21SpinButton.b.LongStatus)
                 {
@@ -542,7 +542,7 @@ namespace Game21
         internal void TryLeaveGame()
         {
             // Your own player cannot leave during the free game.
-            if (_bIsPlayByMyself && _curGameStatus == ie.enGameState_In_SmallGame)
+            if (_bIsPlayByMyself && _curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
                 ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
@@ -680,7 +680,7 @@ namespace Game21
             // Animates from the current level onto the free-game layer oi.cah + 1.
             yield return m_UIScp.jko(_curGameLevel, oi.cah + 1);
             ApplyWillState();
-            SetGameStatus(ie.enGameState_In_SmallGame);
+            SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             // Resets the free-spin counter display to 0 of 10 when entering the free game.
             m_UIScp.jkm(0, 10);
@@ -692,7 +692,7 @@ namespace Game21
             StopAllAnimations();
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             m_UIScp.jla(_curTotalWin);
-            if (_curGameStatus == ie.enGameState_Init || _curGameStatus == ie.enGameState_In_CommonGame)
+            if (_curGameStatus == Game21GameState.enGameState_Init || _curGameStatus == Game21GameState.enGameState_In_CommonGame)
             {
                 m_PlayerInfoScp.jnm(true);
                 if (_curTotalWin > 0L)
@@ -721,7 +721,7 @@ namespace Game21
                     ScheduleNextSpin(false);
                 }
             }
-            else if (_curGameStatus == ie.enGameState_In_SmallGame)
+            else if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
                 // The free game ends only when no spins remain and none were added.
                 if (_freeGameTimes == 0 && !_bHaveSmallGame)
@@ -743,7 +743,7 @@ namespace Game21
             // With oi.cah 4, level 2, total 10 and count 3: remaining is 7, and the index is
             // (4-2-1)*10+7 = 17.
             int symbolIndex = (oi.cah - level - 1) * symbolTotal + symbolCount;
-            if (_curGameStatus == ie.enGameState_In_SmallGame)
+            if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
                 // The free game is drawn on the extra layer oi.cah + 1.
                 level = oi.cah + 1;
@@ -794,7 +794,7 @@ namespace Game21
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.time)
             {
                 _fAutoNextTime = -1;
-                if (_curGameStatus == ie.enGameState_In_SmallGame)
+                if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
                 {
                     SendSmallGameStart();
                 }
@@ -880,33 +880,33 @@ namespace Game21
                 int aimIndex = (oi.cah - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
                 for (int i = 0; i < explodeCount && aimIndex >= 0; aimIndex--, i++)
                 {
-                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == ie.enGameState_In_SmallGame ? oi.cah + 1 : _curGameLevel);
+                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? oi.cah + 1 : _curGameLevel);
                 }
             }
             _curGameSymbolCount += explodeCount;
             m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
         }
-        private void SetPlayerState(@if state, string sceneInfo)
+        private void SetPlayerState(Game21PlayerState state, string sceneInfo)
         {
             _curPlayerStatus = state;
             switch (state)
             {
-                case default(@if):
-                case @if.enPlayerState_Init:
+                case default(Game21PlayerState):
+                case Game21PlayerState.enPlayerState_Init:
                     m_PlayerInfoScp.jni();
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Sit:
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                case Game21PlayerState.enPlayerState_Sit:
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Playing_CommonGame_Show:
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                case Game21PlayerState.enPlayerState_Playing_CommonGame_Show:
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Playing_Small_Game_Show:
-                    SetGameStatus(ie.enGameState_In_SmallGame);
+                case Game21PlayerState.enPlayerState_Playing_Small_Game_Show:
+                    SetGameStatus(Game21GameState.enGameState_In_SmallGame);
                     ShowFreeGameScene(sceneInfo);
                     break;
-                case @if.enPlayerState_OffLine:
+                case Game21PlayerState.enPlayerState_OffLine:
                     m_PlayerInfoScp.jni();
                     break;
                 default:
@@ -946,61 +946,61 @@ namespace Game21
             }
             try
             {
-                fo reply;
-                reply = new fo();
-                reply.nc = gameMessage.subcmd;
+                Game21Message reply;
+                reply = new Game21Message();
+                reply.subCmd = gameMessage.subcmd;
                 bool shouldProcess = true;
-                switch ((hz)gameMessage.subcmd)
+                switch ((Game21SubCmd)gameMessage.subcmd)
                 {
-                    case hz.SUBS_GAME_START:
-                        reply.nv = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_GAME_START:
+                        reply.gameStart = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
                         // A start that changed the stage is not replayed. The table info already
                         // holds the resulting level.
-                        if (reply.nv.lastStage != reply.nv.curStage)
+                        if (reply.gameStart.lastStage != reply.gameStart.curStage)
                         {
                             shouldProcess = false;
                         }
                         else
                         {
                             m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
-                            m_PlayerInfoScp.jnr(reply.nv.iTotalWinScore * BaseBet);
-                            m_PlayerInfoScp.jnl(reply.nv.curJetton);
+                            m_PlayerInfoScp.jnr(reply.gameStart.iTotalWinScore * BaseBet);
+                            m_PlayerInfoScp.jnl(reply.gameStart.curJetton);
                         }
                         break;
-                    case hz.SUBS_GAME_SMALLGAME_START:
-                        reply.pn = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
-                        m_UIScp.jkz(reply.pn.iTotalWinScore);
+                    case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                        reply.smallGameStart = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
+                        m_UIScp.jkz(reply.smallGameStart.iTotalWinScore);
                         // When all free spins are used, the replay is skipped and the table drops
                         // back to the common game with the level normalised.
-                        if (reply.pn.curUseFreeTimes - reply.pn.curTotalFreeTimes >= 0)
+                        if (reply.smallGameStart.curUseFreeTimes - reply.smallGameStart.curTotalFreeTimes >= 0)
                         {
-                            reply.pn = null;
+                            reply.smallGameStart = null;
                             shouldProcess = false;
                             ClampLevel(ref _curGameLevel, ref _curGameSymbolCount, _curGameSymbolTotal);
-                            SetGameStatus(ie.enGameState_In_CommonGame);
+                            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.jnr(reply.pn.iTotalWinScore * BaseBet);
-                            _curTotalWin = reply.pn.iTotalWinScore;
-                            if (reply.pn.delInfo != null)
+                            m_PlayerInfoScp.jnr(reply.smallGameStart.iTotalWinScore * BaseBet);
+                            _curTotalWin = reply.smallGameStart.iTotalWinScore;
+                            if (reply.smallGameStart.delInfo != null)
                             {
-                                for (int i = 0; i < reply.pn.delInfo.Length; i++)
+                                for (int i = 0; i < reply.smallGameStart.delInfo.Length; i++)
                                 {
                                     // Subtracts the wins of this round's deletions, so the
                                     // replayed animation adds them back without counting them
                                     // twice.
-                                    _curTotalWin -= reply.pn.delInfo[i].winScore;
+                                    _curTotalWin -= reply.smallGameStart.delInfo[i].winScore;
                                 }
                             }
                             m_UIScp.jkz(_curTotalWin);
                         }
                         break;
-                    case hz.SUBS_LEAVE:
-                        reply.ot = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_LEAVE:
+                        reply.leave = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
                         break;
-                    case hz.SUBS_BROAD_CHANGE_BET:
-                        reply.ph = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                        reply.changeBet = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
                         break;
                     default:
                         shouldProcess = false;
@@ -1016,11 +1016,11 @@ namespace Game21
                 UnityEngine.Debug.LogError("reverce last command error! " + ex.Message + " " + gameMessage.subcmd);
             }
         }
-        private void SetGameStatus(ie status)
+        private void SetGameStatus(Game21GameState status)
         {
             _curGameStatus = status;
             m_UIScp.jkj(status, _curGameLevel);
-            if (status == ie.enGameState_In_SmallGame)
+            if (status == Game21GameState.enGameState_In_SmallGame)
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
@@ -1050,7 +1050,7 @@ namespace Game21
             if (reply.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)//判断是自己还是别人退出
             {
                 SetPlayByMyself(true);
-                SetPlayerState(@if.enPlayerState_Init, string.Empty);
+                SetPlayerState(Game21PlayerState.enPlayerState_Init, string.Empty);
                 m_UIScp.jkz(0L);
                 m_UIScp.jkp(_curBetCount);
                 return;
@@ -1074,7 +1074,7 @@ namespace Game21
                 {
                     // While the symbols are still animating in the common game, leaving is
                     // deferred. OnDropOver checks the flag and then returns home.
-                    if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default && _curGameStatus == ie.enGameState_In_CommonGame)
+                    if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default && _curGameStatus == Game21GameState.enGameState_In_CommonGame)
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                     }
@@ -1134,7 +1134,7 @@ namespace Game21
             _willGameLevel = reply.curStage;
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
-            SetGameStatus(ie.enGameState_In_SmallGame);
+            SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             m_PlayerInfoScp.jnl(reply.curJetton);
             m_UIScp.jkp(_curBetCount);
             m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
@@ -1236,7 +1236,7 @@ namespace Game21
             // comparison uses clamped values.
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
             yield return m_UIScp.jko(oi.cah + 1, _curGameLevel);
-            SetGameStatus(ie.enGameState_In_CommonGame);
+            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             m_PlayerInfoScp.jnm(true);
             if (_curTotalWin > 0L)

@@ -18,7 +18,7 @@ namespace Game.Tests
 
 		private static TableInfo Table(int playerState = 2)
 		{
-			return new TableInfo { logicSeq = 5, roomType = 2, betCnt = 3, betArry = new[] { 1, 3, 5 }, gameStatus = ie.enGameState_In_CommonGame, gameUniqueId = "G100", playerState = playerState, stageInfo = new StageInfo { curStage = 1, curStageSymbol = 7, curStageSymbolCnt = 4, curStageSymbolTotal = 10 } };
+			return new TableInfo { logicSeq = 5, roomType = 2, betCnt = 3, betArry = new[] { 1, 3, 5 }, gameStatus = Game21GameState.enGameState_In_CommonGame, gameUniqueId = "G100", playerState = playerState, stageInfo = new StageInfo { curStage = 1, curStageSymbol = 7, curStageSymbolCnt = 4, curStageSymbolTotal = 10 } };
 		}
 
 		/// <summary>
@@ -105,7 +105,7 @@ namespace Game.Tests
 			this.AssertSent("21", 1, "{\"LineCount\":0,\"iBet\":3,\"bIsAuto\":false}");
 			Assert.Equal(UIGame21SpinButton.a.CanNotClick, this.Find<UIGame21SpinButton>("m_SpinButtonScp").jrb());
 
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			Assert.Equal("symbol_3", this.Find<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
 			Assert.Equal("6", this.Text("m_PlayerInfoScp/m_BetText"));
 			Engine.Run(1.2f);
@@ -128,13 +128,13 @@ namespace Game.Tests
 			Engine.Run(1.1f);
 			spin.OnPointerUp(null);
 			Assert.Equal(1, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			Engine.Run(3.5f);
 			Assert.Equal(1, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
 			this.Spin();
 			Assert.Equal(UIGame21SpinButton.b.Default, spin.jrc());
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			Engine.Run(3.5f);
 			Assert.Equal(UIGame21SpinButton.a.Defalut, spin.jrb());
 			this.Click("m_UIScp/m_BetItems0");
@@ -147,7 +147,7 @@ namespace Game.Tests
 			this.Enter(Table());
 			this.Spin();
 			this.Sent();
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result(true));
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result(true));
 			Engine.Run(6f);
 			Assert.True(this.Shown("m_UIScp/m_Layers4"));
 			Assert.False(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
@@ -156,7 +156,7 @@ namespace Game.Tests
 			Assert.Equal(2, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
 			SC_SUBS_GAME_START spin = this.Result();
-			Reply("21", (int)hz.SUBS_GAME_SMALLGAME_START, new SC_SUBS_GAME_SMALLGAME_START { logicSeq = this.mRoot.LogicSeq, curTotalFreeTimes = 10, curUseFreeTimes = 10, curStage = 2, curStageSymbol = 8, curStageSymbolTotal = 10, iTotalWinScore = 200, curJetton = 1300, allSymbol = spin.allSymbol, delInfo = spin.delInfo });
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_SMALLGAME_START, new SC_SUBS_GAME_SMALLGAME_START { logicSeq = this.mRoot.LogicSeq, curTotalFreeTimes = 10, curUseFreeTimes = 10, curStage = 2, curStageSymbol = 8, curStageSymbolTotal = 10, iTotalWinScore = 200, curJetton = 1300, allSymbol = spin.allSymbol, delInfo = spin.delInfo });
 			Assert.Equal("10/10", this.Text("m_UIScp/m_FreeTimesText"));
 			Engine.Run(3.2f);
 			Assert.True(this.Shown("m_UIScp/m_CoinRain"));
@@ -178,7 +178,7 @@ namespace Game.Tests
 			this.Click("m_UIScp/m_BetItems2");
 			Assert.False(this.Shown("m_UIScp/m_BetMenu"));
 			this.AssertSent("21", 10, "{\"bet\":5}");
-			Reply("21", (int)hz.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { logicSeq = this.mRoot.LogicSeq, bet = 5 });
+			Reply("21", (int)Game21SubCmd.SUBS_BROAD_CHANGE_BET, new SC_SUBS_BROAD_CHANGE_BET { logicSeq = this.mRoot.LogicSeq, bet = 5 });
 			Assert.Equal("5", this.Text("m_UIScp/m_BetText"));
 
 			// The side buttons wrap round the bet list both ways.
@@ -189,7 +189,7 @@ namespace Game.Tests
 
 			this.Spin();
 			this.Sent();
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			this.Click("m_UIScp/m_BetAddButton");
 			Engine.Run(4f);
 			this.Click("m_UIScp/m_BetItems0");
@@ -214,7 +214,7 @@ namespace Game.Tests
 			GameObject.Find("UIMessageBoxPage/mOkButton").GetComponent<Button>().OnPointerClick(null);
 			Assert.Equal("{\"cmd\":32}", this.Sent());
 			Assert.True(GameObject.Find("UIWaitMask").activeSelf);
-			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900, reason = "bye", bMustOut = true });
+			Reply("21", (int)Game21SubCmd.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = 900, reason = "bye", bMustOut = true });
 			Assert.Equal(new object[] { "CStateHome", "bye", 900L }, new object[] { GameStateManager.yw(), LobbyManager.GetInstance().bka(), LoginManager.GetInstance().GetAccountBaseInfo().coin });
 			Engine.Step();
 			Assert.True(UIGame21Root.Instance == null);
@@ -227,12 +227,12 @@ namespace Game.Tests
 			Assert.False(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
 			Assert.False(this.Find<Button>("m_UIScp/m_BetAddButton").interactable);
 			this.Spin();
-			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "other", result = true });
+			Reply("21", (int)Game21SubCmd.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "other", result = true });
 			Assert.True(this.Find<UIGame21SpinButton>("m_SpinButtonScp").gameObject.activeSelf);
 			this.Click("m_UIScp/m_BetItems0");
 			Assert.Equal(10, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
-			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
+			Reply("21", (int)Game21SubCmd.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = false, reason = "not now" });
 			Assert.Equal("not now", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
 			Assert.Equal("CStateGame", GameStateManager.yw());
 		}
@@ -243,8 +243,8 @@ namespace Game.Tests
 			this.Enter(Table());
 			this.Spin();
 			this.Sent();
-			Reply("21", (int)hz.SUBS_GAME_START, this.Result());
-			Reply("21", (int)hz.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = -999999999, bMustOut = true });
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
+			Reply("21", (int)Game21SubCmd.SUBS_LEAVE, new SC_SUBS_LEAVE { levelPlayerId = "me", result = true, jetton = -999999999, bMustOut = true });
 			Engine.Run(1f);
 			Assert.Equal("CStateGame", GameStateManager.yw());
 			Engine.Run(2f);
@@ -257,7 +257,7 @@ namespace Game.Tests
 			this.Enter(Table());
 			SC_SUBS_GAME_START result = this.Result();
 			result.logicSeq = 99;
-			Reply("21", (int)hz.SUBS_GAME_START, result);
+			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, result);
 			Assert.Equal(UIGame21MidSprite.b.Default, this.Find<UIGame21MidSprite>("m_MidSpriteScp").jmb());
 			Assert.Equal(-1, this.mRoot.LogicSeq);
 			Assert.Null(this.Sent());
