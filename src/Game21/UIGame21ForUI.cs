@@ -75,7 +75,7 @@ public class UIGame21ForUI : MonoBehaviour
 	private GameObject m_FreeSpinMark;
 
 	/// <summary>
-	/// The layers of levels 1 to oi.cah, then the free game's.
+	/// The layers of levels 1 to Game21Defines.LEVEL_COUNT, then the free game's.
 	/// </summary>
 	[SerializeField]
 	private GameObject[] m_Layers;
@@ -222,7 +222,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// </summary>
 	public void jkj(Game21GameState status, int level)
 	{
-		int layer = status == Game21GameState.enGameState_In_SmallGame ? oi.cah + 1 : level;
+		int layer = status == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : level;
 		for (int i = 0; i < this.m_Layers.Length; i++)
 		{
 			this.m_Layers[i].SetActive(i == layer - 1);
@@ -256,7 +256,7 @@ public class UIGame21ForUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The layer of one level (oi.cah + 1: the free game) gives way to another's, which grows in.
+	/// The layer of one level (Game21Defines.LEVEL_COUNT + 1: the free game) gives way to another's, which grows in.
 	/// </summary>
 	public IEnumerator jko(int fromLevel, int toLevel)
 	{

@@ -40,7 +40,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	private Transform m_Board;
 
 	/// <summary>
-	/// For each layer (levels 1 to oi.cah, then the free game) the parent of its progress slots.
+	/// For each layer (levels 1 to Game21Defines.LEVEL_COUNT, then the free game) the parent of its progress slots.
 	/// </summary>
 	[SerializeField]
 	private Transform[] m_LevelSymbols;

@@ -121,7 +121,7 @@ namespace Game21
         /// <param name="symbolTotal">次数</param>
         void ClampLevel(ref int level, ref int symbolCount, int symbolTotal)
         {
-            level = Mathf.Clamp(level, 1, oi.cah);
+            level = Mathf.Clamp(level, 1, Game21Defines.LEVEL_COUNT);
             // In the free game the count is left as it is, because the free game uses its own
             // layer and does not advance levels.
             if (_curGameStatus != Game21GameState.enGameState_In_SmallGame && symbolCount > symbolTotal)
@@ -129,8 +129,8 @@ namespace Game21
                 // Carries overflowing counts into whole levels. With symbolTotal 10, symbolCount
                 // 25 and level 1, level becomes 3 and symbolCount becomes 5.
                 level = level + symbolCount / symbolTotal;
-                // A level past oi.cah wraps to (level % 4) + 1 rather than being clamped.
-                level = level > oi.cah ? ((level % 4) + 1) : level;
+                // A level past Game21Defines.LEVEL_COUNT wraps to (level % 4) + 1 rather than being clamped.
+                level = level > Game21Defines.LEVEL_COUNT ? ((level % 4) + 1) : level;
                 symbolCount = symbolCount % symbolTotal;
             }
         }
@@ -253,7 +253,7 @@ namespace Game21
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
+                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(Game21TextKey.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
                     tipsPage.ceo(tips, 2f);
                 }
             }
@@ -299,7 +299,7 @@ namespace Game21
             {
                 if (SendGameStart())
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BUTTON_SPIN));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BUTTON_SPIN));
                     m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
                 }
@@ -334,7 +334,7 @@ namespace Game21
         }
         private void OnChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET reply)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET));
             _curBetCount = reply.bet;
             m_UIScp.jkp(_curBetCount);
             m_UIScp.jkr();
@@ -450,7 +450,7 @@ namespace Game21
             }
             else
             {
-                _fAutoNextTime = Time.time + oi.bvv;
+                _fAutoNextTime = Time.time + Game21Defines.AUTO_SPIN_DELAY;
             }
         }
         private void IncreaseLogicSeq()
@@ -544,7 +544,7 @@ namespace Game21
             // Your own player cannot leave during the free game.
             if (_bIsPlayByMyself && _curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
-                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(Game21TextKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second call closes an open confirm box instead of opening another one.
@@ -584,7 +584,7 @@ namespace Game21
         }
         private int[][] BuildSymbolMatrix(SymbolInfo[] symbols)
         {
-            int columnCount = oi.jjo(_curGameLevel);
+            int columnCount = Game21Defines.GetBoardSize(_curGameLevel);
             int[][] array = new int[columnCount][];
             if (symbols != null)
             {
@@ -649,7 +649,7 @@ namespace Game21
             }
             // On the top level, columns rotate left by one, with the first column moved to the
             // end. For example [A,B,C] becomes [B,C,A].
-            if (_curGameLevel == oi.cah)
+            if (_curGameLevel == Game21Defines.LEVEL_COUNT)
             {
                 int[] tempDelete = array[0].Clone() as int[];
                 int moveSrc = 0;
@@ -672,13 +672,13 @@ namespace Game21
             m_UIScp.jla(0L);
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_WIN_FREE));
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_WIN_FREE));
             Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.jmk();
             yield return m_UIScp.jlb(_freeGameOverride, wingPath.Item1, wingPath.Item2);
             m_MidSpriteScp.jmf();
-            // Animates from the current level onto the free-game layer oi.cah + 1.
-            yield return m_UIScp.jko(_curGameLevel, oi.cah + 1);
+            // Animates from the current level onto the free-game layer Game21Defines.LEVEL_COUNT + 1.
+            yield return m_UIScp.jko(_curGameLevel, Game21Defines.LEVEL_COUNT + 1);
             ApplyWillState();
             SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
@@ -697,7 +697,7 @@ namespace Game21
                 m_PlayerInfoScp.jnm(true);
                 if (_curTotalWin > 0L)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
                 }
                 // A deferred kick is handled here, after the drop, and it takes priority over
                 // free-game or level transitions.
@@ -740,13 +740,13 @@ namespace Game21
         {
             // Turns the done count into the remaining count before building the index.
             symbolCount = symbolTotal - symbolCount;
-            // With oi.cah 4, level 2, total 10 and count 3: remaining is 7, and the index is
+            // With Game21Defines.LEVEL_COUNT 4, level 2, total 10 and count 3: remaining is 7, and the index is
             // (4-2-1)*10+7 = 17.
-            int symbolIndex = (oi.cah - level - 1) * symbolTotal + symbolCount;
+            int symbolIndex = (Game21Defines.LEVEL_COUNT - level - 1) * symbolTotal + symbolCount;
             if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
-                // The free game is drawn on the extra layer oi.cah + 1.
-                level = oi.cah + 1;
+                // The free game is drawn on the extra layer Game21Defines.LEVEL_COUNT + 1.
+                level = Game21Defines.LEVEL_COUNT + 1;
             }
             m_MidSpriteScp.jna(symbolIndex, level);
         }
@@ -872,15 +872,15 @@ namespace Game21
             {
                 return;
             }
-            if (_curGameLevel < oi.cah)
+            if (_curGameLevel < Game21Defines.LEVEL_COUNT)
             {
-                // Counts down from the last unfilled slot. With oi.cah 4, level 2, total 10 and
+                // Counts down from the last unfilled slot. With Game21Defines.LEVEL_COUNT 4, level 2, total 10 and
                 // count 3, aimIndex is 2*10-3-1 = 16, and one slot is marked per exploded symbol
                 // until index 0 is passed.
-                int aimIndex = (oi.cah - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
+                int aimIndex = (Game21Defines.LEVEL_COUNT - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
                 for (int i = 0; i < explodeCount && aimIndex >= 0; aimIndex--, i++)
                 {
-                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? oi.cah + 1 : _curGameLevel);
+                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : _curGameLevel);
                 }
             }
             _curGameSymbolCount += explodeCount;
@@ -915,7 +915,7 @@ namespace Game21
         }
         private void ShiftTopLevelColumns(BirdsPartyProto.DelSymbolList[] delInfo)
         {
-            if (_curGameLevel == oi.cah)
+            if (_curGameLevel == Game21Defines.LEVEL_COUNT)
             {
                 if (delInfo != null && delInfo.Length > 0)
                 {
@@ -1024,14 +1024,14 @@ namespace Game21
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BG_FREE), true);
+                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
                 m_SpinButtonScp.gameObject.SetActive(_bIsPlayByMyself);
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
                 // The level number is cast directly to a sound id for the background music.
-                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound((bn)_curGameLevel), true);
+                LMMonoSingleton<SoundManager>.GetInstance().cau(LMMonoSingleton<LocManager>.GetInstance().GetSound((Game21Sound)_curGameLevel), true);
             }
         }
         private void SetPlayByMyself(bool isMyself)
@@ -1154,11 +1154,11 @@ namespace Game21
         {
             m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
             m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_LEVEL_CHANGE));
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_LEVEL_CHANGE));
             float offsetY;
             offsetY = m_MidSpriteScp.jmv();
-            offsetY = oi.jjo(_curGameLevel) * offsetY;
+            offsetY = Game21Defines.GetBoardSize(_curGameLevel) * offsetY;
             yield return m_UIScp.jld(_curGameLevel, offsetY);
 
             yield return m_UIScp.jko(_curGameLevel, _willGameLevel);
@@ -1228,20 +1228,20 @@ namespace Game21
         /// </summary>
         private IEnumerator FreeGameExitRoutine()
         {
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_COIN_RAINING));
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_COIN_RAINING));
             // Coin animation for the free-game total before returning to the common layer.
             yield return m_UIScp.jlc(_curTotalWin);//抛金币
             // Normalises the target before the layer animation and again below, so the level
             // comparison uses clamped values.
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
-            yield return m_UIScp.jko(oi.cah + 1, _curGameLevel);
+            yield return m_UIScp.jko(Game21Defines.LEVEL_COUNT + 1, _curGameLevel);
             SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             m_PlayerInfoScp.jnm(true);
             if (_curTotalWin > 0L)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
             }
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
             if (_curGameLevel != _willGameLevel)
