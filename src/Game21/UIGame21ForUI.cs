@@ -111,18 +111,18 @@ public class UIGame21ForUI : MonoBehaviour
 			int index = i;
 			this.m_BetItems[i].onClick.AddListener(delegate
 			{
-				this.jkr();
+				this.CloseBetMenu();
 				this.onBetChangeByMenuEvent?.Invoke(index);
 			});
 		}
-		this.jkr();
-		this.jkd();
+		this.CloseBetMenu();
+		this.StopAnimations();
 	}
 
 	/// <summary>
 	/// Shows the game's number.
 	/// </summary>
-	public void jkx(string gameUniqueId)
+	public void SetUniqueId(string gameUniqueId)
 	{
 		this.m_UniqueIdText.text = gameUniqueId;
 	}
@@ -130,7 +130,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the room's number.
 	/// </summary>
-	public void jky(string roomId)
+	public void SetRoomId(string roomId)
 	{
 		this.m_RoomIdText.text = roomId;
 	}
@@ -138,7 +138,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the bet.
 	/// </summary>
-	public void jkp(int bet)
+	public void SetBet(int bet)
 	{
 		this.m_BetText.text = bet.ToString();
 	}
@@ -146,7 +146,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the win at once.
 	/// </summary>
-	public void jkz(long win)
+	public void SetWin(long win)
 	{
 		DOTween.Kill(this.m_WinText, false);
 		this.SetShownWin(win);
@@ -155,7 +155,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Counts the win up to the value.
 	/// </summary>
-	public void jla(long win)
+	public void TweenWin(long win)
 	{
 		DOTween.Kill(this.m_WinText, false);
 		DOTween.To(() => (float)this.mShownWin, (float value) => this.SetShownWin((long)value), (float)win, ANIM_TIME).SetTarget(this.m_WinText).OnComplete(() => this.SetShownWin(win));
@@ -164,7 +164,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Closes the bet menu.
 	/// </summary>
-	public void jkr()
+	public void CloseBetMenu()
 	{
 		this.m_BetMenu.SetActive(false);
 	}
@@ -172,7 +172,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Fills the bet menu with the bet list.
 	/// </summary>
-	public void jkq(int[] bets)
+	public void SetBetList(int[] bets)
 	{
 		for (int i = 0; i < this.m_BetItems.Length; i++)
 		{
@@ -185,7 +185,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the count of the level's symbol collected out of its total.
 	/// </summary>
-	public void jkl(int count, int total)
+	public void SetSymbolCount(int count, int total)
 	{
 		this.m_SymbolCountText.text = count + "/" + total;
 	}
@@ -193,7 +193,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the free spins used out of the total.
 	/// </summary>
-	public void jkm(int used, int total)
+	public void SetFreeTimes(int used, int total)
 	{
 		this.m_FreeTimesText.text = used + "/" + total;
 	}
@@ -201,7 +201,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the free game's mode: 0 one spin, 1 free spins.
 	/// </summary>
-	public void jkn(int freeGameOverride)
+	public void SetFreeGameMode(int freeGameOverride)
 	{
 		this.m_FreeSpinMark.SetActive(freeGameOverride == 1);
 	}
@@ -209,7 +209,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Ends the animations at once and hides their objects.
 	/// </summary>
-	public void jkd()
+	public void StopAnimations()
 	{
 		DOTween.Kill(this, true);
 		this.m_Wing.gameObject.SetActive(false);
@@ -220,7 +220,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Shows the layer of the state: the level's, or the free game's.
 	/// </summary>
-	public void jkj(Game21GameState status, int level)
+	public void ShowLayer(Game21GameState status, int level)
 	{
 		int layer = status == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : level;
 		for (int i = 0; i < this.m_Layers.Length; i++)
@@ -235,7 +235,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// Lets the bet be changed only by the player at the seat.
 	/// </summary>
-	public void jki(bool isMyself)
+	public void SetBetInteractable(bool isMyself)
 	{
 		this.m_BetMenuButton.interactable = isMyself;
 		this.m_BetAddButton.interactable = isMyself;
@@ -245,20 +245,20 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// The free game's wing flies from one point to the other, then shows the free game's mode.
 	/// </summary>
-	public IEnumerator jlb(int freeGameOverride, Vector3 from, Vector3 to)
+	public IEnumerator PlayWing(int freeGameOverride, Vector3 from, Vector3 to)
 	{
 		this.m_Wing.gameObject.SetActive(true);
 		this.m_Wing.position = from;
 		this.m_Wing.DOMove(to, ANIM_TIME).SetTarget(this);
 		yield return new WaitForSeconds(ANIM_TIME);
 		this.m_Wing.gameObject.SetActive(false);
-		this.jkn(freeGameOverride);
+		this.SetFreeGameMode(freeGameOverride);
 	}
 
 	/// <summary>
 	/// The layer of one level (Game21Defines.LEVEL_COUNT + 1: the free game) gives way to another's, which grows in.
 	/// </summary>
-	public IEnumerator jko(int fromLevel, int toLevel)
+	public IEnumerator SwitchLayer(int fromLevel, int toLevel)
 	{
 		Transform to = this.m_Layers[toLevel - 1].transform;
 		to.gameObject.SetActive(true);
@@ -273,7 +273,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// The level's board falls out by the given height under the level-change banner.
 	/// </summary>
-	public IEnumerator jld(int level, float offsetY)
+	public IEnumerator PlayLevelChange(int level, float offsetY)
 	{
 		this.m_LevelChange.SetActive(true);
 		Transform layer = this.m_Layers[level - 1].transform;
@@ -285,7 +285,7 @@ public class UIGame21ForUI : MonoBehaviour
 	/// <summary>
 	/// The coin rain with the free game's total win.
 	/// </summary>
-	public IEnumerator jlc(long totalWin)
+	public IEnumerator PlayCoinRain(long totalWin)
 	{
 		this.m_CoinRain.SetActive(true);
 		this.m_CoinRainText.text = mp.bds(totalWin);

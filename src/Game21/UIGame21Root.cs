@@ -233,13 +233,13 @@ namespace Game21
                 _bIsPlayByMyself = enterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             }
             SetPlayByMyself(_bIsPlayByMyself);
-            m_UIScp.jkx(tableInfo.gameUniqueId);
-            m_UIScp.jky(roomInfo.roomId);
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkz(0L);
-            m_UIScp.jkr();
-            m_UIScp.jkq(tableInfo.betArry);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetUniqueId(tableInfo.gameUniqueId);
+            m_UIScp.SetRoomId(roomInfo.roomId);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.SetWin(0L);
+            m_UIScp.CloseBetMenu();
+            m_UIScp.SetBetList(tableInfo.betArry);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             SetPlayerState((Game21PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
             m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
             m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
@@ -336,8 +336,8 @@ namespace Game21
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET));
             _curBetCount = reply.bet;
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkr();
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.CloseBetMenu();
         }
         private void OnCommonMessage(int eventId, object data)
         {
@@ -378,12 +378,12 @@ namespace Game21
             _curGameLevel = reply.lastStage;
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
-            m_UIScp.jkz(0L);
+            m_UIScp.SetWin(0L);
             SetGameStatus(Game21GameState.enGameState_In_CommonGame);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkp(reply.iBet);
-            m_UIScp.jkx(reply.periode);
-            m_UIScp.jkn(reply.freeGameOverride);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetBet(reply.iBet);
+            m_UIScp.SetUniqueId(reply.periode);
+            m_UIScp.SetFreeGameMode(reply.freeGameOverride);
             m_PlayerInfoScp.jnl(reply.curJetton);
             m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
             m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
@@ -570,7 +570,7 @@ namespace Game21
         private void StopAllAnimations()
         {
             m_MidSpriteScp.jmc();
-            m_UIScp.jkd();
+            m_UIScp.StopAnimations();
             if (_freeGameCor != null)
             {
                 StopCoroutine(_freeGameCor);
@@ -669,21 +669,21 @@ namespace Game21
         private IEnumerator FreeGameEnterRoutine()
         {
             m_PlayerInfoScp.jnm(true);
-            m_UIScp.jla(0L);
+            m_UIScp.TweenWin(0L);
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_WIN_FREE));
             Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.jmk();
-            yield return m_UIScp.jlb(_freeGameOverride, wingPath.Item1, wingPath.Item2);
+            yield return m_UIScp.PlayWing(_freeGameOverride, wingPath.Item1, wingPath.Item2);
             m_MidSpriteScp.jmf();
             // Animates from the current level onto the free-game layer Game21Defines.LEVEL_COUNT + 1.
-            yield return m_UIScp.jko(_curGameLevel, Game21Defines.LEVEL_COUNT + 1);
+            yield return m_UIScp.SwitchLayer(_curGameLevel, Game21Defines.LEVEL_COUNT + 1);
             ApplyWillState();
             SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             // Resets the free-spin counter display to 0 of 10 when entering the free game.
-            m_UIScp.jkm(0, 10);
+            m_UIScp.SetFreeTimes(0, 10);
             _curTotalWin = 0L;
             ScheduleNextSpin(false);
         }
@@ -691,7 +691,7 @@ namespace Game21
         {
             StopAllAnimations();
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jla(_curTotalWin);
+            m_UIScp.TweenWin(_curTotalWin);
             if (_curGameStatus == Game21GameState.enGameState_Init || _curGameStatus == Game21GameState.enGameState_In_CommonGame)
             {
                 m_PlayerInfoScp.jnm(true);
@@ -776,8 +776,8 @@ namespace Game21
         private void ShowFreeGameScene(string sceneInfo)
         {
             BirdsPartyProto.FreeGame_Scene freeGameScene = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.FreeGame_Scene>(sceneInfo);
-            m_UIScp.jkz(freeGameScene.totalWin);
-            m_UIScp.jkm(freeGameScene.curFreeTimes, freeGameScene.TotalFreeTimes);
+            m_UIScp.SetWin(freeGameScene.totalWin);
+            m_UIScp.SetFreeTimes(freeGameScene.curFreeTimes, freeGameScene.TotalFreeTimes);
         }
         private void ApplyWillState()
         {
@@ -859,7 +859,7 @@ namespace Game21
         }
         private void OnSpriteExplosion(long totalWin, int comboCount, int explodeCount)
         {
-            m_UIScp.jla(totalWin);
+            m_UIScp.TweenWin(totalWin);
             // Up to five combos, only the win display is updated and the level progress is left
             // unchanged.
             if (comboCount <= 5)
@@ -884,7 +884,7 @@ namespace Game21
                 }
             }
             _curGameSymbolCount += explodeCount;
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
         }
         private void SetPlayerState(Game21PlayerState state, string sceneInfo)
         {
@@ -969,7 +969,7 @@ namespace Game21
                         break;
                     case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
                         reply.smallGameStart = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
-                        m_UIScp.jkz(reply.smallGameStart.iTotalWinScore);
+                        m_UIScp.SetWin(reply.smallGameStart.iTotalWinScore);
                         // When all free spins are used, the replay is skipped and the table drops
                         // back to the common game with the level normalised.
                         if (reply.smallGameStart.curUseFreeTimes - reply.smallGameStart.curTotalFreeTimes >= 0)
@@ -993,7 +993,7 @@ namespace Game21
                                     _curTotalWin -= reply.smallGameStart.delInfo[i].winScore;
                                 }
                             }
-                            m_UIScp.jkz(_curTotalWin);
+                            m_UIScp.SetWin(_curTotalWin);
                         }
                         break;
                     case Game21SubCmd.SUBS_LEAVE:
@@ -1019,7 +1019,7 @@ namespace Game21
         private void SetGameStatus(Game21GameState status)
         {
             _curGameStatus = status;
-            m_UIScp.jkj(status, _curGameLevel);
+            m_UIScp.ShowLayer(status, _curGameLevel);
             if (status == Game21GameState.enGameState_In_SmallGame)
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
@@ -1037,7 +1037,7 @@ namespace Game21
         private void SetPlayByMyself(bool isMyself)
         {
             _bIsPlayByMyself = isMyself;
-            m_UIScp.jki(isMyself);
+            m_UIScp.SetBetInteractable(isMyself);
             m_PlayerInfoScp.jnh(isMyself);
         }
         /// <summary>
@@ -1051,8 +1051,8 @@ namespace Game21
             {
                 SetPlayByMyself(true);
                 SetPlayerState(Game21PlayerState.enPlayerState_Init, string.Empty);
-                m_UIScp.jkz(0L);
-                m_UIScp.jkp(_curBetCount);
+                m_UIScp.SetWin(0L);
+                m_UIScp.SetBet(_curBetCount);
                 return;
             }
             UIManager.Close(UIManager.zt());
@@ -1136,10 +1136,10 @@ namespace Game21
             StopAllAnimations();
             SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             m_PlayerInfoScp.jnl(reply.curJetton);
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkm(reply.curUseFreeTimes, reply.curTotalFreeTimes);
-            m_UIScp.jkn(reply.freeGameOverride);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetFreeTimes(reply.curUseFreeTimes, reply.curTotalFreeTimes);
+            m_UIScp.SetFreeGameMode(reply.freeGameOverride);
             m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
             ShiftTopLevelColumns(reply.delInfo);
             m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);//开始滚动
@@ -1159,16 +1159,16 @@ namespace Game21
             float offsetY;
             offsetY = m_MidSpriteScp.jmv();
             offsetY = Game21Defines.GetBoardSize(_curGameLevel) * offsetY;
-            yield return m_UIScp.jld(_curGameLevel, offsetY);
+            yield return m_UIScp.PlayLevelChange(_curGameLevel, offsetY);
 
-            yield return m_UIScp.jko(_curGameLevel, _willGameLevel);
+            yield return m_UIScp.SwitchLayer(_curGameLevel, _willGameLevel);
 
             ApplyWillState();
             // Reapplying the same status refreshes the UI and the background music for the new
             // level.
             SetGameStatus(_curGameStatus);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             // Returning to level 1 plays an extra board animation before the next spin.
             if (_willGameLevel == 1)
             {
@@ -1231,11 +1231,11 @@ namespace Game21
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_COIN_RAINING));
             // Coin animation for the free-game total before returning to the common layer.
-            yield return m_UIScp.jlc(_curTotalWin);//抛金币
+            yield return m_UIScp.PlayCoinRain(_curTotalWin);//抛金币
             // Normalises the target before the layer animation and again below, so the level
             // comparison uses clamped values.
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
-            yield return m_UIScp.jko(Game21Defines.LEVEL_COUNT + 1, _curGameLevel);
+            yield return m_UIScp.SwitchLayer(Game21Defines.LEVEL_COUNT + 1, _curGameLevel);
             SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             m_PlayerInfoScp.jnm(true);
@@ -1253,7 +1253,7 @@ namespace Game21
             }
             ApplyWillState();
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkl(_willGameSymbolCount, _willGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_willGameSymbolCount, _willGameSymbolTotal);
             ScheduleNextSpin(false);
         }
         private void OnBetChangeBySideBtn(int step)
