@@ -16,7 +16,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// What the board is doing.
 	/// </summary>
-	public enum b
+	public enum DropStatus
 	{
 		Default,
 		Drop,
@@ -68,9 +68,9 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// </summary>
 	public event Action<long, int, int> onSpriteExplosion;
 
-	public event Action<b> onDropStatusChange;
+	public event Action<DropStatus> onDropStatusChange;
 
-	private b mStatus;
+	private DropStatus mStatus;
 
 	private readonly List<List<int>> mColumns = new List<List<int>>();
 
@@ -82,14 +82,14 @@ public class UIGame21MidSprite : MonoBehaviour
 
 	public void Init()
 	{
-		this.jmc();
-		this.jmf();
+		this.StopDrop();
+		this.ClearBoard();
 	}
 
 	/// <summary>
 	/// What the board is doing.
 	/// </summary>
-	public b jmb()
+	public DropStatus GetDropStatus()
 	{
 		return this.mStatus;
 	}
@@ -97,7 +97,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// Stops the drop where it is; the board is idle.
 	/// </summary>
-	public void jmc()
+	public void StopDrop()
 	{
 		if (this.mDropCor != null)
 		{
@@ -105,14 +105,14 @@ public class UIGame21MidSprite : MonoBehaviour
 			this.mDropCor = null;
 		}
 		DOTween.Kill(this, true);
-		this.SetStatus(b.Default);
+		this.SetStatus(DropStatus.Default);
 	}
 
 	/// <summary>
 	/// Puts the symbols on the board, one array per column from the bottom; the board is as many
 	/// rows high as it has columns.
 	/// </summary>
-	public void jmh(int[][] columns)
+	public void SetSymbols(int[][] columns)
 	{
 		this.mColumns.Clear();
 		foreach (int[] column in columns)
@@ -138,7 +138,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// Starts the drop: the board falls in, then each deletion explodes and the symbols above fall
 	/// into its places; the win counts from startWin and ends at totalWin. onDropOver ends it.
 	/// </summary>
-	public void jmo(DelSymbolList[] delInfo, long totalWin, int symbol, long startWin, int bet)
+	public void StartDrop(DelSymbolList[] delInfo, long totalWin, int symbol, long startWin, int bet)
 	{
 		this.mDropCor = base.StartCoroutine(this.DropRoutine(delInfo, totalWin, symbol, startWin));
 	}
@@ -146,7 +146,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// The path of the free game's wing.
 	/// </summary>
-	public Tuple<Vector3, Vector3> jmk()
+	public Tuple<Vector3, Vector3> GetWingPath()
 	{
 		return new Tuple<Vector3, Vector3>(this.m_WingFrom.position, this.m_WingTo.position);
 	}
@@ -154,7 +154,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// Empties the board.
 	/// </summary>
-	public void jmf()
+	public void ClearBoard()
 	{
 		this.mColumns.Clear();
 		this.ShowSymbols();
@@ -163,7 +163,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// Shows the first count progress slots of the layer and hides the others.
 	/// </summary>
-	public void jna(int count, int level)
+	public void ShowLevelSymbols(int count, int level)
 	{
 		Transform slots = this.m_LevelSymbols[level - 1];
 		for (int i = 0; i < slots.childCount; i++)
@@ -175,7 +175,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// Hides one progress slot of the layer, as the level's symbol explodes.
 	/// </summary>
-	public void jmz(int index, int level)
+	public void HideLevelSymbol(int index, int level)
 	{
 		Transform slots = this.m_LevelSymbols[level - 1];
 		if (index < slots.childCount)
@@ -187,7 +187,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// The height of one symbol.
 	/// </summary>
-	public float jmv()
+	public float GetSpriteHeight()
 	{
 		return this.m_SpriteHeight;
 	}
@@ -195,7 +195,7 @@ public class UIGame21MidSprite : MonoBehaviour
 	/// <summary>
 	/// The board grows in again.
 	/// </summary>
-	public IEnumerator jmy()
+	public IEnumerator GrowInBoard()
 	{
 		this.m_Board.localScale = Vector3.zero;
 		this.m_Board.DOScale(1f, DROP_TIME).SetTarget(this);
@@ -204,13 +204,13 @@ public class UIGame21MidSprite : MonoBehaviour
 
 	private IEnumerator DropRoutine(DelSymbolList[] delInfo, long totalWin, int symbol, long startWin)
 	{
-		this.SetStatus(b.Drop);
+		this.SetStatus(DropStatus.Drop);
 		this.FallIn(this.m_SpriteHeight * this.mRows);
 		yield return new WaitForSeconds(DROP_TIME);
 		long win = startWin;
 		for (int i = 0; delInfo != null && i < delInfo.Length; i++)
 		{
-			this.SetStatus(b.Explosion);
+			this.SetStatus(DropStatus.Explosion);
 			SymbolInfo[] points = (SymbolInfo[])delInfo[i].allPoint.Clone();
 			int symbolCount = 0;
 			foreach (SymbolInfo point in points)
@@ -239,11 +239,11 @@ public class UIGame21MidSprite : MonoBehaviour
 		}
 		if (totalWin > startWin)
 		{
-			this.SetStatus(b.Settlement);
+			this.SetStatus(DropStatus.Settlement);
 			yield return new WaitForSeconds(SETTLEMENT_TIME);
 		}
 		this.mDropCor = null;
-		this.SetStatus(b.Default);
+		this.SetStatus(DropStatus.Default);
 		if (this.onDropOver != null)
 		{
 			this.onDropOver();
@@ -282,7 +282,7 @@ public class UIGame21MidSprite : MonoBehaviour
 		}
 	}
 
-	private void SetStatus(b status)
+	private void SetStatus(DropStatus status)
 	{
 		if (this.mStatus == status)
 		{

@@ -167,7 +167,7 @@ namespace Game21
         {
             // Bets can change only while the board is idle, there is no pending free game, you own
             // the seat, and a bet list exists.
-            if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default)
+            if (m_MidSpriteScp.GetDropStatus() != UIGame21MidSprite.DropStatus.Default)
             {
                 return false;
             }
@@ -293,7 +293,7 @@ namespace Game21
         {
             // A short click spins only when the board is idle, the table is outside the free game,
             // and the button is enabled. The other states take no action.
-            if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Default
+            if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Default
                     && _curGameStatus != Game21GameState.enGameState_In_SmallGame
                     && m_SpinButtonScp.jrb() != UIGame21SpinButton.a.CanNotClick)
             {
@@ -304,15 +304,15 @@ namespace Game21
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
                 }
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Drop)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Drop)
             {
 
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Explosion)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Explosion)
             {
 
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Settlement)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Settlement)
             {
             }
         }
@@ -386,11 +386,11 @@ namespace Game21
             m_UIScp.SetFreeGameMode(reply.freeGameOverride);
             m_PlayerInfoScp.jnl(reply.curJetton);
             m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
-            m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
-            // Must run after BuildSymbolMatrix and before jmo, so the delete positions match the
+            m_MidSpriteScp.SetSymbols(BuildSymbolMatrix(reply.allSymbol));
+            // Must run after BuildSymbolMatrix and before StartDrop, so the delete positions match the
             // rotated columns.
             ShiftTopLevelColumns(reply.delInfo);
-            m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, 0L, _curBetCount);//开始滚动
+            m_MidSpriteScp.StartDrop(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, 0L, _curBetCount);//开始滚动
         }
         private bool CheckReplySeq(Game21Message reply)
         {
@@ -569,7 +569,7 @@ namespace Game21
         }
         private void StopAllAnimations()
         {
-            m_MidSpriteScp.jmc();
+            m_MidSpriteScp.StopDrop();
             m_UIScp.StopAnimations();
             if (_freeGameCor != null)
             {
@@ -674,9 +674,9 @@ namespace Game21
             m_SpinButtonScpV.gameObject.SetActive(false);
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_WIN_FREE));
-            Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.jmk();
+            Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.GetWingPath();
             yield return m_UIScp.PlayWing(_freeGameOverride, wingPath.Item1, wingPath.Item2);
-            m_MidSpriteScp.jmf();
+            m_MidSpriteScp.ClearBoard();
             // Animates from the current level onto the free-game layer Game21Defines.LEVEL_COUNT + 1.
             yield return m_UIScp.SwitchLayer(_curGameLevel, Game21Defines.LEVEL_COUNT + 1);
             ApplyWillState();
@@ -748,7 +748,7 @@ namespace Game21
                 // The free game is drawn on the extra layer Game21Defines.LEVEL_COUNT + 1.
                 level = Game21Defines.LEVEL_COUNT + 1;
             }
-            m_MidSpriteScp.jna(symbolIndex, level);
+            m_MidSpriteScp.ShowLevelSymbols(symbolIndex, level);
         }
         private void OnWhirl(UIWhirlScp.a direction)
         {
@@ -812,20 +812,20 @@ namespace Game21
             }
             _levelChangeCor = StartCoroutine(LevelChangeRoutine());
         }
-        private void OnDropStatusChange(UIGame21MidSprite.b status)
+        private void OnDropStatusChange(UIGame21MidSprite.DropStatus status)
         {
             switch (status)
             {
-                case UIGame21MidSprite.b.Default:
+                case UIGame21MidSprite.DropStatus.Default:
                     m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
                     break;
-                case UIGame21MidSprite.b.Drop:
-                case UIGame21MidSprite.b.Explosion:
+                case UIGame21MidSprite.DropStatus.Drop:
+                case UIGame21MidSprite.DropStatus.Explosion:
                     m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopScroll);
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopScroll);
                     break;
-                case UIGame21MidSprite.b.Settlement:
+                case UIGame21MidSprite.DropStatus.Settlement:
                     m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopSettlement);
                     m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopSettlement);
                     break;
@@ -880,7 +880,7 @@ namespace Game21
                 int aimIndex = (Game21Defines.LEVEL_COUNT - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
                 for (int i = 0; i < explodeCount && aimIndex >= 0; aimIndex--, i++)
                 {
-                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : _curGameLevel);
+                    m_MidSpriteScp.HideLevelSymbol(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : _curGameLevel);
                 }
             }
             _curGameSymbolCount += explodeCount;
@@ -1074,7 +1074,7 @@ namespace Game21
                 {
                     // While the symbols are still animating in the common game, leaving is
                     // deferred. OnDropOver checks the flag and then returns home.
-                    if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default && _curGameStatus == Game21GameState.enGameState_In_CommonGame)
+                    if (m_MidSpriteScp.GetDropStatus() != UIGame21MidSprite.DropStatus.Default && _curGameStatus == Game21GameState.enGameState_In_CommonGame)
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                     }
@@ -1140,10 +1140,10 @@ namespace Game21
             m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             m_UIScp.SetFreeTimes(reply.curUseFreeTimes, reply.curTotalFreeTimes);
             m_UIScp.SetFreeGameMode(reply.freeGameOverride);
-            m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
+            m_MidSpriteScp.SetSymbols(BuildSymbolMatrix(reply.allSymbol));
             ShiftTopLevelColumns(reply.delInfo);
-            m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);//开始滚动
-            // Updated after jmo, so the animation starts from the previous total and climbs to the
+            m_MidSpriteScp.StartDrop(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);//开始滚动
+            // Updated after StartDrop, so the animation starts from the previous total and climbs to the
             // new one.
             _curTotalWin = reply.iTotalWinScore;
         }
@@ -1157,7 +1157,7 @@ namespace Game21
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_LEVEL_CHANGE));
             float offsetY;
-            offsetY = m_MidSpriteScp.jmv();
+            offsetY = m_MidSpriteScp.GetSpriteHeight();
             offsetY = Game21Defines.GetBoardSize(_curGameLevel) * offsetY;
             yield return m_UIScp.PlayLevelChange(_curGameLevel, offsetY);
 
@@ -1172,7 +1172,7 @@ namespace Game21
             // Returning to level 1 plays an extra board animation before the next spin.
             if (_willGameLevel == 1)
             {
-                yield return m_MidSpriteScp.jmy();
+                yield return m_MidSpriteScp.GrowInBoard();
             }
             ScheduleNextSpin(false);
             // Cleared before StopAllAnimations so that call does not stop this coroutine, which is

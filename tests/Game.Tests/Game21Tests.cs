@@ -83,7 +83,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Ann", "1,000", "6", "100" }, new[] { this.Text("m_PlayerInfoScp/m_NameText"), this.Text("m_PlayerInfoScp/m_CoinText"), this.Text("m_PlayerInfoScp/m_BetText"), this.Text("m_PlayerInfoScp/m_WinText") });
 			Assert.Equal("5", this.Text("m_UIScp/m_BetItemTexts2"));
 			Assert.True(this.Shown("m_UIScp/m_Layers0"));
-			Assert.Equal(UIGame21MidSprite.b.Drop, this.Find<UIGame21MidSprite>("m_MidSpriteScp").jmb());
+			Assert.Equal(UIGame21MidSprite.DropStatus.Drop, this.Find<UIGame21MidSprite>("m_MidSpriteScp").GetDropStatus());
 			Assert.Equal(UIGame21SpinButton.a.StopScroll, this.Find<UIGame21SpinButton>("m_SpinButtonScpV").jrb());
 			Assert.Equal("Room open: 1 point = 2 coins", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
 
@@ -258,7 +258,7 @@ namespace Game.Tests
 			SC_SUBS_GAME_START result = this.Result();
 			result.logicSeq = 99;
 			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, result);
-			Assert.Equal(UIGame21MidSprite.b.Default, this.Find<UIGame21MidSprite>("m_MidSpriteScp").jmb());
+			Assert.Equal(UIGame21MidSprite.DropStatus.Default, this.Find<UIGame21MidSprite>("m_MidSpriteScp").GetDropStatus());
 			Assert.Equal(-1, this.mRoot.LogicSeq);
 			Assert.Null(this.Sent());
 		}
