@@ -41,18 +41,18 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// <summary>
 	/// Shows the seated player.
 	/// </summary>
-	public void jnk(string icon, long jetton, string name)
+	public void SetPlayer(string icon, long jetton, string name)
 	{
 		this.m_Head.sprite = Resources.Load<Sprite>("Face/thumb_face_" + icon);
 		this.m_NameText.text = name;
-		this.jnl(jetton);
-		this.jnm(false);
+		this.SetCoin(jetton);
+		this.ShowCoin(false);
 	}
 
 	/// <summary>
-	/// Keeps the player's new balance; jnm shows it.
+	/// Keeps the player's new balance; ShowCoin shows it.
 	/// </summary>
-	public void jnl(long coin)
+	public void SetCoin(long coin)
 	{
 		this.mCoin = coin;
 	}
@@ -60,7 +60,7 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// <summary>
 	/// Shows the win in coins.
 	/// </summary>
-	public void jnr(long win)
+	public void SetWin(long win)
 	{
 		this.m_WinText.text = mp.bds(win);
 	}
@@ -68,7 +68,7 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// <summary>
 	/// Shows the bet in coins.
 	/// </summary>
-	public void jnq(long bet)
+	public void SetBet(long bet)
 	{
 		this.m_BetText.text = mp.bds(bet);
 	}
@@ -76,7 +76,7 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// <summary>
 	/// Shows the kept balance: counted up from the shown one, or at once.
 	/// </summary>
-	public void jnm(bool isCount)
+	public void ShowCoin(bool isCount)
 	{
 		DOTween.Kill(this, false);
 		if (!isCount)
@@ -90,16 +90,16 @@ public class UIGame21PlayerInfo : MonoBehaviour
 	/// <summary>
 	/// Clears the bet and the win.
 	/// </summary>
-	public void jni()
+	public void ClearBetAndWin()
 	{
-		this.jnq(0L);
-		this.jnr(0L);
+		this.SetBet(0L);
+		this.SetWin(0L);
 	}
 
 	/// <summary>
 	/// Marks whether the seated player is the one logged in.
 	/// </summary>
-	public void jnh(bool isMyself)
+	public void SetSelfMark(bool isMyself)
 	{
 		this.m_SelfMark.SetActive(isMyself);
 	}

@@ -228,7 +228,7 @@ namespace Game21
             SetGameStatus(tableInfo.gameStatus);
             if (enterBody.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.jnk(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
+                m_PlayerInfoScp.SetPlayer(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
                 // You control the table only if the first member is the logged-in user.
                 _bIsPlayByMyself = enterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             }
@@ -384,8 +384,8 @@ namespace Game21
             m_UIScp.SetBet(reply.iBet);
             m_UIScp.SetUniqueId(reply.periode);
             m_UIScp.SetFreeGameMode(reply.freeGameOverride);
-            m_PlayerInfoScp.jnl(reply.curJetton);
-            m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
+            m_PlayerInfoScp.SetCoin(reply.curJetton);
+            m_PlayerInfoScp.SetBet(_curBetCount * BaseBet);
             m_MidSpriteScp.SetSymbols(BuildSymbolMatrix(reply.allSymbol));
             // Must run after BuildSymbolMatrix and before StartDrop, so the delete positions match the
             // rotated columns.
@@ -536,8 +536,8 @@ namespace Game21
         /// <param name="reply">服务器传回来的消息体</param>
         private void OnRefreshBalance(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE reply)
         {
-            m_PlayerInfoScp.jnl(reply.allPacketJetton);
-            m_PlayerInfoScp.jnm(false);
+            m_PlayerInfoScp.SetCoin(reply.allPacketJetton);
+            m_PlayerInfoScp.ShowCoin(false);
         }
         internal void TryLeaveGame()
         {
@@ -668,7 +668,7 @@ namespace Game21
         /// </summary>
         private IEnumerator FreeGameEnterRoutine()
         {
-            m_PlayerInfoScp.jnm(true);
+            m_PlayerInfoScp.ShowCoin(true);
             m_UIScp.TweenWin(0L);
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
@@ -694,7 +694,7 @@ namespace Game21
             m_UIScp.TweenWin(_curTotalWin);
             if (_curGameStatus == Game21GameState.enGameState_Init || _curGameStatus == Game21GameState.enGameState_In_CommonGame)
             {
-                m_PlayerInfoScp.jnm(true);
+                m_PlayerInfoScp.ShowCoin(true);
                 if (_curTotalWin > 0L)
                 {
                     LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
@@ -893,7 +893,7 @@ namespace Game21
             {
                 case default(Game21PlayerState):
                 case Game21PlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.jni();
+                    m_PlayerInfoScp.ClearBetAndWin();
                     SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
                 case Game21PlayerState.enPlayerState_Sit:
@@ -907,7 +907,7 @@ namespace Game21
                     ShowFreeGameScene(sceneInfo);
                     break;
                 case Game21PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.jni();
+                    m_PlayerInfoScp.ClearBetAndWin();
                     break;
                 default:
                     break;
@@ -962,9 +962,9 @@ namespace Game21
                         }
                         else
                         {
-                            m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
-                            m_PlayerInfoScp.jnr(reply.gameStart.iTotalWinScore * BaseBet);
-                            m_PlayerInfoScp.jnl(reply.gameStart.curJetton);
+                            m_PlayerInfoScp.SetBet(_curBetCount * BaseBet);
+                            m_PlayerInfoScp.SetWin(reply.gameStart.iTotalWinScore * BaseBet);
+                            m_PlayerInfoScp.SetCoin(reply.gameStart.curJetton);
                         }
                         break;
                     case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
@@ -981,7 +981,7 @@ namespace Game21
                         }
                         else
                         {
-                            m_PlayerInfoScp.jnr(reply.smallGameStart.iTotalWinScore * BaseBet);
+                            m_PlayerInfoScp.SetWin(reply.smallGameStart.iTotalWinScore * BaseBet);
                             _curTotalWin = reply.smallGameStart.iTotalWinScore;
                             if (reply.smallGameStart.delInfo != null)
                             {
@@ -1038,7 +1038,7 @@ namespace Game21
         {
             _bIsPlayByMyself = isMyself;
             m_UIScp.SetBetInteractable(isMyself);
-            m_PlayerInfoScp.jnh(isMyself);
+            m_PlayerInfoScp.SetSelfMark(isMyself);
         }
         /// <summary>
         /// 退出游戏回调
@@ -1135,7 +1135,7 @@ namespace Game21
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
             SetGameStatus(Game21GameState.enGameState_In_SmallGame);
-            m_PlayerInfoScp.jnl(reply.curJetton);
+            m_PlayerInfoScp.SetCoin(reply.curJetton);
             m_UIScp.SetBet(_curBetCount);
             m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             m_UIScp.SetFreeTimes(reply.curUseFreeTimes, reply.curTotalFreeTimes);
@@ -1238,7 +1238,7 @@ namespace Game21
             yield return m_UIScp.SwitchLayer(Game21Defines.LEVEL_COUNT + 1, _curGameLevel);
             SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_PlayerInfoScp.jnm(true);
+            m_PlayerInfoScp.ShowCoin(true);
             if (_curTotalWin > 0L)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
