@@ -241,8 +241,8 @@ namespace Game21
             m_UIScp.SetBetList(tableInfo.betArry);
             m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             SetPlayerState((Game21PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
-            m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-            m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+            m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+            m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
             // Replays the last sub-message before RefreshLevelSymbol, so an interrupted round
             // resumes from the restored state.
             ReplayLastMessage(tableInfo.lastSubMessage);
@@ -295,13 +295,13 @@ namespace Game21
             // and the button is enabled. The other states take no action.
             if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Default
                     && _curGameStatus != Game21GameState.enGameState_In_SmallGame
-                    && m_SpinButtonScp.jrb() != UIGame21SpinButton.a.CanNotClick)
+                    && m_SpinButtonScp.GetState() != UIGame21SpinButton.ButtonState.CanNotClick)
             {
                 if (SendGameStart())
                 {
                     LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BUTTON_SPIN));
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
                 }
             }
             else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Drop)
@@ -432,15 +432,15 @@ namespace Game21
             {
                 // Only a held long-press keeps auto spinning. Otherwise the buttons are re-enabled
                 // and no auto time is set.
-                if (m_SpinButtonScp.jrc() == UIGame21SpinButton.b.LongStatus)
+                if (m_SpinButtonScp.GetPressStatus() == UIGame21SpinButton.PressStatus.LongStatus)
                 {
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
                 }
                 else
                 {
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     return;
                 }
             }
@@ -488,11 +488,11 @@ namespace Game21
                 m_WhrilScp.mok(OnWhirl);
             }
         }
-        private void OnSpinLongClick(UIGame21SpinButton.b status)
+        private void OnSpinLongClick(UIGame21SpinButton.PressStatus status)
         {
             if (_curGameStatus != Game21GameState.enGameState_In_SmallGame)
             {
-                if (status == UIGame21SpinButton.b.LongStatus)
+                if (status == UIGame21SpinButton.PressStatus.LongStatus)
                 {
                     SendGameStart();
                 }
@@ -798,7 +798,7 @@ namespace Game21
                 {
                     SendSmallGameStart();
                 }
-                else if (m_SpinButtonScp.jrc() == UIGame21SpinButton.b.LongStatus)
+                else if (m_SpinButtonScp.GetPressStatus() == UIGame21SpinButton.PressStatus.LongStatus)
                 {
                     SendGameStart();
                 }
@@ -817,21 +817,21 @@ namespace Game21
             switch (status)
             {
                 case UIGame21MidSprite.DropStatus.Default:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     break;
                 case UIGame21MidSprite.DropStatus.Drop:
                 case UIGame21MidSprite.DropStatus.Explosion:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopScroll);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopScroll);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.StopScroll);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.StopScroll);
                     break;
                 case UIGame21MidSprite.DropStatus.Settlement:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopSettlement);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopSettlement);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.StopSettlement);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.StopSettlement);
                     break;
                 default:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     break;
             }
         }
@@ -1152,8 +1152,8 @@ namespace Game21
         /// </summary>
         private IEnumerator LevelChangeRoutine()
         {
-            m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-            m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
+            m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+            m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_LEVEL_CHANGE));
             float offsetY;

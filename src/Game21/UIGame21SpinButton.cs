@@ -11,7 +11,7 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	/// <summary>
 	/// What the button shows: spin, disabled, or stop while the board drops or settles.
 	/// </summary>
-	public enum a
+	public enum ButtonState
 	{
 		Defalut,
 		CanNotClick,
@@ -22,7 +22,7 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	/// <summary>
 	/// The press status: Default, or LongStatus while auto spinning.
 	/// </summary>
-	public enum b
+	public enum PressStatus
 	{
 		Default,
 		LongStatus
@@ -34,7 +34,7 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	private const float LONG_PRESS_TIME = 1f;
 
 	/// <summary>
-	/// The button's look for each state of a.
+	/// The button's look for each ButtonState.
 	/// </summary>
 	[SerializeField]
 	private GameObject[] m_StateObjects;
@@ -47,11 +47,11 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 
 	public event Action onSortClick;
 
-	public event Action<b> onLongClick;
+	public event Action<PressStatus> onLongClick;
 
-	private a mState;
+	private ButtonState mState;
 
-	private b mPressStatus;
+	private PressStatus mPressStatus;
 
 	private bool mIsDown;
 
@@ -62,14 +62,14 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	public void Init()
 	{
 		this.mIsDown = false;
-		this.SetPressStatus(b.Default);
-		this.jrf(a.Defalut);
+		this.SetPressStatus(PressStatus.Default);
+		this.SetState(ButtonState.Defalut);
 	}
 
 	/// <summary>
 	/// Sets the state the button shows.
 	/// </summary>
-	public void jrf(a state)
+	public void SetState(ButtonState state)
 	{
 		this.mState = state;
 		for (int i = 0; i < this.m_StateObjects.Length; i++)
@@ -81,7 +81,7 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	/// <summary>
 	/// The state the button shows.
 	/// </summary>
-	public a jrb()
+	public ButtonState GetState()
 	{
 		return this.mState;
 	}
@@ -89,7 +89,7 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	/// <summary>
 	/// The press status.
 	/// </summary>
-	public b jrc()
+	public PressStatus GetPressStatus()
 	{
 		return this.mPressStatus;
 	}
@@ -112,13 +112,13 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 		{
 			return;
 		}
-		if (this.mPressStatus == b.LongStatus)
+		if (this.mPressStatus == PressStatus.LongStatus)
 		{
 			// A press during the auto spin stops it.
-			this.SetPressStatus(b.Default);
+			this.SetPressStatus(PressStatus.Default);
 			if (this.onLongClick != null)
 			{
-				this.onLongClick(b.Default);
+				this.onLongClick(PressStatus.Default);
 			}
 		}
 		else if (this.onSortClick != null)
@@ -130,20 +130,20 @@ public class UIGame21SpinButton : MonoBehaviour, IPointerDownHandler, IPointerUp
 	private void Update()
 	{
 		// A long press starts only on a button that may spin.
-		if (this.mIsDown && !this.mIsLongPress && this.mPressStatus != b.LongStatus && this.mState == a.Defalut && Time.time - this.mDownTime >= LONG_PRESS_TIME)
+		if (this.mIsDown && !this.mIsLongPress && this.mPressStatus != PressStatus.LongStatus && this.mState == ButtonState.Defalut && Time.time - this.mDownTime >= LONG_PRESS_TIME)
 		{
 			this.mIsLongPress = true;
-			this.SetPressStatus(b.LongStatus);
+			this.SetPressStatus(PressStatus.LongStatus);
 			if (this.onLongClick != null)
 			{
-				this.onLongClick(b.LongStatus);
+				this.onLongClick(PressStatus.LongStatus);
 			}
 		}
 	}
 
-	private void SetPressStatus(b status)
+	private void SetPressStatus(PressStatus status)
 	{
 		this.mPressStatus = status;
-		this.m_AutoMark.SetActive(status == b.LongStatus);
+		this.m_AutoMark.SetActive(status == PressStatus.LongStatus);
 	}
 }

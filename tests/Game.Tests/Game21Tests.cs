@@ -84,7 +84,7 @@ namespace Game.Tests
 			Assert.Equal("5", this.Text("m_UIScp/m_BetItemTexts2"));
 			Assert.True(this.Shown("m_UIScp/m_Layers0"));
 			Assert.Equal(UIGame21MidSprite.DropStatus.Drop, this.Find<UIGame21MidSprite>("m_MidSpriteScp").GetDropStatus());
-			Assert.Equal(UIGame21SpinButton.a.StopScroll, this.Find<UIGame21SpinButton>("m_SpinButtonScpV").jrb());
+			Assert.Equal(UIGame21SpinButton.ButtonState.StopScroll, this.Find<UIGame21SpinButton>("m_SpinButtonScpV").GetState());
 			Assert.Equal("Room open: 1 point = 2 coins", GameObject.Find("UITipsPage/mTipsText").GetComponent<Text>().text);
 
 			// The same logicSeq again on a reconnect changes nothing; another rebuilds the table.
@@ -103,7 +103,7 @@ namespace Game.Tests
 			this.Enter(Table());
 			this.Spin();
 			this.AssertSent("21", 1, "{\"LineCount\":0,\"iBet\":3,\"bIsAuto\":false}");
-			Assert.Equal(UIGame21SpinButton.a.CanNotClick, this.Find<UIGame21SpinButton>("m_SpinButtonScp").jrb());
+			Assert.Equal(UIGame21SpinButton.ButtonState.CanNotClick, this.Find<UIGame21SpinButton>("m_SpinButtonScp").GetState());
 
 			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			Assert.Equal("symbol_3", this.Find<Image>("m_MidSpriteScp/m_Board/cell0_2").sprite.name);
@@ -113,7 +113,7 @@ namespace Game.Tests
 			Assert.False(this.Shown("m_MidSpriteScp/m_Board/cell1_2"));
 			Assert.Equal("1,000", this.Text("m_PlayerInfoScp/m_CoinText"));
 			Engine.Run(3f);
-			Assert.Equal(UIGame21SpinButton.a.Defalut, this.Find<UIGame21SpinButton>("m_SpinButtonScp").jrb());
+			Assert.Equal(UIGame21SpinButton.ButtonState.Defalut, this.Find<UIGame21SpinButton>("m_SpinButtonScp").GetState());
 			Assert.Equal(new[] { "50", "1,100", "6" }, new[] { this.Text("m_UIScp/m_WinText"), this.Text("m_PlayerInfoScp/m_CoinText"), this.Text("m_PlayerInfoScp/m_BetText") });
 			Assert.Contains("sound BIRDSPARTY_BUTTON_SPIN", this.Printed());
 			Assert.Contains("sound BIRDSPARTY_BET_ADD", this.Printed());
@@ -133,10 +133,10 @@ namespace Game.Tests
 			Assert.Equal(1, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 
 			this.Spin();
-			Assert.Equal(UIGame21SpinButton.b.Default, spin.jrc());
+			Assert.Equal(UIGame21SpinButton.PressStatus.Default, spin.GetPressStatus());
 			Reply("21", (int)Game21SubCmd.SUBS_GAME_START, this.Result());
 			Engine.Run(3.5f);
-			Assert.Equal(UIGame21SpinButton.a.Defalut, spin.jrb());
+			Assert.Equal(UIGame21SpinButton.ButtonState.Defalut, spin.GetState());
 			this.Click("m_UIScp/m_BetItems0");
 			Assert.Equal(10, this.Sent<CS_CMD_GAME_MESSAGE>().subcmd);
 		}
