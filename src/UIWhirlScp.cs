@@ -6,20 +6,20 @@ using UnityEngine;
 /// </summary>
 public class UIWhirlScp : MonoBehaviour
 {
-	public enum a
+	public enum Direction
 	{
 		Horizontal,
 		Vertical
 	}
 
-	private Action<a> mHandlers;
+	private Action<Direction> mHandlers;
 
-	private a mDirection;
+	private Direction mDirection;
 
 	/// <summary>
 	/// Adds a handler told when the screen turns.
 	/// </summary>
-	public void mok(Action<a> handler)
+	public void AddHandler(Action<Direction> handler)
 	{
 		this.mHandlers += handler;
 	}
@@ -27,7 +27,7 @@ public class UIWhirlScp : MonoBehaviour
 	/// <summary>
 	/// Removes a handler.
 	/// </summary>
-	public void mol(Action<a> handler)
+	public void RemoveHandler(Action<Direction> handler)
 	{
 		this.mHandlers -= handler;
 	}
@@ -39,7 +39,7 @@ public class UIWhirlScp : MonoBehaviour
 
 	private void Update()
 	{
-		a direction = UIWhirlScp.Current();
+		Direction direction = UIWhirlScp.Current();
 		if (direction != this.mDirection)
 		{
 			this.mDirection = direction;
@@ -50,8 +50,8 @@ public class UIWhirlScp : MonoBehaviour
 		}
 	}
 
-	private static a Current()
+	private static Direction Current()
 	{
-		return Screen.width >= Screen.height ? a.Horizontal : a.Vertical;
+		return Screen.width >= Screen.height ? Direction.Horizontal : Direction.Vertical;
 	}
 }

@@ -283,7 +283,7 @@ namespace Game21
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mol(OnWhirl);
+                m_WhrilScp.RemoveHandler(OnWhirl);
             }
         }
         /// <summary>
@@ -485,7 +485,7 @@ namespace Game21
             InitFromRoomInfo();
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mok(OnWhirl);
+                m_WhrilScp.AddHandler(OnWhirl);
             }
         }
         private void OnSpinLongClick(UIGame21SpinButton.PressStatus status)
@@ -750,13 +750,13 @@ namespace Game21
             }
             m_MidSpriteScp.ShowLevelSymbols(symbolIndex, level);
         }
-        private void OnWhirl(UIWhirlScp.a direction)
+        private void OnWhirl(UIWhirlScp.Direction direction)
         {
             switch (direction)
             {
-                case UIWhirlScp.a.Horizontal:
+                case UIWhirlScp.Direction.Horizontal:
                     break;
-                case UIWhirlScp.a.Vertical:
+                case UIWhirlScp.Direction.Vertical:
                     break;
                 default:
                     break;
