@@ -103,13 +103,13 @@ namespace Game21
         /// <param name="tips">字符串</param>
         internal void ShowTips(string tips)
         {
-            var Tps = UIManager.Show(UIManager.zx(), false);
-            if (Tps != null)
+            var tipsObject = UIManager.Show(UIManager.zx(), false);
+            if (tipsObject != null)
             {
-                var SimpleTipPopUp = Tps.GetComponent<UITipsPage>();
-                if (SimpleTipPopUp != null)
+                var tipsPage = tipsObject.GetComponent<UITipsPage>();
+                if (tipsPage != null)
                 {
-                    SimpleTipPopUp.ceo(tips, 1);
+                    tipsPage.ceo(tips, 1);
                 }
             }
         }
