@@ -129,8 +129,8 @@ namespace Game21
                 // Carries overflowing counts into whole levels. With symbolTotal 10, symbolCount
                 // 25 and level 1, level becomes 3 and symbolCount becomes 5.
                 level = level + symbolCount / symbolTotal;
-                // A level past Game21Defines.LEVEL_COUNT wraps to (level % 4) + 1 rather than being clamped.
-                level = level > Game21Defines.LEVEL_COUNT ? ((level % 4) + 1) : level;
+                // A level past LEVEL_COUNT wraps to (level % LEVEL_COUNT) + 1 rather than being clamped.
+                level = level > Game21Defines.LEVEL_COUNT ? ((level % Game21Defines.LEVEL_COUNT) + 1) : level;
                 symbolCount = symbolCount % symbolTotal;
             }
         }
@@ -841,7 +841,7 @@ namespace Game21
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            cs_CMD_ROOM_BACKLOBBY.cmd = 32;
+            cs_CMD_ROOM_BACKLOBBY.cmd = (int)MsgDef.CMD_ROOM_BACKLOBBY;
             string js = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
             NetworkManager.Send(js, false);
         }
@@ -946,8 +946,7 @@ namespace Game21
             }
             try
             {
-                Game21Message reply;
-                reply = new Game21Message();
+                Game21Message reply = new Game21Message();
                 reply.subCmd = gameMessage.subcmd;
                 bool shouldProcess = true;
                 switch ((Game21SubCmd)gameMessage.subcmd)
@@ -1103,8 +1102,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET args = new BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET();
             args.bet = _iBetArray[index];
             string json = UnityEngine.JsonUtility.ToJson(args);
-            int subId = 10;
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_BROAD_CHANGE_BET, json);
             // Each request advances LogicSeq, and NeedRevertGame checks the following replies
             // against it.
             IncreaseLogicSeq();
@@ -1116,9 +1114,8 @@ namespace Game21
                 return;
             }
             BirdsPartyProto.CS_SUBS_GAME_START args = new BirdsPartyProto.CS_SUBS_GAME_START();
-            int subId = 2;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_GAME_SMALLGAME_START, json);
             IncreaseLogicSeq();
         }
         private void OnSmallGameStart(BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START reply)
@@ -1156,8 +1153,7 @@ namespace Game21
             m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
             yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_LEVEL_CHANGE));
-            float offsetY;
-            offsetY = m_MidSpriteScp.GetSpriteHeight();
+            float offsetY = m_MidSpriteScp.GetSpriteHeight();
             offsetY = Game21Defines.GetBoardSize(_curGameLevel) * offsetY;
             yield return m_UIScp.PlayLevelChange(_curGameLevel, offsetY);
 
@@ -1195,9 +1191,8 @@ namespace Game21
             args.LineCount = 0;
             args.iBet = _curBetCount;
             args.bIsAuto = false;
-            int subId = 1;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.bbb(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_GAME_START, json);
             IncreaseLogicSeq();
             // A manual spin cancels any pending auto spin.
             _fAutoNextTime = -1;
@@ -1264,7 +1259,6 @@ namespace Game21
             }
             int betCount = _curBetCount;
             int lastIndex = 0;
-            lastIndex = 0;
             for (; lastIndex < _iBetArray.Length; lastIndex++)
             {
                 if (betCount == _iBetArray[lastIndex])
