@@ -85,8 +85,8 @@ namespace Game21
         private int _freeGameOverride = 0;//0：常规模式1spin ：1freespin
         private int[] _curShowData = null;//当前显示的图标
         private int[] _iBetArray = null;//押注数组
-        private ie _curGameStatus = ie.enGameState_Init;//当前游戏状态
-        private @if _curPlayerStatus;//当前玩家状态
+        private Game21GameState _curGameStatus = Game21GameState.enGameState_Init;//当前游戏状态
+        private Game21PlayerState _curPlayerStatus;//当前玩家状态
         private bool _bIsPlayByMyself = true;//是否当前玩家操作的游戏
         private bool _bHaveSmallGame = false;//是否还会有免费游戏
         private bool _bKnickFromServerForGetoutAfterScroll = false;//收到退出消息 需要等滚动结束后才能退出
@@ -103,13 +103,13 @@ namespace Game21
         /// <param name="tips">字符串</param>
         internal void ShowTips(string tips)
         {
-            var Tps = UIManager.Show(UIManager.GetTipsPanelName(), false);
-            if (Tps != null)
+            var tipsObject = UIManager.Show(UIManager.GetTipsPanelName(), false);
+            if (tipsObject != null)
             {
-                var SimpleTipPopUp = Tps.GetComponent<UITipsPage>();
-                if (SimpleTipPopUp != null)
+                var tipsPage = tipsObject.GetComponent<UITipsPage>();
+                if (tipsPage != null)
                 {
-                    SimpleTipPopUp.ShowTips(tips, 1);
+                    tipsPage.ShowTips(tips, 1);
                 }
             }
         }
@@ -121,39 +121,39 @@ namespace Game21
         /// <param name="symbolTotal">次数</param>
         void ClampLevel(ref int level, ref int symbolCount, int symbolTotal)
         {
-            level = Mathf.Clamp(level, 1, oi.cah);
+            level = Mathf.Clamp(level, 1, Game21Defines.LEVEL_COUNT);
             // In the free game the count is left as it is, because the free game uses its own
             // layer and does not advance levels.
-            if (_curGameStatus != ie.enGameState_In_SmallGame && symbolCount > symbolTotal)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame && symbolCount > symbolTotal)
             {
                 // Carries overflowing counts into whole levels. With symbolTotal 10, symbolCount
                 // 25 and level 1, level becomes 3 and symbolCount becomes 5.
                 level = level + symbolCount / symbolTotal;
-                // A level past oi.cah wraps to (level % 4) + 1 rather than being clamped.
-                level = level > oi.cah ? ((level % 4) + 1) : level;
+                // A level past LEVEL_COUNT wraps to (level % LEVEL_COUNT) + 1 rather than being clamped.
+                level = level > Game21Defines.LEVEL_COUNT ? ((level % Game21Defines.LEVEL_COUNT) + 1) : level;
                 symbolCount = symbolCount % symbolTotal;
             }
         }
-        private void ProcessReply(fo reply)
+        private void ProcessReply(Game21Message reply)
         {
-            switch ((hz)reply.nc)
+            switch ((Game21SubCmd)reply.subCmd)
             {
-                case hz.SUBS_GAME_START:
-                    OnGameStart(reply.nv);
+                case Game21SubCmd.SUBS_GAME_START:
+                    OnGameStart(reply.gameStart);
                     break;
-                case hz.SUBS_GAME_SMALLGAME_START:
-                    OnSmallGameStart(reply.pn);
+                case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                    OnSmallGameStart(reply.smallGameStart);
                     break;
-                case hz.SUBS_LEAVE:
-                    OnLeave(reply.ot);
+                case Game21SubCmd.SUBS_LEAVE:
+                    OnLeave(reply.leave);
                     break;
-                case hz.SUBS_BROAD_CHANGE_BET:
-                    OnChangeBet(reply.ph);
+                case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                    OnChangeBet(reply.changeBet);
                     break;
-                case hz.SUBS_REFRESH_BALANCE:
-                    OnRefreshBalance(reply.nt);
+                case Game21SubCmd.SUBS_REFRESH_BALANCE:
+                    OnRefreshBalance(reply.refreshBalance);
                     break;
-                case hz.SUBS_STOP_SHOWRESULT:
+                case Game21SubCmd.SUBS_STOP_SHOWRESULT:
                     break;
                 default:
                     break;
@@ -167,7 +167,7 @@ namespace Game21
         {
             // Bets can change only while the board is idle, there is no pending free game, you own
             // the seat, and a bet list exists.
-            if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default)
+            if (m_MidSpriteScp.GetDropStatus() != UIGame21MidSprite.DropStatus.Default)
             {
                 return false;
             }
@@ -221,28 +221,28 @@ namespace Game21
             _bKnickFromServerForGetoutAfterScroll = false;
             _iBetArray = tableInfo.betArry;
             // Levels are normalised only outside the free game, as ClampLevel also does.
-            if (tableInfo.gameStatus != ie.enGameState_In_SmallGame)
+            if (tableInfo.gameStatus != Game21GameState.enGameState_In_SmallGame)
             {
                 ClampLevel(ref _curGameLevel, ref _curGameSymbolCount, _curGameSymbolTotal);
             }
             SetGameStatus(tableInfo.gameStatus);
             if (enterBody.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.jnk(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
+                m_PlayerInfoScp.SetPlayer(enterBody.memberlist[0].icon, enterBody.memberlist[0].jetton, enterBody.memberlist[0].name);
                 // You control the table only if the first member is the logged-in user.
                 _bIsPlayByMyself = enterBody.memberlist[0].id.Equals(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
             }
             SetPlayByMyself(_bIsPlayByMyself);
-            m_UIScp.jkx(tableInfo.gameUniqueId);
-            m_UIScp.jky(roomInfo.roomId);
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkz(0L);
-            m_UIScp.jkr();
-            m_UIScp.jkq(tableInfo.betArry);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            SetPlayerState((@if)tableInfo.playerState, tableInfo.sceneInfo);
-            m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-            m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+            m_UIScp.SetUniqueId(tableInfo.gameUniqueId);
+            m_UIScp.SetRoomId(roomInfo.roomId);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.SetWin(0L);
+            m_UIScp.CloseBetMenu();
+            m_UIScp.SetBetList(tableInfo.betArry);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
+            SetPlayerState((Game21PlayerState)tableInfo.playerState, tableInfo.sceneInfo);
+            m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+            m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
             // Replays the last sub-message before RefreshLevelSymbol, so an interrupted round
             // resumes from the restored state.
             ReplayLastMessage(tableInfo.lastSubMessage);
@@ -253,7 +253,7 @@ namespace Game21
                 UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
+                    string tips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(Game21TextKey.KEY_GAME17_OPEN_ROOM_TIPS), 1, BaseBet);
                     tipsPage.ShowTips(tips, 2f);
                 }
             }
@@ -283,7 +283,7 @@ namespace Game21
             }
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mol(OnWhirl);
+                m_WhrilScp.RemoveHandler(OnWhirl);
             }
         }
         /// <summary>
@@ -293,26 +293,26 @@ namespace Game21
         {
             // A short click spins only when the board is idle, the table is outside the free game,
             // and the button is enabled. The other states take no action.
-            if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Default
-                    && _curGameStatus != ie.enGameState_In_SmallGame
-                    && m_SpinButtonScp.jrb() != UIGame21SpinButton.a.CanNotClick)
+            if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Default
+                    && _curGameStatus != Game21GameState.enGameState_In_SmallGame
+                    && m_SpinButtonScp.GetState() != UIGame21SpinButton.ButtonState.CanNotClick)
             {
                 if (SendGameStart())
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BUTTON_SPIN));
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BUTTON_SPIN));
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
                 }
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Drop)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Drop)
             {
 
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Explosion)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Explosion)
             {
 
             }
-            else if (m_MidSpriteScp.jmb() == UIGame21MidSprite.b.Settlement)
+            else if (m_MidSpriteScp.GetDropStatus() == UIGame21MidSprite.DropStatus.Settlement)
             {
             }
         }
@@ -334,18 +334,18 @@ namespace Game21
         }
         private void OnChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET reply)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET));
             _curBetCount = reply.bet;
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkr();
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.CloseBetMenu();
         }
         private void OnCommonMessage(int eventId, object data)
         {
-            if (data.GetType() != typeof(fo))
+            if (data.GetType() != typeof(Game21Message))
             {
                 return;
             }
-            fo reply = (fo)data;
+            Game21Message reply = (Game21Message)data;
             // A reply whose sequence does not match is dropped here. Leave and online replies are
             // never checked.
             if (CheckReplySeq(reply))
@@ -378,48 +378,48 @@ namespace Game21
             _curGameLevel = reply.lastStage;
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
-            m_UIScp.jkz(0L);
-            SetGameStatus(ie.enGameState_In_CommonGame);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkp(reply.iBet);
-            m_UIScp.jkx(reply.periode);
-            m_UIScp.jkn(reply.freeGameOverride);
-            m_PlayerInfoScp.jnl(reply.curJetton);
-            m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
-            m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
-            // Must run after BuildSymbolMatrix and before jmo, so the delete positions match the
+            m_UIScp.SetWin(0L);
+            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetBet(reply.iBet);
+            m_UIScp.SetUniqueId(reply.periode);
+            m_UIScp.SetFreeGameMode(reply.freeGameOverride);
+            m_PlayerInfoScp.SetCoin(reply.curJetton);
+            m_PlayerInfoScp.SetBet(_curBetCount * BaseBet);
+            m_MidSpriteScp.SetSymbols(BuildSymbolMatrix(reply.allSymbol));
+            // Must run after BuildSymbolMatrix and before StartDrop, so the delete positions match the
             // rotated columns.
             ShiftTopLevelColumns(reply.delInfo);
-            m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, 0L, _curBetCount);//开始滚动
+            m_MidSpriteScp.StartDrop(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, 0L, _curBetCount);//开始滚动
         }
-        private bool CheckReplySeq(fo reply)
+        private bool CheckReplySeq(Game21Message reply)
         {
             bool needRevert = false;
-            switch ((hz)reply.nc)
+            switch ((Game21SubCmd)reply.subCmd)
             {
-                case hz.SUBS_GAME_START:
-                    needRevert = NeedRevertGame(reply.nv.logicSeq);
+                case Game21SubCmd.SUBS_GAME_START:
+                    needRevert = NeedRevertGame(reply.gameStart.logicSeq);
                     break;
-                case hz.SUBS_GAME_SMALLGAME_START:
-                    needRevert = NeedRevertGame(reply.pn.logicSeq);
+                case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                    needRevert = NeedRevertGame(reply.smallGameStart.logicSeq);
                     break;
-                case hz.SUBS_LEAVE:
+                case Game21SubCmd.SUBS_LEAVE:
                     break;
-                case hz.SUBS_IS_ONLINE:
+                case Game21SubCmd.SUBS_IS_ONLINE:
                     break;
-                case hz.SUBS_BROAD_CHANGE_BET:
-                    needRevert = NeedRevertGame(reply.ph.logicSeq);
+                case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                    needRevert = NeedRevertGame(reply.changeBet.logicSeq);
                     break;
-                case hz.SUBS_SET_AUTO_TIMES:
+                case Game21SubCmd.SUBS_SET_AUTO_TIMES:
                     break;
-                case hz.SUBS_GM_MESSAGE:
+                case Game21SubCmd.SUBS_GM_MESSAGE:
                     break;
-                case hz.SUBS_QUERY_ROOM_HISTROY_DETAIL:
+                case Game21SubCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL:
                     break;
-                case hz.SUBS_REFRESH_BALANCE:
-                    needRevert = NeedRevertGame(reply.nt.logicSeq);
+                case Game21SubCmd.SUBS_REFRESH_BALANCE:
+                    needRevert = NeedRevertGame(reply.refreshBalance.logicSeq);
                     break;
-                case hz.SUBS_STOP_SHOWRESULT:
+                case Game21SubCmd.SUBS_STOP_SHOWRESULT:
                     break;
                 default:
                     break;
@@ -428,19 +428,19 @@ namespace Game21
         }
         void ScheduleNextSpin(bool immediately)
         {
-            if (_curGameStatus != ie.enGameState_In_SmallGame)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame)
             {
                 // Only a held long-press keeps auto spinning. Otherwise the buttons are re-enabled
                 // and no auto time is set.
-                if (m_SpinButtonScp.jrc() == UIGame21SpinButton.b.LongStatus)
+                if (m_SpinButtonScp.GetPressStatus() == UIGame21SpinButton.PressStatus.LongStatus)
                 {
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
                 }
                 else
                 {
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     return;
                 }
             }
@@ -450,7 +450,7 @@ namespace Game21
             }
             else
             {
-                _fAutoNextTime = Time.time + oi.bvv;
+                _fAutoNextTime = Time.time + Game21Defines.AUTO_SPIN_DELAY;
             }
         }
         private void IncreaseLogicSeq()
@@ -485,14 +485,14 @@ namespace Game21
             InitFromRoomInfo();
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.mok(OnWhirl);
+                m_WhrilScp.AddHandler(OnWhirl);
             }
         }
-        private void OnSpinLongClick(UIGame21SpinButton.b status)
+        private void OnSpinLongClick(UIGame21SpinButton.PressStatus status)
         {
-            if (_curGameStatus != ie.enGameState_In_SmallGame)
+            if (_curGameStatus != Game21GameState.enGameState_In_SmallGame)
             {
-                if (status == UIGame21SpinButton.b.LongStatus)
+                if (status == UIGame21SpinButton.PressStatus.LongStatus)
                 {
                     SendGameStart();
                 }
@@ -536,15 +536,15 @@ namespace Game21
         /// <param name="reply">服务器传回来的消息体</param>
         private void OnRefreshBalance(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE reply)
         {
-            m_PlayerInfoScp.jnl(reply.allPacketJetton);
-            m_PlayerInfoScp.jnm(false);
+            m_PlayerInfoScp.SetCoin(reply.allPacketJetton);
+            m_PlayerInfoScp.ShowCoin(false);
         }
         internal void TryLeaveGame()
         {
             // Your own player cannot leave during the free game.
-            if (_bIsPlayByMyself && _curGameStatus == ie.enGameState_In_SmallGame)
+            if (_bIsPlayByMyself && _curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
-                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(m.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
+                ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetString(Game21TextKey.KEY_GAME17_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second call closes an open confirm box instead of opening another one.
@@ -569,8 +569,8 @@ namespace Game21
         }
         private void StopAllAnimations()
         {
-            m_MidSpriteScp.jmc();
-            m_UIScp.jkd();
+            m_MidSpriteScp.StopDrop();
+            m_UIScp.StopAnimations();
             if (_freeGameCor != null)
             {
                 StopCoroutine(_freeGameCor);
@@ -584,7 +584,7 @@ namespace Game21
         }
         private int[][] BuildSymbolMatrix(SymbolInfo[] symbols)
         {
-            int columnCount = oi.jjo(_curGameLevel);
+            int columnCount = Game21Defines.GetBoardSize(_curGameLevel);
             int[][] array = new int[columnCount][];
             if (symbols != null)
             {
@@ -649,7 +649,7 @@ namespace Game21
             }
             // On the top level, columns rotate left by one, with the first column moved to the
             // end. For example [A,B,C] becomes [B,C,A].
-            if (_curGameLevel == oi.cah)
+            if (_curGameLevel == Game21Defines.LEVEL_COUNT)
             {
                 int[] tempDelete = array[0].Clone() as int[];
                 int moveSrc = 0;
@@ -668,22 +668,22 @@ namespace Game21
         /// </summary>
         private IEnumerator FreeGameEnterRoutine()
         {
-            m_PlayerInfoScp.jnm(true);
-            m_UIScp.jla(0L);
+            m_PlayerInfoScp.ShowCoin(true);
+            m_UIScp.TweenWin(0L);
             m_SpinButtonScp.gameObject.SetActive(false);
             m_SpinButtonScpV.gameObject.SetActive(false);
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_WIN_FREE));
-            Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.jmk();
-            yield return m_UIScp.jlb(_freeGameOverride, wingPath.Item1, wingPath.Item2);
-            m_MidSpriteScp.jmf();
-            // Animates from the current level onto the free-game layer oi.cah + 1.
-            yield return m_UIScp.jko(_curGameLevel, oi.cah + 1);
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_WIN_FREE));
+            Tuple<Vector3, Vector3> wingPath = m_MidSpriteScp.GetWingPath();
+            yield return m_UIScp.PlayWing(_freeGameOverride, wingPath.Item1, wingPath.Item2);
+            m_MidSpriteScp.ClearBoard();
+            // Animates from the current level onto the free-game layer Game21Defines.LEVEL_COUNT + 1.
+            yield return m_UIScp.SwitchLayer(_curGameLevel, Game21Defines.LEVEL_COUNT + 1);
             ApplyWillState();
-            SetGameStatus(ie.enGameState_In_SmallGame);
+            SetGameStatus(Game21GameState.enGameState_In_SmallGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
             // Resets the free-spin counter display to 0 of 10 when entering the free game.
-            m_UIScp.jkm(0, 10);
+            m_UIScp.SetFreeTimes(0, 10);
             _curTotalWin = 0L;
             ScheduleNextSpin(false);
         }
@@ -691,13 +691,13 @@ namespace Game21
         {
             StopAllAnimations();
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jla(_curTotalWin);
-            if (_curGameStatus == ie.enGameState_Init || _curGameStatus == ie.enGameState_In_CommonGame)
+            m_UIScp.TweenWin(_curTotalWin);
+            if (_curGameStatus == Game21GameState.enGameState_Init || _curGameStatus == Game21GameState.enGameState_In_CommonGame)
             {
-                m_PlayerInfoScp.jnm(true);
+                m_PlayerInfoScp.ShowCoin(true);
                 if (_curTotalWin > 0L)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
                 }
                 // A deferred kick is handled here, after the drop, and it takes priority over
                 // free-game or level transitions.
@@ -721,7 +721,7 @@ namespace Game21
                     ScheduleNextSpin(false);
                 }
             }
-            else if (_curGameStatus == ie.enGameState_In_SmallGame)
+            else if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
                 // The free game ends only when no spins remain and none were added.
                 if (_freeGameTimes == 0 && !_bHaveSmallGame)
@@ -740,23 +740,23 @@ namespace Game21
         {
             // Turns the done count into the remaining count before building the index.
             symbolCount = symbolTotal - symbolCount;
-            // With oi.cah 4, level 2, total 10 and count 3: remaining is 7, and the index is
+            // With Game21Defines.LEVEL_COUNT 4, level 2, total 10 and count 3: remaining is 7, and the index is
             // (4-2-1)*10+7 = 17.
-            int symbolIndex = (oi.cah - level - 1) * symbolTotal + symbolCount;
-            if (_curGameStatus == ie.enGameState_In_SmallGame)
+            int symbolIndex = (Game21Defines.LEVEL_COUNT - level - 1) * symbolTotal + symbolCount;
+            if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
             {
-                // The free game is drawn on the extra layer oi.cah + 1.
-                level = oi.cah + 1;
+                // The free game is drawn on the extra layer Game21Defines.LEVEL_COUNT + 1.
+                level = Game21Defines.LEVEL_COUNT + 1;
             }
-            m_MidSpriteScp.jna(symbolIndex, level);
+            m_MidSpriteScp.ShowLevelSymbols(symbolIndex, level);
         }
-        private void OnWhirl(UIWhirlScp.a direction)
+        private void OnWhirl(UIWhirlScp.Direction direction)
         {
             switch (direction)
             {
-                case UIWhirlScp.a.Horizontal:
+                case UIWhirlScp.Direction.Horizontal:
                     break;
-                case UIWhirlScp.a.Vertical:
+                case UIWhirlScp.Direction.Vertical:
                     break;
                 default:
                     break;
@@ -776,8 +776,8 @@ namespace Game21
         private void ShowFreeGameScene(string sceneInfo)
         {
             BirdsPartyProto.FreeGame_Scene freeGameScene = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.FreeGame_Scene>(sceneInfo);
-            m_UIScp.jkz(freeGameScene.totalWin);
-            m_UIScp.jkm(freeGameScene.curFreeTimes, freeGameScene.TotalFreeTimes);
+            m_UIScp.SetWin(freeGameScene.totalWin);
+            m_UIScp.SetFreeTimes(freeGameScene.curFreeTimes, freeGameScene.TotalFreeTimes);
         }
         private void ApplyWillState()
         {
@@ -794,11 +794,11 @@ namespace Game21
             if (_fAutoNextTime != -1 && _fAutoNextTime < Time.time)
             {
                 _fAutoNextTime = -1;
-                if (_curGameStatus == ie.enGameState_In_SmallGame)
+                if (_curGameStatus == Game21GameState.enGameState_In_SmallGame)
                 {
                     SendSmallGameStart();
                 }
-                else if (m_SpinButtonScp.jrc() == UIGame21SpinButton.b.LongStatus)
+                else if (m_SpinButtonScp.GetPressStatus() == UIGame21SpinButton.PressStatus.LongStatus)
                 {
                     SendGameStart();
                 }
@@ -812,26 +812,26 @@ namespace Game21
             }
             _levelChangeCor = StartCoroutine(LevelChangeRoutine());
         }
-        private void OnDropStatusChange(UIGame21MidSprite.b status)
+        private void OnDropStatusChange(UIGame21MidSprite.DropStatus status)
         {
             switch (status)
             {
-                case UIGame21MidSprite.b.Default:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                case UIGame21MidSprite.DropStatus.Default:
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     break;
-                case UIGame21MidSprite.b.Drop:
-                case UIGame21MidSprite.b.Explosion:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopScroll);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopScroll);
+                case UIGame21MidSprite.DropStatus.Drop:
+                case UIGame21MidSprite.DropStatus.Explosion:
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.StopScroll);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.StopScroll);
                     break;
-                case UIGame21MidSprite.b.Settlement:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.StopSettlement);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.StopSettlement);
+                case UIGame21MidSprite.DropStatus.Settlement:
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.StopSettlement);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.StopSettlement);
                     break;
                 default:
-                    m_SpinButtonScp.jrf(UIGame21SpinButton.a.Defalut);
-                    m_SpinButtonScpV.jrf(UIGame21SpinButton.a.Defalut);
+                    m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.Defalut);
+                    m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.Defalut);
                     break;
             }
         }
@@ -841,7 +841,7 @@ namespace Game21
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY cs_CMD_ROOM_BACKLOBBY = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            cs_CMD_ROOM_BACKLOBBY.cmd = 32;
+            cs_CMD_ROOM_BACKLOBBY.cmd = (int)MsgDef.CMD_ROOM_BACKLOBBY;
             string js = JsonUtility.ToJson(cs_CMD_ROOM_BACKLOBBY);
             NetworkManager.Send(js, false);
         }
@@ -859,7 +859,7 @@ namespace Game21
         }
         private void OnSpriteExplosion(long totalWin, int comboCount, int explodeCount)
         {
-            m_UIScp.jla(totalWin);
+            m_UIScp.TweenWin(totalWin);
             // Up to five combos, only the win display is updated and the level progress is left
             // unchanged.
             if (comboCount <= 5)
@@ -872,42 +872,42 @@ namespace Game21
             {
                 return;
             }
-            if (_curGameLevel < oi.cah)
+            if (_curGameLevel < Game21Defines.LEVEL_COUNT)
             {
-                // Counts down from the last unfilled slot. With oi.cah 4, level 2, total 10 and
+                // Counts down from the last unfilled slot. With Game21Defines.LEVEL_COUNT 4, level 2, total 10 and
                 // count 3, aimIndex is 2*10-3-1 = 16, and one slot is marked per exploded symbol
                 // until index 0 is passed.
-                int aimIndex = (oi.cah - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
+                int aimIndex = (Game21Defines.LEVEL_COUNT - _curGameLevel) * _curGameSymbolTotal - _curGameSymbolCount - 1;
                 for (int i = 0; i < explodeCount && aimIndex >= 0; aimIndex--, i++)
                 {
-                    m_MidSpriteScp.jmz(aimIndex, _curGameStatus == ie.enGameState_In_SmallGame ? oi.cah + 1 : _curGameLevel);
+                    m_MidSpriteScp.HideLevelSymbol(aimIndex, _curGameStatus == Game21GameState.enGameState_In_SmallGame ? Game21Defines.LEVEL_COUNT + 1 : _curGameLevel);
                 }
             }
             _curGameSymbolCount += explodeCount;
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
         }
-        private void SetPlayerState(@if state, string sceneInfo)
+        private void SetPlayerState(Game21PlayerState state, string sceneInfo)
         {
             _curPlayerStatus = state;
             switch (state)
             {
-                case default(@if):
-                case @if.enPlayerState_Init:
-                    m_PlayerInfoScp.jni();
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                case default(Game21PlayerState):
+                case Game21PlayerState.enPlayerState_Init:
+                    m_PlayerInfoScp.ClearBetAndWin();
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Sit:
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                case Game21PlayerState.enPlayerState_Sit:
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Playing_CommonGame_Show:
-                    SetGameStatus(ie.enGameState_In_CommonGame);
+                case Game21PlayerState.enPlayerState_Playing_CommonGame_Show:
+                    SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                     break;
-                case @if.enPlayerState_Playing_Small_Game_Show:
-                    SetGameStatus(ie.enGameState_In_SmallGame);
+                case Game21PlayerState.enPlayerState_Playing_Small_Game_Show:
+                    SetGameStatus(Game21GameState.enGameState_In_SmallGame);
                     ShowFreeGameScene(sceneInfo);
                     break;
-                case @if.enPlayerState_OffLine:
-                    m_PlayerInfoScp.jni();
+                case Game21PlayerState.enPlayerState_OffLine:
+                    m_PlayerInfoScp.ClearBetAndWin();
                     break;
                 default:
                     break;
@@ -915,7 +915,7 @@ namespace Game21
         }
         private void ShiftTopLevelColumns(BirdsPartyProto.DelSymbolList[] delInfo)
         {
-            if (_curGameLevel == oi.cah)
+            if (_curGameLevel == Game21Defines.LEVEL_COUNT)
             {
                 if (delInfo != null && delInfo.Length > 0)
                 {
@@ -946,61 +946,60 @@ namespace Game21
             }
             try
             {
-                fo reply;
-                reply = new fo();
-                reply.nc = gameMessage.subcmd;
+                Game21Message reply = new Game21Message();
+                reply.subCmd = gameMessage.subcmd;
                 bool shouldProcess = true;
-                switch ((hz)gameMessage.subcmd)
+                switch ((Game21SubCmd)gameMessage.subcmd)
                 {
-                    case hz.SUBS_GAME_START:
-                        reply.nv = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_GAME_START:
+                        reply.gameStart = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(gameMessage.body.privatedata);
                         // A start that changed the stage is not replayed. The table info already
                         // holds the resulting level.
-                        if (reply.nv.lastStage != reply.nv.curStage)
+                        if (reply.gameStart.lastStage != reply.gameStart.curStage)
                         {
                             shouldProcess = false;
                         }
                         else
                         {
-                            m_PlayerInfoScp.jnq(_curBetCount * BaseBet);
-                            m_PlayerInfoScp.jnr(reply.nv.iTotalWinScore * BaseBet);
-                            m_PlayerInfoScp.jnl(reply.nv.curJetton);
+                            m_PlayerInfoScp.SetBet(_curBetCount * BaseBet);
+                            m_PlayerInfoScp.SetWin(reply.gameStart.iTotalWinScore * BaseBet);
+                            m_PlayerInfoScp.SetCoin(reply.gameStart.curJetton);
                         }
                         break;
-                    case hz.SUBS_GAME_SMALLGAME_START:
-                        reply.pn = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
-                        m_UIScp.jkz(reply.pn.iTotalWinScore);
+                    case Game21SubCmd.SUBS_GAME_SMALLGAME_START:
+                        reply.smallGameStart = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(gameMessage.body.privatedata);
+                        m_UIScp.SetWin(reply.smallGameStart.iTotalWinScore);
                         // When all free spins are used, the replay is skipped and the table drops
                         // back to the common game with the level normalised.
-                        if (reply.pn.curUseFreeTimes - reply.pn.curTotalFreeTimes >= 0)
+                        if (reply.smallGameStart.curUseFreeTimes - reply.smallGameStart.curTotalFreeTimes >= 0)
                         {
-                            reply.pn = null;
+                            reply.smallGameStart = null;
                             shouldProcess = false;
                             ClampLevel(ref _curGameLevel, ref _curGameSymbolCount, _curGameSymbolTotal);
-                            SetGameStatus(ie.enGameState_In_CommonGame);
+                            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
                         }
                         else
                         {
-                            m_PlayerInfoScp.jnr(reply.pn.iTotalWinScore * BaseBet);
-                            _curTotalWin = reply.pn.iTotalWinScore;
-                            if (reply.pn.delInfo != null)
+                            m_PlayerInfoScp.SetWin(reply.smallGameStart.iTotalWinScore * BaseBet);
+                            _curTotalWin = reply.smallGameStart.iTotalWinScore;
+                            if (reply.smallGameStart.delInfo != null)
                             {
-                                for (int i = 0; i < reply.pn.delInfo.Length; i++)
+                                for (int i = 0; i < reply.smallGameStart.delInfo.Length; i++)
                                 {
                                     // Subtracts the wins of this round's deletions, so the
                                     // replayed animation adds them back without counting them
                                     // twice.
-                                    _curTotalWin -= reply.pn.delInfo[i].winScore;
+                                    _curTotalWin -= reply.smallGameStart.delInfo[i].winScore;
                                 }
                             }
-                            m_UIScp.jkz(_curTotalWin);
+                            m_UIScp.SetWin(_curTotalWin);
                         }
                         break;
-                    case hz.SUBS_LEAVE:
-                        reply.ot = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_LEAVE:
+                        reply.leave = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(gameMessage.body.privatedata);
                         break;
-                    case hz.SUBS_BROAD_CHANGE_BET:
-                        reply.ph = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
+                    case Game21SubCmd.SUBS_BROAD_CHANGE_BET:
+                        reply.changeBet = UnityEngine.JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(gameMessage.body.privatedata);
                         break;
                     default:
                         shouldProcess = false;
@@ -1016,29 +1015,29 @@ namespace Game21
                 UnityEngine.Debug.LogError("reverce last command error! " + ex.Message + " " + gameMessage.subcmd);
             }
         }
-        private void SetGameStatus(ie status)
+        private void SetGameStatus(Game21GameState status)
         {
             _curGameStatus = status;
-            m_UIScp.jkj(status, _curGameLevel);
-            if (status == ie.enGameState_In_SmallGame)
+            m_UIScp.ShowLayer(status, _curGameLevel);
+            if (status == Game21GameState.enGameState_In_SmallGame)
             {
                 m_SpinButtonScp.gameObject.SetActive(false);
                 m_SpinButtonScpV.gameObject.SetActive(false);
-                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BG_FREE), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BG_FREE), true);
             }
             else
             {
                 m_SpinButtonScp.gameObject.SetActive(_bIsPlayByMyself);
                 m_SpinButtonScpV.gameObject.SetActive(_bIsPlayByMyself);
                 // The level number is cast directly to a sound id for the background music.
-                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound((bn)_curGameLevel), true);
+                LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSound((Game21Sound)_curGameLevel), true);
             }
         }
         private void SetPlayByMyself(bool isMyself)
         {
             _bIsPlayByMyself = isMyself;
-            m_UIScp.jki(isMyself);
-            m_PlayerInfoScp.jnh(isMyself);
+            m_UIScp.SetBetInteractable(isMyself);
+            m_PlayerInfoScp.SetSelfMark(isMyself);
         }
         /// <summary>
         /// 退出游戏回调
@@ -1050,9 +1049,9 @@ namespace Game21
             if (reply.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)//判断是自己还是别人退出
             {
                 SetPlayByMyself(true);
-                SetPlayerState(@if.enPlayerState_Init, string.Empty);
-                m_UIScp.jkz(0L);
-                m_UIScp.jkp(_curBetCount);
+                SetPlayerState(Game21PlayerState.enPlayerState_Init, string.Empty);
+                m_UIScp.SetWin(0L);
+                m_UIScp.SetBet(_curBetCount);
                 return;
             }
             UIManager.Close(UIManager.GetMessageBoxPanelName());
@@ -1074,7 +1073,7 @@ namespace Game21
                 {
                     // While the symbols are still animating in the common game, leaving is
                     // deferred. OnDropOver checks the flag and then returns home.
-                    if (m_MidSpriteScp.jmb() != UIGame21MidSprite.b.Default && _curGameStatus == ie.enGameState_In_CommonGame)
+                    if (m_MidSpriteScp.GetDropStatus() != UIGame21MidSprite.DropStatus.Default && _curGameStatus == Game21GameState.enGameState_In_CommonGame)
                     {
                         _bKnickFromServerForGetoutAfterScroll = true;
                     }
@@ -1103,8 +1102,7 @@ namespace Game21
             BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET args = new BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET();
             args.bet = _iBetArray[index];
             string json = UnityEngine.JsonUtility.ToJson(args);
-            int subId = 10;
-            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_BROAD_CHANGE_BET, json);
             // Each request advances LogicSeq, and NeedRevertGame checks the following replies
             // against it.
             IncreaseLogicSeq();
@@ -1116,9 +1114,8 @@ namespace Game21
                 return;
             }
             BirdsPartyProto.CS_SUBS_GAME_START args = new BirdsPartyProto.CS_SUBS_GAME_START();
-            int subId = 2;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_GAME_SMALLGAME_START, json);
             IncreaseLogicSeq();
         }
         private void OnSmallGameStart(BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START reply)
@@ -1134,16 +1131,16 @@ namespace Game21
             _willGameLevel = reply.curStage;
             _freeGameOverride = reply.freeGameOverride;
             StopAllAnimations();
-            SetGameStatus(ie.enGameState_In_SmallGame);
-            m_PlayerInfoScp.jnl(reply.curJetton);
-            m_UIScp.jkp(_curBetCount);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkm(reply.curUseFreeTimes, reply.curTotalFreeTimes);
-            m_UIScp.jkn(reply.freeGameOverride);
-            m_MidSpriteScp.jmh(BuildSymbolMatrix(reply.allSymbol));
+            SetGameStatus(Game21GameState.enGameState_In_SmallGame);
+            m_PlayerInfoScp.SetCoin(reply.curJetton);
+            m_UIScp.SetBet(_curBetCount);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetFreeTimes(reply.curUseFreeTimes, reply.curTotalFreeTimes);
+            m_UIScp.SetFreeGameMode(reply.freeGameOverride);
+            m_MidSpriteScp.SetSymbols(BuildSymbolMatrix(reply.allSymbol));
             ShiftTopLevelColumns(reply.delInfo);
-            m_MidSpriteScp.jmo(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);//开始滚动
-            // Updated after jmo, so the animation starts from the previous total and climbs to the
+            m_MidSpriteScp.StartDrop(reply.delInfo, reply.iTotalWinScore, _curGameSymbol, _curTotalWin, _curBetCount);//开始滚动
+            // Updated after StartDrop, so the animation starts from the previous total and climbs to the
             // new one.
             _curTotalWin = reply.iTotalWinScore;
         }
@@ -1152,27 +1149,26 @@ namespace Game21
         /// </summary>
         private IEnumerator LevelChangeRoutine()
         {
-            m_SpinButtonScp.jrf(UIGame21SpinButton.a.CanNotClick);
-            m_SpinButtonScpV.jrf(UIGame21SpinButton.a.CanNotClick);
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_LEVEL_CHANGE));
-            float offsetY;
-            offsetY = m_MidSpriteScp.jmv();
-            offsetY = oi.jjo(_curGameLevel) * offsetY;
-            yield return m_UIScp.jld(_curGameLevel, offsetY);
+            m_SpinButtonScp.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+            m_SpinButtonScpV.SetState(UIGame21SpinButton.ButtonState.CanNotClick);
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_LEVEL_CHANGE));
+            float offsetY = m_MidSpriteScp.GetSpriteHeight();
+            offsetY = Game21Defines.GetBoardSize(_curGameLevel) * offsetY;
+            yield return m_UIScp.PlayLevelChange(_curGameLevel, offsetY);
 
-            yield return m_UIScp.jko(_curGameLevel, _willGameLevel);
+            yield return m_UIScp.SwitchLayer(_curGameLevel, _willGameLevel);
 
             ApplyWillState();
             // Reapplying the same status refreshes the UI and the background music for the new
             // level.
             SetGameStatus(_curGameStatus);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkl(_curGameSymbolCount, _curGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_curGameSymbolCount, _curGameSymbolTotal);
             // Returning to level 1 plays an extra board animation before the next spin.
             if (_willGameLevel == 1)
             {
-                yield return m_MidSpriteScp.jmy();
+                yield return m_MidSpriteScp.GrowInBoard();
             }
             ScheduleNextSpin(false);
             // Cleared before StopAllAnimations so that call does not stop this coroutine, which is
@@ -1195,9 +1191,8 @@ namespace Game21
             args.LineCount = 0;
             args.iBet = _curBetCount;
             args.bIsAuto = false;
-            int subId = 1;
             string json = UnityEngine.JsonUtility.ToJson(args);
-            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, subId, json);
+            UIManager.SendGameMessage(MsgDef.CMD_GAME_MESSAGE, GameId, (int)Game21SubCmd.SUBS_GAME_START, json);
             IncreaseLogicSeq();
             // A manual spin cancels any pending auto spin.
             _fAutoNextTime = -1;
@@ -1228,20 +1223,20 @@ namespace Game21
         /// </summary>
         private IEnumerator FreeGameExitRoutine()
         {
-            yield return new WaitForSeconds(oi.bwr);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_COIN_RAINING));
+            yield return new WaitForSeconds(Game21Defines.ANIM_DELAY);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_COIN_RAINING));
             // Coin animation for the free-game total before returning to the common layer.
-            yield return m_UIScp.jlc(_curTotalWin);//抛金币
+            yield return m_UIScp.PlayCoinRain(_curTotalWin);//抛金币
             // Normalises the target before the layer animation and again below, so the level
             // comparison uses clamped values.
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
-            yield return m_UIScp.jko(oi.cah + 1, _curGameLevel);
-            SetGameStatus(ie.enGameState_In_CommonGame);
+            yield return m_UIScp.SwitchLayer(Game21Defines.LEVEL_COUNT + 1, _curGameLevel);
+            SetGameStatus(Game21GameState.enGameState_In_CommonGame);
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_PlayerInfoScp.jnm(true);
+            m_PlayerInfoScp.ShowCoin(true);
             if (_curTotalWin > 0L)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bn.BIRDSPARTY_BET_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game21Sound.BIRDSPARTY_BET_ADD));
             }
             ClampLevel(ref _willGameLevel, ref _willGameSymbolCount, _willGameSymbolTotal);
             if (_curGameLevel != _willGameLevel)
@@ -1253,7 +1248,7 @@ namespace Game21
             }
             ApplyWillState();
             RefreshLevelSymbol(_curGameLevel, _curGameSymbolCount, _curGameSymbolTotal);
-            m_UIScp.jkl(_willGameSymbolCount, _willGameSymbolTotal);
+            m_UIScp.SetSymbolCount(_willGameSymbolCount, _willGameSymbolTotal);
             ScheduleNextSpin(false);
         }
         private void OnBetChangeBySideBtn(int step)
@@ -1264,7 +1259,6 @@ namespace Game21
             }
             int betCount = _curBetCount;
             int lastIndex = 0;
-            lastIndex = 0;
             for (; lastIndex < _iBetArray.Length; lastIndex++)
             {
                 if (betCount == _iBetArray[lastIndex])
