@@ -12,7 +12,7 @@ public partial class UIGame30Root
     /// <summary>
     /// The table's state; the odds buttons listen only in Normal.
     /// </summary>
-    public enum a
+    public enum TableState
     {
         Normal
     }
@@ -20,7 +20,7 @@ public partial class UIGame30Root
     /// <summary>
     /// The hand's state: Gaming while a hand is played, 0 otherwise.
     /// </summary>
-    public enum b
+    public enum HandState
     {
         Gaming = 1
     }
@@ -35,9 +35,9 @@ public partial class UIGame30Root
     private static UIGame30Root _instance;
 
     #region 状态
-    private a state;
+    private TableState state;
 
-    private b mGameState;
+    private HandState mGameState;
 
     private int mLogicSeq;
 
@@ -317,7 +317,7 @@ public partial class UIGame30Root
         isDeal = reply.isDeal;
         cardWinType = reply.cardWinType;
         myWinCoin = reply.winCoin;
-        mGameState = isDeal ? b.Gaming : default(b);
+        mGameState = isDeal ? HandState.Gaming : default(HandState);
         wru();
         cmb();
         if (reply.rewardType != 0)
@@ -372,7 +372,7 @@ public partial class UIGame30Root
             cmd();
             return;
         }
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         openOdd = !openOdd;
         oddsScroll.SetActive(openOdd);
     }

@@ -157,7 +157,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void clk()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
         //获取赔率
         var req = new JokerPokerProto.CS_SUBS_GAME_START();
@@ -221,7 +221,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void ckz()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         //获取赔率
         var req = new JokerPokerProto.CS_SUBS_GAME_START();
         req.iBet = (int)myWinCoin;
@@ -248,7 +248,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <param name="index"></param>
     private void ckq(int index)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coinend));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_coinend));
         // Stores the chosen multiplier and mirrors it into both the portrait and landscape labels
         // so both layouts agree.
         myOdds = betArry[index];
@@ -321,7 +321,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // Listeners are attached only in the normal state; any other call removes them, so a
         // disabled button never fires ckp or ckr.
-        if (enable && state == a.Normal)
+        if (enable && state == TableState.Normal)
         {
             changeOdds.onClick.AddListener(ckp);
             maxOdds.onClick.AddListener(ckr);
@@ -446,7 +446,7 @@ public partial class UIGame30Root : MonoBehaviour
     private IEnumerator clu(bool isBig, int[] values)
     {
         yield return new WaitForSeconds(0.02f);
-        LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_SlotsHit_LOOP));
+        LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_SlotsHit_LOOP));
 
         bool isEnd = false;
         
@@ -474,10 +474,10 @@ public partial class UIGame30Root : MonoBehaviour
         }
         BigBounsS.SetActive(true);
         BigBounsS.GetComponent<Image>().raycastTarget = true;
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coin));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_coin));
         // The jackpot banner stays up for sixteen seconds before the fade sequence is built.
         yield return new WaitForSeconds(16f);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_coinend));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_coinend));
         var sequence = DOTween.Sequence(transform);
         // Auto-kill is off, so this sequence stays alive after it completes until something kills
         // it.
@@ -512,7 +512,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // Leaving is refused while a hand is in progress in the normal state, and a tip is shown
         // instead.
-        if (mGameState == b.Gaming && state == a.Normal)
+        if (mGameState == HandState.Gaming && state == TableState.Normal)
         {
             GameObject lvUIRoot = UIManager.Show(UIManager.zx(), false);
             if (lvUIRoot != null)
@@ -521,14 +521,14 @@ public partial class UIGame30Root : MonoBehaviour
                 if (lvTipsPage != null)
                 {
                     // 游戏尚未结束无法退出
-                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(Game30TextKey.KEY_GAME5POKER_BACKTITLE);
                     lvTipsPage.ceo(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_OUT));
         UIManager.Close(UIManager.sn);
         ckl();
     }
@@ -573,7 +573,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void cmd()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScrollS.SetActive(true);
@@ -601,7 +601,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void wsi()
     {
-        if (mGameState == b.Gaming && state == a.Normal)
+        if (mGameState == HandState.Gaming && state == TableState.Normal)
         {
             var lvUIRoot = UIManager.Show(UIManager.zx(), false);
             if (lvUIRoot != null)
@@ -610,14 +610,14 @@ public partial class UIGame30Root : MonoBehaviour
                 if (lvTipsPage != null)
                 {
                     // 游戏尚未结束无法退出
-                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(global::b.KEY_GAME5POKER_BACKTITLE);
+                    string lvContent = LMMonoSingleton<LocManager>.GetInstance().GetString(Game30TextKey.KEY_GAME5POKER_BACKTITLE);
                     lvTipsPage.ceo(lvContent, 1f);
                 }
             }
             return;
         }
         //点击退出的音效
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(bg.FivePoker_GAME_OUT));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_OUT));
         UIManager.Close(UIManager.sn);
         ckl();
     }

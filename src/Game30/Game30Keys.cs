@@ -1,7 +1,7 @@
 /// <summary>
 /// The joker poker table's sounds; each plays the clip of its name.
 /// </summary>
-public enum bg
+public enum Game30SoundKey
 {
 	FivePoker_CLICK,
 	FivePoker_GAME_coinend,
@@ -13,7 +13,7 @@ public enum bg
 /// <summary>
 /// The poker tables' text keys; their names are the keys of the phrase table.
 /// </summary>
-public enum b
+public enum Game30TextKey
 {
 	KEY_GAME5POKER_BACKTITLE = 1
 }

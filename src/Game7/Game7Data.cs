@@ -51,7 +51,7 @@ namespace Game7
 	/// <summary>
 	/// Game 7's text keys; their names are the keys of the phrase table.
 	/// </summary>
-	public enum k
+	public enum Game7TextKey
 	{
 		KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE,
 		KEY_GAME7_PAYOUT_TYPE_REDBLACK,

@@ -48,35 +48,35 @@ namespace Game7
 			// nonzero. Rows appear in the fixed order of these checks.
 			if (a_data.straight != null && a_data.straight.Length == 2 && a_data.straight[1] != 0f)
 			{
-				CreateItem(a_data.straight, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
+				CreateItem(a_data.straight, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE));
 			}
 			if (a_data.redblack != null && a_data.redblack.Length == 2 && a_data.redblack[1] != 0f)
 			{
-				CreateItem(a_data.redblack, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
+				CreateItem(a_data.redblack, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_REDBLACK));
 			}
 			if (a_data.smallbig != null && a_data.smallbig.Length == 2 && a_data.smallbig[1] != 0f)
 			{
-				CreateItem(a_data.smallbig, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
+				CreateItem(a_data.smallbig, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_SMALLBIG));
 			}
 			if (a_data.evenodd != null && a_data.evenodd.Length == 2 && a_data.evenodd[1] != 0f)
 			{
-				CreateItem(a_data.evenodd, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_EVENODD));
+				CreateItem(a_data.evenodd, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_EVENODD));
 			}
 			if (a_data.dozen != null && a_data.dozen.Length == 2 && a_data.dozen[1] != 0f)
 			{
-				CreateItem(a_data.dozen, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_DOZEN));
+				CreateItem(a_data.dozen, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_DOZEN));
 			}
 			if (a_data.head != null && a_data.head.Length == 2 && a_data.head[1] != 0f)
 			{
-				CreateItem(a_data.head, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_HEAD));
+				CreateItem(a_data.head, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_HEAD));
 			}
 			if (a_data.evenoddbig != null && a_data.evenoddbig.Length == 2 && a_data.evenoddbig[1] != 0f)
 			{
-				CreateItem(a_data.evenoddbig, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
+				CreateItem(a_data.evenoddbig, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD));
 			}
 			if (a_data.evenoddsmall != null && a_data.evenoddsmall.Length == 2 && a_data.evenoddsmall[1] != 0f)
 			{
-				CreateItem(a_data.evenoddsmall, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
+				CreateItem(a_data.evenoddsmall, a_content, a_prefab, LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD));
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Game7
 			switch (CurType)
 			{
 			case PayoutOrLimit.Payout:
-				text = LMMonoSingleton<LocManager>.GetInstance().GetString(k.KEY_GAME7_PAYOUT_TYPE_VALUE);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7TextKey.KEY_GAME7_PAYOUT_TYPE_VALUE);
 				// These are literal Replace calls rather than string.Format, so the localized text
 				// must contain "{0}" and "{1}" exactly.
 				text = text.Replace(STR_TYPE_LEFT, a_value[0] + string.Empty);
@@ -101,7 +101,7 @@ namespace Game7
 				break;
 			case PayoutOrLimit.Limit:
 				// The cast truncates toward zero, so a stake of 2.9 is passed as 2.
-				text = myG.NumberLongShort((int)a_value[0]) + " - " + myG.NumberLongShort((int)a_value[1]);
+				text = NumberFormats.NumberLongShort((int)a_value[0]) + " - " + NumberFormats.NumberLongShort((int)a_value[1]);
 				break;
 			}
 			gameObject.GetComponentsInChildren<Text>(true)[1].text = text;
