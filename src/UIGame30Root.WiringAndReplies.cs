@@ -42,7 +42,7 @@ public partial class UIGame30Root
     private int mLogicSeq;
 
     /// <summary>
-    /// The room's bet type; a bet is sent divided by it (cll).
+    /// The room's bet type; a bet is sent divided by it (GetBetByRoomType).
     /// </summary>
     private int curRoomType;
 
@@ -187,44 +187,44 @@ public partial class UIGame30Root
     /// <summary>
     /// Starts the table once the game state shows it: registers the room-data and game-message
     /// handlers, reads the room, lets the odds buttons listen and joins the other buttons: the
-    /// cards' hold or release their card (wsw), the landscape odds one opens its dropdown (cmd),
-    /// start and save send their requests (clk, ckz), back leaves (ckk, wsi), cash banks (ckn).
+    /// cards' hold or release their card (ToggleHold), the landscape odds one opens its dropdown (OnOddsDropdownClick),
+    /// start and save send their requests (OnStartClick, OnSaveClick), back leaves (OnBackClick, OnBackClickS), cash banks (OnCashClick).
     /// </summary>
     internal void MyStart()
     {
         _instance = this;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, cjm);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, HandleUpdateRoomDataEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, OnCommonMessage);
-        cje();
-        clo();
-        ckv(true);
+        ReadRoomData();
+        RefreshOddsList();
+        ListenOddsButtons(true);
         for (int i = 0; i < 5; i++)
         {
             int index = i;
-            fiveHoldBtn[i].onClick.AddListener(() => wsw(index));
-            fiveHoldBtnS[i].onClick.AddListener(() => wsw(index));
-            fiveHoldS[i].transform.Find("Button").GetComponent<Button>().onClick.AddListener(() => wsw(index));
+            fiveHoldBtn[i].onClick.AddListener(() => ToggleHold(index));
+            fiveHoldBtnS[i].onClick.AddListener(() => ToggleHold(index));
+            fiveHoldS[i].transform.Find("Button").GetComponent<Button>().onClick.AddListener(() => ToggleHold(index));
         }
-        changeOddsS.onClick.AddListener(cmd);
-        startBtn.onClick.AddListener(clk);
-        saveBtn.onClick.AddListener(ckz);
-        backBtn.onClick.AddListener(ckk);
-        backBtnS.onClick.AddListener(wsi);
-        cashBtn.onClick.AddListener(ckn);
+        changeOddsS.onClick.AddListener(OnOddsDropdownClick);
+        startBtn.onClick.AddListener(OnStartClick);
+        saveBtn.onClick.AddListener(OnSaveClick);
+        backBtn.onClick.AddListener(OnBackClick);
+        backBtnS.onClick.AddListener(OnBackClickS);
+        cashBtn.onClick.AddListener(OnCashClick);
     }
 
     private void OnDestroy()
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().td(6, cjm);
+            GlobalEventNotify.GetInstanceWithoutCreate().td(6, HandleUpdateRoomDataEvent);
             GlobalEventNotify.GetInstanceWithoutCreate().td(9, OnCommonMessage);
         }
     }
 
     /// <summary>
     /// 游戏消息: the leave answer (OnLeave); the replies that carry a logic sequence pass its check
-    /// (clb) first, and one out of step is dropped: the jackpot query's reply refreshes the
+    /// (ProcessNeedRevertGame) first, and one out of step is dropped: the jackpot query's reply refreshes the
     /// jackpots, the save's reply (17) brings the coins won, the start's (18) the hand
     /// (OnGameStart). Other messages are left alone.
     /// </summary>
@@ -242,15 +242,15 @@ public partial class UIGame30Root
         else if (msg.subcmd == SUBS_QUERY_JACKPOT)
         {
             var jackpot = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata);
-            if (!clb(jackpot.logicSeq))
+            if (!ProcessNeedRevertGame(jackpot.logicSeq))
             {
-                wse(jackpot);
+                OnQueryJackpot(jackpot);
             }
         }
         else if (msg.subcmd == 17 || msg.subcmd == 18)
         {
             var reply = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
-            if (clb(reply.logicSeq))
+            if (ProcessNeedRevertGame(reply.logicSeq))
             {
                 return;
             }
@@ -290,8 +290,8 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// 游戏开始: closes the wait mask that clk shows and takes the hand: a hand runs (Gaming) from
-    /// its deal until its result. A deal starts clean: the last hand's holds released (wsw) and
+    /// 游戏开始: closes the wait mask that OnStartClick shows and takes the hand: a hand runs (Gaming) from
+    /// its deal until its result. A deal starts clean: the last hand's holds released (ToggleHold) and
     /// every odds row unlit on both layouts. The win type shows on both layouts, none when it is 0,
     /// its odds row lit once the hand is over, and a jackpot reward (1 big, 2 small) shows the
     /// banner.
@@ -303,7 +303,7 @@ public partial class UIGame30Root
         {
             foreach (int index in myCard.ToArray())
             {
-                wsw(index);
+                ToggleHold(index);
             }
             foreach (GameObject row in cardTypeOdds.Concat(cardTypeOddsS))
             {
@@ -318,19 +318,19 @@ public partial class UIGame30Root
         cardWinType = reply.cardWinType;
         myWinCoin = reply.winCoin;
         mGameState = isDeal ? HandState.Gaming : default(HandState);
-        wru();
-        cmb();
+        ShowWinCardType();
+        ShowWinCardTypeS();
         if (reply.rewardType != 0)
         {
-            clz(reply.rewardType, myWinCoin, 0, 0);
-            StartCoroutine(clu(reply.rewardType == 1, null));
+            SetJackpotImage(reply.rewardType, myWinCoin, 0, 0);
+            StartCoroutine(ShowJackpotBanner(reply.rewardType == 1, null));
         }
     }
 
     /// <summary>
     /// 读取房间数据: the logic sequence, the bet type and the odds from the room's private data.
     /// </summary>
-    private void cje()
+    private void ReadRoomData()
     {
         var info = JsonUtility.FromJson<JokerPokerProto.TableInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetSelectGame().roomInfo.fixRoomPrivate);
         mLogicSeq = info.logicSeq;
@@ -340,9 +340,9 @@ public partial class UIGame30Root
 
     /// <summary>
     /// 刷新赔率列表: in both lists, one row for each odds shown with its value, choosing it through
-    /// ckq; the rows beyond the odds are hidden.
+    /// ChooseOdds; the rows beyond the odds are hidden.
     /// </summary>
-    private void clo()
+    private void RefreshOddsList()
     {
         foreach (var list in new[] { oddsScroll, oddsScrollS })
         {
@@ -355,7 +355,7 @@ public partial class UIGame30Root
                     int index = i;
                     row.GetComponentInChildren<Text>(true).text = betArry[i].ToString();
                     row.GetComponent<Button>().onClick.RemoveAllListeners();
-                    row.GetComponent<Button>().onClick.AddListener(() => ckq(index));
+                    row.GetComponent<Button>().onClick.AddListener(() => ChooseOdds(index));
                 }
             }
         }
@@ -363,13 +363,13 @@ public partial class UIGame30Root
 
     /// <summary>
     /// 竖版选择赔率点击: opens or closes the portrait odds list. While the landscape dropdown is up,
-    /// its own toggle (cmd) takes the call, so that choosing odds there folds it away.
+    /// its own toggle (OnOddsDropdownClick) takes the call, so that choosing odds there folds it away.
     /// </summary>
-    private void ckp()
+    private void OnOddsListClick()
     {
         if (oddsScrollS.activeSelf)
         {
-            cmd();
+            OnOddsDropdownClick();
             return;
         }
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
@@ -380,26 +380,26 @@ public partial class UIGame30Root
     /// <summary>
     /// 最大赔率: chooses the last, highest, odds of the list.
     /// </summary>
-    private void ckr()
+    private void OnMaxOddsClick()
     {
-        ckq(betArry.Count - 1);
+        ChooseOdds(betArry.Count - 1);
     }
 
     /// <summary>
     /// 刷新Joker显示: the local and online jackpots on both layouts' nine-digit counters.
     /// </summary>
-    private void cjo(int local, int online)
+    private void ShowJackpots(int local, int online)
     {
-        cle(local, localJackpot, false, true, null);
-        cle(online, onlineJackpot, false, true, null);
-        cle(local, localJackpotS, false, true, null);
-        cle(online, onlineJackpotS, false, true, null);
+        SetNumberText(local, localJackpot, false, true, null);
+        SetNumberText(online, onlineJackpot, false, true, null);
+        SetNumberText(local, localJackpotS, false, true, null);
+        SetNumberText(online, onlineJackpotS, false, true, null);
     }
 
     /// <summary>
     /// Keeps the jackpots, shown again on a layout switch and on the jackpot banner.
     /// </summary>
-    private void clv(int local, int online)
+    private void StoreJackpots(int local, int online)
     {
         localStart = local;
         onlineStart = online;
@@ -408,15 +408,15 @@ public partial class UIGame30Root
     /// <summary>
     /// 大奖金额: the jackpot banner's amount, the local jackpot with thousands separators.
     /// </summary>
-    private void cln(bool isBig, int local, int online)
+    private void SetJackpotBannerAmount(bool isBig, int local, int online)
     {
-        cle(local, BigBounsS.transform.Find("Text_Local").GetComponent<Text>(), true, false, null);
+        SetNumberText(local, BigBounsS.transform.Find("Text_Local").GetComponent<Text>(), true, false, null);
     }
 
     /// <summary>
     /// 动画结束: the table's animation is over once the jackpot banner is gone.
     /// </summary>
-    private static void eqw(UIGame30Root root)
+    private static void MarkAnimationEnd(UIGame30Root root)
     {
         root.animaEnd = true;
     }

@@ -13,7 +13,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 赔率刷新动画完成
     /// </summary>
-    void wru()
+    void ShowWinCardType()
     {
         // A win type of 0 means no winning hand and leaves the display untouched; any other value
         // indexes txtType directly and cardTypeOdds at value minus one, so type 1 maps to the
@@ -41,14 +41,14 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private void cjm(int eventId, object data)
+    private void HandleUpdateRoomDataEvent(int eventId, object data)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        cje();
-        clo();
+        ReadRoomData();
+        RefreshOddsList();
     }
 
-    void wua()
+    void ShowLandscapeWinCardType()
     {
         if (cardWinType != 0)
         {
@@ -75,7 +75,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 横版赢的牌型显示
     /// </summary>
-    void cmb()
+    void ShowWinCardTypeS()
     {
         if (cardWinType != 0)
         {
@@ -98,13 +98,13 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    void wqw()
+    void HideTestObjAndWinCardType()
     {
         testObj.SetActive(false);
         winCardType.SetActive(false);
     }
 
-    public void wtl(string content)
+    public void ShowTip(string content)
     {
         var lvUIRoot = UIManager.Show(UIManager.zx(), false);
         if (lvUIRoot != null)
@@ -117,34 +117,34 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    void cjw()
+    void OnSwitchToLandscape()
     {
         Debug.Log("切换到横版了 当前的本地大奖为: " + localStart + " 在线大奖为：" + onlineStart);
         //触发横竖屏切换时刷新Joker显示 
-        cjo(localStart, onlineStart);
+        ShowJackpots(localStart, onlineStart);
     }
 
     #endregion
 
     #region static method
-    public static UIGame30Root wqn()
+    public static UIGame30Root GetInstance()
     {
         return _instance;
     }
     #endregion
 
     #region 动画状态
-    public bool ciu()
+    public bool IsAnimationEnd()
     {
         return animaEnd;
     }
 
-    public void wqm(bool isEnd)
+    public void SetAnimationEnd(bool isEnd)
     {
         animaEnd = isEnd;
     }
 
-    public void civ(bool isEnd)
+    public void SetAnimaEnd(bool isEnd)
     {
         animaEnd = isEnd;
     }
@@ -155,7 +155,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 游戏开始
     /// </summary>
-    private void clk()
+    private void OnStartClick()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         UIManager.Show(UIManager.UI_WAIT_MASK, false);
@@ -174,7 +174,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 确认需要回滚游戏
     /// </summary>
     /// <returns></returns>
-    private bool clb(int seq)
+    private bool ProcessNeedRevertGame(int seq)
     {
         UnityEngine.Debug.LogError("ISEQ:" + seq + ":" + mLogicSeq);
         // A sequence number is accepted only if it equals the last one or is one or two ahead;
@@ -200,7 +200,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 设置大奖图片
     /// </summary>
-    private void clz(int rewardType, long rewardCoin, int extraA, int extraB)
+    private void SetJackpotImage(int rewardType, long rewardCoin, int extraA, int extraB)
     {
         switch (rewardType)
         {
@@ -219,7 +219,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 保存钱币
     /// </summary>
-    private void ckz()
+    private void OnSaveClick()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         //获取赔率
@@ -234,19 +234,19 @@ public partial class UIGame30Root : MonoBehaviour
     /// 刷新jokerpot
     /// </summary>
     /// <param name="resp"></param>
-    void wse(JokerPokerProto.SC_SUBS_QUERY_JACKPOT resp)
+    void OnQueryJackpot(JokerPokerProto.SC_SUBS_QUERY_JACKPOT resp)
     {
         Debug.Log("接收到刷新jokerpot的协议");
         // Jackpot scores are narrowed to int before both displays are refreshed.
-        cjo((int)resp.localJackpotScore, (int)resp.onlineJackpotScore);
-        clv((int)resp.localJackpotScore, (int)resp.onlineJackpotScore);
+        ShowJackpots((int)resp.localJackpotScore, (int)resp.onlineJackpotScore);
+        StoreJackpots((int)resp.localJackpotScore, (int)resp.onlineJackpotScore);
     }
 
     /// <summary>
     /// 更新筹码
     /// </summary>
     /// <param name="index"></param>
-    private void ckq(int index)
+    private void ChooseOdds(int index)
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_coinend));
         // Stores the chosen multiplier and mirrors it into both the portrait and landscape labels
@@ -254,10 +254,10 @@ public partial class UIGame30Root : MonoBehaviour
         myOdds = betArry[index];
         (changeOdds.transform.parent.Find("TextNum") as RectTransform).GetComponent<Text>().text = myOdds.ToString();
         (changeOddsS.transform.parent.Find("TextNum") as RectTransform).GetComponent<Text>().text = myOdds.ToString();
-        // openOdd is set true before calling ckp so that call takes its closing branch and folds
+        // openOdd is set true before calling OnOddsListClick so that call takes its closing branch and folds
         // the list away.
         openOdd = true;
-        ckp();
+        OnOddsListClick();
     }
     #endregion
 
@@ -266,7 +266,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 设置hold ui是否显示
     /// </summary>
     /// <param name="status"></param>
-    private void cjh(bool status)
+    private void SetHoldShow(bool status)
     {
         for (int i = 0; i < 5; i++)
         {
@@ -279,7 +279,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 设置横版hold ui是否显示
     /// </summary>
     /// <param name="status"></param>
-    private void clr(bool status)
+    private void SetHoldShowS(bool status)
     {
         for (int i = 0; i < 5; i++)
         {
@@ -292,7 +292,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 设置card按钮
     /// </summary>
     /// <param name="status"></param>
-    private void clq(bool status)
+    private void SetCardButtonShowS(bool status)
     {
         for (int i = 0; i < 5; i++)
         {
@@ -304,7 +304,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 设置hold ui是否显示
     /// </summary>
     /// <param name="status"></param>
-    private void wre(bool status)
+    private void SetHoldVisible(bool status)
     {
         for (int i = 0; i < 5; i++)
         {
@@ -317,19 +317,19 @@ public partial class UIGame30Root : MonoBehaviour
     /// 赔率按钮监听
     /// </summary>
     /// <param name="enable"></param>
-    private void ckv(bool enable)
+    private void ListenOddsButtons(bool enable)
     {
         // Listeners are attached only in the normal state; any other call removes them, so a
-        // disabled button never fires ckp or ckr.
+        // disabled button never fires OnOddsListClick or OnMaxOddsClick.
         if (enable && state == TableState.Normal)
         {
-            changeOdds.onClick.AddListener(ckp);
-            maxOdds.onClick.AddListener(ckr);
+            changeOdds.onClick.AddListener(OnOddsListClick);
+            maxOdds.onClick.AddListener(OnMaxOddsClick);
         }
         else
         {
-            changeOdds.onClick.RemoveListener(ckp);
-            maxOdds.onClick.RemoveListener(ckr);
+            changeOdds.onClick.RemoveListener(OnOddsListClick);
+            maxOdds.onClick.RemoveListener(OnMaxOddsClick);
         }
     }
 
@@ -337,7 +337,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// card卡牌选中
     /// </summary>
     /// <param name="index"></param>
-    private void wsw(int index)
+    private void ToggleHold(int index)
     {
         // Tapping a card toggles its hold: a held card is released and lowered to -26, an unheld
         // card is held and raised to -10, and both layouts change together so myCard stays in sync
@@ -373,7 +373,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private static void cmm(Tween tween)
+    private static void KillTween(Tween tween)
     {
         tween.Kill();
     }
@@ -383,7 +383,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     /// <param name="value"></param>
     /// <returns></returns>
-    private long cll(long value)
+    private long GetBetByRoomType(long value)
     {
         long lng = 0;
         // Divides by the room type, e.g. 500 in a room of type 5 gives 100; integer division drops
@@ -395,7 +395,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 设置数字文本
     /// </summary>
-    private void cle(long value, Text label, bool useFormat, bool padZero, string[] prefixParts)
+    private void SetNumberText(long value, Text label, bool useFormat, bool padZero, string[] prefixParts)
     {
         string text = string.Empty;
         if (padZero)
@@ -416,7 +416,7 @@ public partial class UIGame30Root : MonoBehaviour
         // A null or empty prefix array writes the number alone.
         if (prefixParts != null && prefixParts.Length != 0)
         {
-            clf(prefixParts, label, text);
+            SetPrefixedText(prefixParts, label, text);
         }
         else
         {
@@ -424,7 +424,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private void clf(string[] parts, Text label, string valueText)
+    private void SetPrefixedText(string[] parts, Text label, string valueText)
     {
         // All parts except the last are joined and followed by a colon, e.g. parts of "Win", "x"
         // give "Win: 100"; a single part is ignored and only the number is shown.
@@ -443,7 +443,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
-    private IEnumerator clu(bool isBig, int[] values)
+    private IEnumerator ShowJackpotBanner(bool isBig, int[] values)
     {
         yield return new WaitForSeconds(0.02f);
         LMMonoSingleton<SoundManager>.GetInstance().cbe(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_SlotsHit_LOOP));
@@ -458,7 +458,7 @@ public partial class UIGame30Root : MonoBehaviour
             localStart = Convert.ToInt32(Regex.Replace(LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.FIVE_JIANGONGSHI), "[^0-9]*", ""));
         }
 
-        cln(isBig, localStart, onlineStart);
+        SetJackpotBannerAmount(isBig, localStart, onlineStart);
    
         {
             if (isBig)
@@ -502,13 +502,13 @@ public partial class UIGame30Root : MonoBehaviour
         // The banner is hidden right after the sequence is queued, without waiting for the fade to
         // run.
         BigBounsS.SetActive(false);
-        eqw(this);
+        MarkAnimationEnd(this);
     }
 
     /// <summary>
     /// 游戏中退出
     /// </summary>
-    private void ckk()
+    private void OnBackClick()
     {
         // Leaving is refused while a hand is in progress in the normal state, and a tip is shown
         // instead.
@@ -530,20 +530,20 @@ public partial class UIGame30Root : MonoBehaviour
         //点击退出的音效
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_OUT));
         UIManager.Close(UIManager.sn);
-        ckl();
+        ShowLeaveBox();
     }
 
     /// <summary>
     /// 退出提示
     /// </summary>
-    private void ckl()
+    private void ShowLeaveBox()
     {
         var lvUI = UIManager.Show(UIManager.zt(), false);
         // lvUI is used without a null check, so a missing message box page throws here.
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveBoxAnswer);
         }
     }
 
@@ -551,7 +551,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 退出处理
     /// </summary>
     /// <param name="command"></param>
-    private void ckm(ng command)
+    private void OnLeaveBoxAnswer(ng command)
     {
         // The box is closed for both answers; only OK leaves the room, tells the game manager, and
         // sends the back-to-lobby command 32.
@@ -571,7 +571,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>
     /// 选择赔率点击
     /// </summary>
-    private void cmd()
+    private void OnOddsDropdownClick()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_CLICK));
         if (!openOdd)
@@ -587,19 +587,19 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(wun);
-            // The list is turned off only once the shrink completes, through wun.
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, 0), 0.2f).OnComplete(HideOddsDropdown);
+            // The list is turned off only once the shrink completes, through HideOddsDropdown.
             openOdd = false;
             (changeOddsS).transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 0);
         }
     }
 
-    private void wun()
+    private void HideOddsDropdown()
     {
         oddsScrollS.SetActive(false);
     }
 
-    private void wsi()
+    private void OnBackClickS()
     {
         if (mGameState == HandState.Gaming && state == TableState.Normal)
         {
@@ -619,23 +619,23 @@ public partial class UIGame30Root : MonoBehaviour
         //点击退出的音效
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(Game30SoundKey.FivePoker_GAME_OUT));
         UIManager.Close(UIManager.sn);
-        ckl();
+        ShowLeaveBox();
     }
 
-    private void wsj()
+    private void ShowLeaveBoxS()
     {
         var lvUI = UIManager.Show(UIManager.zt(), false);
         var lvMsgTile = lvUI.GetComponent<UIMessageBoxPage>();
         if (lvMsgTile != null)
         {
-            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), ckm);
+            lvMsgTile.ccp(nf.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(global::a.KEY_BACKPAGE_BACK_MAKESURE), OnLeaveBoxAnswer);
         }
     }
 
     /// <summary>
     /// 现金兑换
     /// </summary>
-    private void ckn()
+    private void OnCashClick()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mt.xs);
         Debug.Log("现金兑换");
@@ -683,7 +683,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// 设置卡背显示
     /// </summary>
     /// <param name="status"></param>
-    private void wrf(bool status)
+    private void SetCardBackShow(bool status)
     {
         for (int i = 0; i < 5; i++)
         {

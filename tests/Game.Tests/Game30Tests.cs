@@ -125,7 +125,7 @@ namespace Game.Tests
 
 		protected override UIGame30Root Root
 		{
-			get { return UIGame30Root.wqn(); }
+			get { return UIGame30Root.GetInstance(); }
 		}
 
 		/// <summary>
@@ -238,10 +238,10 @@ namespace Game.Tests
 			Assert.True(Shown("BigBounsS"));
 			Assert.Equal("bouns0", Find<Image>("BigBounsS/Image_Local").sprite.name);
 			Assert.Equal("1,000,000", Text("BigBounsS/Text_Local"));
-			Assert.False(Root.ciu());
+			Assert.False(Root.IsAnimationEnd());
 			Engine.Run(16f, 0.5f);
 			Assert.False(Shown("BigBounsS"));
-			Assert.True(Root.ciu());
+			Assert.True(Root.IsAnimationEnd());
 		}
 
 		[Fact]
