@@ -579,9 +579,9 @@ public partial class UIGame30Root : MonoBehaviour
             oddsScrollS.SetActive(true);
             // Caps the dropdown height at 565; below the cap the height is count times 90, e.g. 5
             // entries give 450 while 7 entries give 565, since 7 times 90 is 630 and over the cap.
-            int rang = (int)Math.Ceiling(betArry.Count / (float)1) * 90 > 565 ? 565 :
+            int height = (int)Math.Ceiling(betArry.Count / (float)1) * 90 > 565 ? 565 :
                (int)Math.Ceiling(betArry.Count / (float)1) * 90;
-            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, rang), 0.2f);
+            (oddsScrollS.transform as RectTransform).DOSizeDelta(new Vector2(200, height), 0.2f);
             openOdd = true;
             (changeOddsS).transform.Find("UIarrow").localRotation = Quaternion.Euler(0, 0, 180);
         }
@@ -643,13 +643,13 @@ public partial class UIGame30Root : MonoBehaviour
         // the vertical and standard bank page by the bank rule flag.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
         {
-            var vt = UIManager.Show(UIManager.bae(), false);
-            if (vt != null)
+            var bankRoot = UIManager.Show(UIManager.bae(), false);
+            if (bankRoot != null)
             {
-                var vu = vt.GetComponent<UIBankGartaroPage>();
-                if (vu != null)
+                var bankPage = bankRoot.GetComponent<UIBankGartaroPage>();
+                if (bankPage != null)
                 {
-                    vu.OpenBankPage(true, false, "30");
+                    bankPage.OpenBankPage(true, false, "30");
                 }
             }
         }
