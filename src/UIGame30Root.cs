@@ -385,11 +385,9 @@ public partial class UIGame30Root : MonoBehaviour
     /// <returns></returns>
     private long GetBetByRoomType(long value)
     {
-        long lng = 0;
         // Divides by the room type, e.g. 500 in a room of type 5 gives 100; integer division drops
         // any remainder.
-        lng = value / curRoomType;
-        return lng;
+        return value / curRoomType;
     }
 
     /// <summary>
@@ -561,7 +559,7 @@ public partial class UIGame30Root : MonoBehaviour
             UIManager.Show(UIManager.UI_WAIT_MASK, false);
             LMMonoSingleton<GameManager>.GetInstance().bfo(mw.enFunc_5Joker);
             LMMonoSingleton<GameManager>.GetInstance().bfm("30");
-            NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 }), false);
+            NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)MsgDef.CMD_ROOM_BACKLOBBY }), false);
         }
     }
 
