@@ -187,8 +187,9 @@ public partial class UIGame30Root
     /// <summary>
     /// Starts the table once the game state shows it: registers the room-data and game-message
     /// handlers, reads the room, lets the odds buttons listen and joins the other buttons: the
-    /// cards' hold or release their card (ToggleHold), the landscape odds one opens its dropdown (OnOddsDropdownClick),
-    /// start and save send their requests (OnStartClick, OnSaveClick), back leaves (OnBackClick, OnBackClickS), cash banks (OnCashClick).
+    /// cards' hold or release their card (ToggleHold), the landscape odds one opens its dropdown
+    /// (OnOddsDropdownClick), start and save send their requests (OnStartClick, OnSaveClick), back
+    /// leaves (OnBackClick, OnBackClickS), cash banks (OnCashClick).
     /// </summary>
     internal void MyStart()
     {
@@ -224,9 +225,9 @@ public partial class UIGame30Root
 
     /// <summary>
     /// 游戏消息: the leave answer (OnLeave); the replies that carry a logic sequence pass its check
-    /// (ProcessNeedRevertGame) first, and one out of step is dropped: the jackpot query's reply refreshes the
-    /// jackpots, the save's reply (17) brings the coins won, the start's (18) the hand
-    /// (OnGameStart). Other messages are left alone.
+    /// (ProcessNeedRevertGame) first, and one out of step is dropped: the jackpot query's reply
+    /// refreshes the jackpots, the save's reply (17) brings the coins won, the start's (18) the
+    /// hand (OnGameStart). Other messages are left alone.
     /// </summary>
     private void OnCommonMessage(int eventId, object data)
     {
@@ -290,9 +291,9 @@ public partial class UIGame30Root
     }
 
     /// <summary>
-    /// 游戏开始: closes the wait mask that OnStartClick shows and takes the hand: a hand runs (Gaming) from
-    /// its deal until its result. A deal starts clean: the last hand's holds released (ToggleHold) and
-    /// every odds row unlit on both layouts. The win type shows on both layouts, none when it is 0,
+    /// 游戏开始: closes the wait mask that OnStartClick shows and takes the hand: a hand runs
+    /// (Gaming) from its deal until its result. A deal starts clean: the last hand's holds released
+    /// (ToggleHold) and every odds row unlit on both layouts. The win type shows on both layouts, none when it is 0,
     /// its odds row lit once the hand is over, and a jackpot reward (1 big, 2 small) shows the
     /// banner.
     /// </summary>

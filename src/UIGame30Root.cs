@@ -254,8 +254,8 @@ public partial class UIGame30Root : MonoBehaviour
         myOdds = betArry[index];
         (changeOdds.transform.parent.Find("TextNum") as RectTransform).GetComponent<Text>().text = myOdds.ToString();
         (changeOddsS.transform.parent.Find("TextNum") as RectTransform).GetComponent<Text>().text = myOdds.ToString();
-        // openOdd is set true before calling OnOddsListClick so that call takes its closing branch and folds
-        // the list away.
+        // openOdd is set true before calling OnOddsListClick so that call takes its closing branch
+        // and folds the list away.
         openOdd = true;
         OnOddsListClick();
     }
