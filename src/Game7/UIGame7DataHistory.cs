@@ -140,8 +140,8 @@ namespace Game7
                     item.GetComponentsInChildren<Text>(true)[0].text = data.game;
                     item.GetComponentsInChildren<Text>(true)[1].text = data.periode;
                     item.GetComponentsInChildren<Text>(true)[2].text = data.type;
-                    item.GetComponentsInChildren<Text>(true)[3].text = NumberFormats.NumberLongShort(data.amount);
-                    item.GetComponentsInChildren<Text>(true)[4].text = NumberFormats.NumberLongShort(data.balance);
+                    item.GetComponentsInChildren<Text>(true)[3].text = ShortNumberFormat.NumberLongShort(data.amount);
+                    item.GetComponentsInChildren<Text>(true)[4].text = ShortNumberFormat.NumberLongShort(data.balance);
                     // Only amount and balance are passed to AutoFixTextSize, with 18 as the
                     // argument.
                     UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>(true)[3], 18);
@@ -181,8 +181,8 @@ namespace Game7
                 texts[0].text = data.game;
                 texts[1].text = data.periode;
                 texts[2].text = data.type;
-                texts[3].text = NumberFormats.NumberLongShort(data.amount);
-                texts[4].text = NumberFormats.NumberLongShort(data.balance);
+                texts[3].text = ShortNumberFormat.NumberLongShort(data.amount);
+                texts[4].text = ShortNumberFormat.NumberLongShort(data.balance);
                 UIGame7Config.AutoFixTextSize(texts[3], 18);
                 UIGame7Config.AutoFixTextSize(texts[4], 18);
                 row.name = data.roomId.ToString();

@@ -101,7 +101,7 @@ namespace Game7
 				break;
 			case PayoutOrLimit.Limit:
 				// The cast truncates toward zero, so a stake of 2.9 is passed as 2.
-				text = NumberFormats.NumberLongShort((int)a_value[0]) + " - " + NumberFormats.NumberLongShort((int)a_value[1]);
+				text = ShortNumberFormat.NumberLongShort((int)a_value[0]) + " - " + ShortNumberFormat.NumberLongShort((int)a_value[1]);
 				break;
 			}
 			gameObject.GetComponentsInChildren<Text>(true)[1].text = text;

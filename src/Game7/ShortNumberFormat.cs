@@ -4,7 +4,7 @@ using System.Globalization;
 /// <summary>
 /// Number formats shared by the tables.
 /// </summary>
-public static class NumberFormats
+public static class ShortNumberFormat
 {
 	/// <summary>
 	/// A number in its short form: thousands as K, millions as M, billions as B, cut (not rounded)
