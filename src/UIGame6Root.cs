@@ -527,7 +527,7 @@ public class UIGame6Root : MonoBehaviour
 			UIManager.Show(UIManager.UI_WAIT_MASK, false);
 			string text = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
 			{
-				cmd = 32
+				cmd = (int)MsgDef.CMD_ROOM_BACKLOBBY
 			});
 			NetworkManager.Send(text, false);
 		}
