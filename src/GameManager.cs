@@ -14,7 +14,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 		enType_Tip
 	}
 
-	private JosnConfigData mJsonData;
+	private JsonConfigData mJsonData;
 
 	private FuncType mCurFunc;
 
@@ -77,18 +77,18 @@ public class GameManager : LMMonoSingleton<GameManager>
 		this.mIsInHome = isInHome;
 	}
 
-	public JosnConfigData GetJsonData()
+	public JsonConfigData GetJsonData()
 	{
 		if (this.mJsonData == null)
 		{
-			this.mJsonData = JsonUtility.FromJson<JosnConfigData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "config.json")));
+			this.mJsonData = JsonUtility.FromJson<JsonConfigData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "config.json")));
 		}
 		return this.mJsonData;
 	}
 }
 
 [Serializable]
-public class JosnConfigData
+public class JsonConfigData
 {
 	public List<IPData> ip_data;
 }

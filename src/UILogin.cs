@@ -42,7 +42,7 @@ public class UILogin : MonoBehaviour
     #region Private & Protected Methods
     private void ConfigIP()
     {
-        JosnConfigData jsonData = GameManager.GetInstance().GetJsonData();
+        JsonConfigData jsonData = GameManager.GetInstance().GetJsonData();
         if (jsonData != null)
         {
             List<IPData> ip_data = jsonData.ip_data;
@@ -76,7 +76,7 @@ public class UILogin : MonoBehaviour
 
     private void ConfigIP1()
     {
-        JosnConfigData jsonData = GameManager.GetInstance().GetJsonData();
+        JsonConfigData jsonData = GameManager.GetInstance().GetJsonData();
         if (jsonData != null)
         {
             List<IPData> ip_data = jsonData.ip_data;
