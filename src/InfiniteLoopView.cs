@@ -487,8 +487,7 @@ class InfiniteLoopView : MonoBehaviour
     /// <returns></returns>
     protected float GetScaleValue(float curValue, float positionValue)
     {
-        float value = m_ScaleCurve.Evaluate(curValue + positionValue);
-        return value;
+        return m_ScaleCurve.Evaluate(curValue + positionValue);
     }
 
     /// <summary>
@@ -524,8 +523,7 @@ class InfiniteLoopView : MonoBehaviour
     /// <returns></returns>
     protected float GetPosValue(float curValue, float positionValue)
     {
-        float value =m_PositionCurve.Evaluate(curValue + positionValue) * _fTotalHorizontalWIdth;
-        return value;
+        return m_PositionCurve.Evaluate(curValue + positionValue) * _fTotalHorizontalWIdth;
     }
 
     /// <summary>
@@ -706,7 +704,6 @@ class InfiniteLoopView : MonoBehaviour
     /// <returns></returns>
     protected float GetDepthValue(float curValue, float positionValue)
     {
-        float value = m_DepthCurve.Evaluate(curValue + positionValue);
-        return value;
+        return m_DepthCurve.Evaluate(curValue + positionValue);
     }
 }
